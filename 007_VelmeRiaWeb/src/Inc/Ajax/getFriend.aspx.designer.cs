@@ -1,0 +1,6 @@
+namespace VelmeRia.Web.Inc.Ajax {
+    
+    
+    public partial class getFriend {
+    }
+}

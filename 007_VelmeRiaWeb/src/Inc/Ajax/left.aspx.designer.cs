@@ -1,0 +1,7 @@
+namespace VelmeRia.Web.Inc.Ajax
+{
+    public partial class left
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,8 @@
+namespace VelmeRia.Web.Inc.Ajax
+{
+    public partial class player
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlTitle pagetitle;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+
+namespace VelmeRia.Web.Inc.skin
+{
+    /// <summary>
+    /// Skin template page with no server-side logic.
+    /// </summary>
+    public class skin_nav : System.Web.UI.Page
+    {
+        protected HtmlForm form1;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            
+        }
+    }
+}

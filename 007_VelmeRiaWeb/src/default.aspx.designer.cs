@@ -1,0 +1,7 @@
+namespace VelmeRia.Web
+{
+    public partial class _default
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl pagetitle;
+    }
+}

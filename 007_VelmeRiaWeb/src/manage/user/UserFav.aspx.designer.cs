@@ -1,0 +1,20 @@
+namespace VelmeRia.Web.manage.user
+{
+    public partial class UserFav
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlTitle pagetitle;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden txtUserID;
+        protected global::System.Web.UI.HtmlControls.HtmlTextArea Favourite;
+        protected global::System.Web.UI.HtmlControls.HtmlTextArea FavMusics;
+        protected global::System.Web.UI.HtmlControls.HtmlTextArea FavMovies;
+        protected global::System.Web.UI.HtmlControls.HtmlTextArea FavCartoons;
+        protected global::System.Web.UI.HtmlControls.HtmlTextArea FavGames;
+        protected global::System.Web.UI.HtmlControls.HtmlTextArea FavSports;
+        protected global::System.Web.UI.HtmlControls.HtmlTextArea FavBooks;
+        protected global::System.Web.UI.HtmlControls.HtmlTextArea FavAdages;
+        protected global::System.Web.UI.HtmlControls.HtmlTextArea AppreciateMen;
+        protected global::System.Web.UI.HtmlControls.HtmlTextArea Presetation;
+        protected global::System.Web.UI.WebControls.Button Button1;
+    }
+}

@@ -1,0 +1,7 @@
+namespace VelmeRia.Web.user.Space
+{
+    public partial class camerahead
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl pagetitle;
+    }
+}

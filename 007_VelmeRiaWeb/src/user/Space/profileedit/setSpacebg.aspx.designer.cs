@@ -1,0 +1,7 @@
+namespace VelmeRia.Web.user.Space.profileedit
+{
+    public partial class setSpacebg
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl showMessageDiv;
+    }
+}

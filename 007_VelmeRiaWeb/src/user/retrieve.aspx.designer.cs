@@ -1,0 +1,7 @@
+namespace VelmeRia.Web.user
+{
+    public partial class retrieve
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl pagetitle;
+    }
+}

@@ -1,0 +1,10 @@
+namespace VelmeRia.Web.user.vote
+{
+    public partial class hotvote
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl pagetitle;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.Repeater Rpt_hotvote;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divPage;
+    }
+}
