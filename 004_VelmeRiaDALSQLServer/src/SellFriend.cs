@@ -711,8 +711,8 @@ namespace VelmeRia.DALSQLServer
             if (UserID == buyUserID) return "您不能买自己做奴隶。";
 
             User user = new User();
-            UserInfo Info1 = user.GetUserInfo(UserID);
-            UserInfo Info2 = user.GetUserInfo(buyUserID);
+            VelmeRia.Model.UserInfo Info1 = user.GetUserInfo(UserID);
+            VelmeRia.Model.UserInfo Info2 = user.GetUserInfo(buyUserID);
 
             string sqlcmd = "select Count(*) from NT_Sell_Action where ActionType='BuyFriend' and Rb=" + buyUserID + " and year(ActionTime)=year(getdate()) and month(ActionTime)=month(getdate()) and day(ActionTime)=day(getdate())  ";
 
@@ -1488,7 +1488,7 @@ namespace VelmeRia.DALSQLServer
 
 
             User user = new User();
-            UserInfo userinfo=user.GetUserInfo(whos);
+            VelmeRia.Model.UserInfo userinfo=user.GetUserInfo(whos);
 
             return userinfo.Username + "的奴隶";
         }
@@ -1503,7 +1503,7 @@ namespace VelmeRia.DALSQLServer
             string username = string.Empty;
             string href = string.Empty;
             User user = new User();
-            UserInfo userinfo = user.GetUserInfo(UserID);
+            VelmeRia.Model.UserInfo userinfo = user.GetUserInfo(UserID);
 
             if (UserID == CurrentUser)
             {

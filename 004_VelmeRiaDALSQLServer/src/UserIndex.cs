@@ -521,12 +521,12 @@ namespace VelmeRia.DALSQLServer
         /// province, and recommended. Only users with State not 0 and an unlocked portrait qualify,
         /// because of the inner joins.
         /// </summary>
-        public List<UserInfo>[] FindFriend(int userId)
+        public List<VelmeRia.Model.UserInfo>[] FindFriend(int userId)
         {
             using (SqlConnection cn = new SqlConnection(DBConfig.CnString))
             {
                 cn.Open();
-                List<UserInfo>[] userInfos = new List<UserInfo>[3];
+                List<VelmeRia.Model.UserInfo>[] userInfos = new List<VelmeRia.Model.UserInfo>[3];
                 string strSql = "select City from NT_User where UserID=" + userId;
                 object obj = DbHelper.ExecuteScalar(cn, CommandType.Text, strSql);
                 // Index 0 stays null when the user has no city, so callers must check it before
@@ -534,7 +534,7 @@ namespace VelmeRia.DALSQLServer
                 if (obj == null || obj == DBNull.Value) userInfos[0] = null;
                 else
                 {
-                    userInfos[0] = new List<UserInfo>();
+                    userInfos[0] = new List<VelmeRia.Model.UserInfo>();
                     // The first two lists leave out the user and their current friends. The
                     // recommended list leaves out only the user.
                     strSql = "select top 6 a.UserID,a.UserName,a.City,b.FilePath from NT_User a inner join NT_Photo b on a.Portrait=b.PhotoID and b.IsLock=0 where a.City=" + obj + " and a.State!=0 and a.UserID not in (select FriendID from NT_Friend where UserID=" + userId + ") and a.UserID!=" + userId + " order by newid()";
@@ -543,7 +543,7 @@ namespace VelmeRia.DALSQLServer
                     {
                         while (dr.Read())
                         {
-                            UserInfo uInfo = new UserInfo();
+                            VelmeRia.Model.UserInfo uInfo = new VelmeRia.Model.UserInfo();
                             uInfo.UserID = dr.GetInt32(0);
                             uInfo.Username = dr.GetString(1);
                             if (!dr.IsDBNull(2)) uInfo.City = dr.GetInt32(2);
@@ -553,13 +553,13 @@ namespace VelmeRia.DALSQLServer
                         dr.Close();
                     }
                 }
-                userInfos[1] = new List<UserInfo>();
+                userInfos[1] = new List<VelmeRia.Model.UserInfo>();
                 strSql = "select top 6 a.UserID,a.UserName,b.Name,c.FilePath from NT_User a inner join NT_Dict_Area b on a.Province=b.ID inner join NT_Photo c on a.Portrait=c.PhotoID and c.IsLock=0 where a.State!=0 and a.UserID not in (select FriendID from NT_Friend where UserID=" + userId + ") and a.UserID!=" + userId + "  order by newid()";
                 using (IDataReader dr = DbHelper.ExecuteReader(cn, CommandType.Text, strSql))
                 {
                     while (dr.Read())
                     {
-                        UserInfo uInfo = new UserInfo();
+                        VelmeRia.Model.UserInfo uInfo = new VelmeRia.Model.UserInfo();
                         uInfo.UserID = dr.GetInt32(0);
                         uInfo.Username = dr.GetString(1);
                         if (!dr.IsDBNull(2)) uInfo.ProvinceName = dr.GetString(2);
@@ -568,13 +568,13 @@ namespace VelmeRia.DALSQLServer
                     }
                     dr.Close();
                 }
-                userInfos[2] = new List<UserInfo>();
+                userInfos[2] = new List<VelmeRia.Model.UserInfo>();
                 strSql = "select top 6 a.UserID,a.UserName,b.FilePath from NT_User a inner join NT_Photo b on a.Portrait=b.PhotoID and b.IsLock=0 where a.Recommended=1 and a.State!=0 and a.UserID!=" + userId + " order by newid()";
                 using (IDataReader dr = DbHelper.ExecuteReader(cn, CommandType.Text, strSql))
                 {
                     while (dr.Read())
                     {
-                        UserInfo uInfo = new UserInfo();
+                        VelmeRia.Model.UserInfo uInfo = new VelmeRia.Model.UserInfo();
                         uInfo.UserID = dr.GetInt32(0);
                         uInfo.Username = dr.GetString(1);
                         if (!dr.IsDBNull(2)) uInfo.PortraitDir = dr.GetString(2);

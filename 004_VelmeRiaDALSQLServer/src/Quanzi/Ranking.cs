@@ -11,6 +11,7 @@ using VelmeRia.Config;
 using System.Collections.Generic;
 namespace VelmeRia.DALSQLServer.Quanzi
 {
+    using UserInfo = VelmeRia.Model.UserInfo;
     /// <summary>
     /// 下面是一些涉及排行榜的算法
     /// </summary>
