@@ -97,8 +97,9 @@ namespace VelmeRia.BLL.User
 
          public static DataTable GetSellPage(int[] param, int PageIndex, int PageSize, out int RecordCount, out int PageCount)
          {
-             // The meaning of each entry in param is defined by the data layer.
-             return dal.GetSellPage(param, PageIndex, PageSize,out RecordCount, out PageCount);
+             // The meaning of each entry in param is defined by the data layer; the interface takes
+             // PageSize before PageIndex.
+             return dal.GetSellPage(param, PageSize, PageIndex,out RecordCount, out PageCount);
          }
     }
 }

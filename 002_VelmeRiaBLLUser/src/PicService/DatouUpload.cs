@@ -93,8 +93,8 @@ namespace VelmeRia.BLL.User.PicService
                 this.makeRectImage(bmp, uploadfilename, x, y, w, h);
 
                 // Reopens the saved file so the size recorded in the database is the size actually
-                // written.
-                Bitmap bmp1 = new Bitmap(fpath +"\\" +uploadfilename);
+                // written ("/" separator: GDI+ under Mono opens the path as given).
+                Bitmap bmp1 = new Bitmap(fpath + uploadfilename);
 
                 this.UpdateSQL(uploadfilename, bmp1);
 

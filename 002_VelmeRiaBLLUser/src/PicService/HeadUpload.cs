@@ -99,7 +99,7 @@ namespace VelmeRia.BLL.User.PicService
                     // Thumbnails are made before the bitmap is opened, and the database row is
                     // written before the crop is taken.
                     Thumbnail.MakeAllThumbnail(Uploaddiy, realfilename, true);
-                    Bitmap bmp = new Bitmap(Uploaddiy + @"\" + realfilename);
+                    Bitmap bmp = new Bitmap(Path.Combine(Uploaddiy, realfilename));
                     UpdateSQL(realfilename, bmp, i);
                     makeRectImage(bmp, realfilename, x, y, w, h);
                 }

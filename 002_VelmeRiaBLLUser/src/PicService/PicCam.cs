@@ -97,7 +97,7 @@ namespace VelmeRia.BLL.User.PicService
                 string newfile = filePre + ".jpg";
 
                 // Thumbnails are built from this saved file, so it must be written first.
-                bmp.Save(dirPath + "\\" + newfile, ImageFormat.Jpeg);
+                bmp.Save(Path.Combine(dirPath, newfile), ImageFormat.Jpeg);
                 VelmeRia.Common.Thumbnail.MakeAllThumbnail(dirPath, newfile);
                 //数据库操作
                 UploadSQL(newfile, bmp);

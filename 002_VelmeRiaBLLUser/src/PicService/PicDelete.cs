@@ -66,9 +66,8 @@ namespace VelmeRia.BLL.User.PicService
                 pic = PicConfig.Photo;
                 server = PicConfig.PhotoServer;           
             }
-            // The dictionary object itself is concatenated into this path, so the string is built
-            // from its type name rather than from a configured directory.
-            string picpath = HttpContext.Current.Server.MapPath(pic + server + "\\" + filename);
+            // The original lies in the configured root under the server.
+            string picpath = HttpContext.Current.Server.MapPath(server + "/" + (ishead ? PicConfig.ProtraitRoot : PicConfig.PhotoRoot) + "/" + filename);
             Public.DelFile(picpath);
 
             foreach (string key in pic.Keys)
