@@ -62,7 +62,7 @@ public partial class manage_Login : BasePage
         string _password = Input.MD5(pass, false);
         int userid = 0;
         string question = string.Empty;
-        switch (manager_web.Login(name, _password, ref userid, ref question))
+        switch (manager_web.Login(name, _password, out userid, out question))
         {
             case EnumLoginState.Error:
                 return;

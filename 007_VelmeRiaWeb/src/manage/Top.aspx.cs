@@ -1,13 +1,13 @@
 namespace VelmeRia.Web.manage
 {
-    using System;
+    using global::System;
 
     /// <summary>
     /// Top 的摘要说明
     /// </summary>
     public class Top : UI.Page.ManagePage
     {
-        protected System.Web.UI.HtmlControls.HtmlGenericControl pagetitle;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl pagetitle;
 
         /// <summary>
         /// The page_ load.

@@ -157,7 +157,7 @@ namespace VelmeRia.Web.user
                 int.Parse(Sex),
                 int.Parse(IsTx), currentpage,
                 pagerecord,
-                ref totalrecord, ref pr);
+                out totalrecord, out pr);
             if (dt != null)
             {
                 if (dt.Rows.Count > 0)

@@ -302,7 +302,7 @@ namespace VelmeRia.Web.user
                     strCssStyle = "<div class=\"feed feed-login\">";
                     break;
 
-                case EnumUserAction.JoinGroup:
+                case EnumUserAction.CreateGroup: // 文字是"创建了群组": 原写 JoinGroup (加入群, 7)
                     strCorr = this.ULog(i.CorrespondInfo, "Group/Group.aspx?GroupID=");
                     strCssStyle = "<div class=\"feed feed-group\">";
                     if (strCorr != string.Empty)
@@ -311,7 +311,7 @@ namespace VelmeRia.Web.user
                     }
                     break;
 
-                case EnumUserAction.RecoverGroup:
+                case EnumUserAction.JoinGroup: // 文字是"加入了群": 原写 RecoverGroup (无处记录)
                     strCssStyle = "<div class=\"feed feed-group\">";
                     strCorr = this.ULog(i.CorrespondInfo, "Group/Group.aspx?GroupID=");
                     if (strCorr != string.Empty)
@@ -320,7 +320,7 @@ namespace VelmeRia.Web.user
                     }
                     break;
 
-                case EnumUserAction.ExitGroup:
+                case EnumUserAction.QuitGroup: // 文字是"退出了群": 原写 ExitGroup (解散群, 6)
                     strCorr = this.ULog(i.CorrespondInfo, "Group/Group.aspx?GroupID=");
                     strCssStyle = "<div class=\"feed feed-group\">";
                     if (strCorr != string.Empty)
@@ -597,7 +597,7 @@ namespace VelmeRia.Web.user
                 case EnumUserAction.AlbumShare:
                     if (((uc != null) && (uc.Info != null)) && (uc.Info.Length > 0))
                     {
-                        Album album = new Album();
+                        VelmeRia.BLL.User.Album album = new VelmeRia.BLL.User.Album();
                         strUser = "分享了相册 <a href=\"album/albumview.aspx?r[0]=1&r[1]=" + uc.ID + "\">" + Encode(uc.Info[0]) + "</a>。" + strLogDatetime + "<p class=\"quote\"><q><a href=\"Album/Albumview.aspx?r[0]=1&r[1]=" + uc.ID + "\"><img border=\"0\" src=\"" + album.CoverPath(uc.ID) + "\" style=\"width:100px;\" /></a></q></p><div class=\"linec\"></div>";
                     }
                     strCssStyle = "<div class=\"feed feed-photo\">";
@@ -690,7 +690,7 @@ namespace VelmeRia.Web.user
                 case EnumUserAction.Financial:
                     if (uc != null)
                     {
-                        Financial financ = new Financial();
+                        VelmeRia.BLL.User.Financial financ = new VelmeRia.BLL.User.Financial();
                         int fID = Convert.ToInt32(uc.ID);
                         IDataReader dr10 = financ.getFinancialDByID(fID);
                         while (dr10.Read())

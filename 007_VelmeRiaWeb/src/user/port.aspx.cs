@@ -59,7 +59,7 @@ namespace VelmeRia.Web.user
             VelmeRia.BLL.User.User us = new BLL.User.User();
 
 
-            bool flag = us.checkForKanshu(int.Parse(this.kid), this.m, ref this.ui);
+            bool flag = us.checkForKanshu(int.Parse(this.kid), this.m, out this.ui);
 
             if (flag == false)
             {

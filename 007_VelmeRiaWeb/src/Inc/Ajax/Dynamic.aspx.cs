@@ -468,7 +468,7 @@ namespace VelmeRia.Web.Inc.Ajax
                             }
                         }
                         break;
-                    case EnumUserAction.SharePhoto:
+                    case EnumUserAction.ShareAlbum: // 分享相册 (39, 按相册号查): 原写 SharePhoto, 那是分享相片 (41)
                         if (ds.Rows[k]["CorrespondInfo"].ToString() != "")
                         {
                             int profileid = Convert.ToInt32(ds.Rows[k]["CorrespondInfo"].ToString());
@@ -591,7 +591,7 @@ namespace VelmeRia.Web.Inc.Ajax
                             }
                         }
                         break;
-                    case EnumUserAction.SharePic:
+                    case EnumUserAction.SharePhoto: // 分享相片 (41, 按相片号查, 同 FeedType): 原写 SharePic
                         if (ds.Rows[k]["CorrespondInfo"].ToString() != "")
                         {
                             int petId = Convert.ToInt32(ds.Rows[k]["CorrespondInfo"].ToString());
@@ -927,7 +927,7 @@ namespace VelmeRia.Web.Inc.Ajax
                             }
                         }
                         break;
-                    case EnumUserAction.SharePhoto:
+                    case EnumUserAction.ShareAlbum: // 分享相册 (39, 按相册号查): 原写 SharePhoto, 那是分享相片 (41)
                         if (ds.Rows[k]["CorrespondInfo"].ToString() != "")
                         {
                             int profileid = Convert.ToInt32(ds.Rows[k]["CorrespondInfo"].ToString());
@@ -1050,7 +1050,7 @@ namespace VelmeRia.Web.Inc.Ajax
                             }
                         }
                         break;
-                    case EnumUserAction.SharePic:
+                    case EnumUserAction.SharePhoto: // 分享相片 (41, 按相片号查, 同 FeedType): 原写 SharePic
                         if (ds.Rows[k]["CorrespondInfo"].ToString() != "")
                         {
                             int petId = Convert.ToInt32(ds.Rows[k]["CorrespondInfo"].ToString());

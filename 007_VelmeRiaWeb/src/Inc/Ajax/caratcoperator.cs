@@ -155,7 +155,8 @@ namespace VelmeRia.Web.Inc.Ajax {
                 Response.Write("1");
                 Response.End();
             }
-            info.Islock = EnumIsLock.未审核;
+            // 审核通过: atc.aspx 把 Islock 0 显示为"已审核", 1 为"未审核"; 原写 EnumIsLock.未审核 (1), 审核后仍是未审核
+            info.Islock = EnumIsLock.UnLock;
             bll.Update(info);
             Response.Write("0");
             Response.End();

@@ -63,7 +63,7 @@ namespace VelmeRia.Web.Inc.Ajax
 
                 int Cnt = 0; int pageCount = 0;
                 // 16 rows per page. Cnt and pageCount receive the total record and page counts.
-                DataTable dtData = _user.SearchPointHistoryPage(UserID, sTime, eTime, PageIndex, 16, ref Cnt, ref pageCount);//搜索积分信息
+                DataTable dtData = _user.SearchPointHistoryPage(UserID, sTime, eTime, PageIndex, 16, out Cnt, out pageCount);//搜索积分信息
 
 
                 if (dtData != null && dtData.Rows.Count > 0)

@@ -34,7 +34,7 @@ namespace VelmeRia.Web.manage.Album
         protected void FileList()
         {
             string path = currentDir;
-            System.Text.RegularExpressions.Regex dp = new System.Text.RegularExpressions.Regex(@"[a-zA-Z]?\:");
+            global::System.Text.RegularExpressions.Regex dp = new global::System.Text.RegularExpressions.Regex(@"[a-zA-Z]?\:");
             if (!dp.IsMatch(currentDir))
             {
                 path = Server.MapPath(path);

@@ -1,7 +1,7 @@
 namespace VelmeRia.Web.manage.Financial
 {
-    using System;
-    using System.Data;
+    using global::System;
+    using global::System.Data;
 
     using VelmeRia.Web.UI.Page;
 
@@ -10,10 +10,10 @@ namespace VelmeRia.Web.manage.Financial
     /// </summary>
     public class EditFinancialType : ManagePage
     {
-        protected System.Web.UI.HtmlControls.HtmlForm form1;
-        protected System.Web.UI.HtmlControls.HtmlInputHidden txtID;
-        protected System.Web.UI.HtmlControls.HtmlSelect selType1;
-        protected System.Web.UI.HtmlControls.HtmlInputText txtName;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden txtID;
+        protected global::System.Web.UI.HtmlControls.HtmlSelect selType1;
+        protected global::System.Web.UI.HtmlControls.HtmlInputText txtName;
 
         /// <summary>
         /// The fc.

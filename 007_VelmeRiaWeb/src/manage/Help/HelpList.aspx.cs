@@ -56,7 +56,7 @@ namespace VelmeRia.Web.manage.Help
             {
                 if (Key.Text.Trim() == "")
                     Key.Text = KeyValue;
-                SqlConditionInfo conn = new SqlConditionInfo("@SN", Key.Text, System.TypeCode.String);
+                SqlConditionInfo conn = new SqlConditionInfo("@SN", Key.Text, global::System.TypeCode.String);
                 conn.Blur = 3;
                 dt = UtilPage.GetPage("Search_HelpList_aspx", pageNum, 20, out allCount, out allPage, conn);
                 KeyValue = Key.Text;

@@ -53,7 +53,7 @@ namespace VelmeRia.Web.manage.blog
 
 
             Blog blog = new Blog();
-            DataTable dt = blog.Search(con, key, ord, pageIndex, 20, ref rsCount, ref index);
+            DataTable dt = blog.Search(con, key, ord, pageIndex, 20, out rsCount, out index);
             RptData.DataSource = dt;
             RptData.DataBind();
 

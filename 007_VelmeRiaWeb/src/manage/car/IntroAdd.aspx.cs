@@ -1,6 +1,6 @@
 namespace VelmeRia.Web.manage.car
 {
-    using System;
+    using global::System;
     using VelmeRia.BLL.User;
     using VelmeRia.Common;
     using VelmeRia.Model;
@@ -11,13 +11,13 @@ namespace VelmeRia.Web.manage.car
     /// </summary>
     public class IntroAdd : ManagePage
     {
-        protected System.Web.UI.HtmlControls.HtmlHead Head1;
-        protected System.Web.UI.HtmlControls.HtmlForm form1;
-        protected System.Web.UI.WebControls.TextBox AreaName;
-        protected System.Web.UI.WebControls.RequiredFieldValidator RequireAreaName;
-        protected System.Web.UI.WebControls.TextBox Intro;
-        protected System.Web.UI.WebControls.RequiredFieldValidator RequiredIntro;
-        protected System.Web.UI.WebControls.Button Button1;
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.TextBox AreaName;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator RequireAreaName;
+        protected global::System.Web.UI.WebControls.TextBox Intro;
+        protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredIntro;
+        protected global::System.Web.UI.WebControls.Button Button1;
 
         protected void Page_Load(object sender, EventArgs e)
         {

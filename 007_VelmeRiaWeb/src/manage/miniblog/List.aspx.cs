@@ -78,7 +78,7 @@ namespace VelmeRia.Web.manage.miniblog
                 Key.Text = key;
             }
             VelmeRia.Manage.MiniBlog mb = new VelmeRia.Manage.MiniBlog();
-            DataTable dataTable = mb.Search(con, key, ord, pageIndex, 20, ref RecordCount, ref PageCount);
+            DataTable dataTable = mb.Search(con, key, ord, pageIndex, 20, out RecordCount, out PageCount);
             if (dataTable != null && dataTable.Rows.Count > 0)
             {
                 for (int i = 0; i < dataTable.Rows.Count; i++)

@@ -1,8 +1,8 @@
 namespace VelmeRia.Web.manage.user
 {
-    using System;
-    using System.Collections.Generic;
-    using System.Web.UI.WebControls;
+    using global::System;
+    using global::System.Collections.Generic;
+    using global::System.Web.UI.WebControls;
 
     using VelmeRia.BLL.User;
     using VelmeRia.Model;
@@ -13,15 +13,15 @@ namespace VelmeRia.Web.manage.user
     /// </summary>
     public class EducationAdd : ManagePage
     {
-        protected System.Web.UI.HtmlControls.HtmlTitle pagetitle;
-        protected System.Web.UI.HtmlControls.HtmlForm form1;
-        protected System.Web.UI.HtmlControls.HtmlInputHidden txtUserId;
-        protected System.Web.UI.HtmlControls.HtmlInputHidden txtID;
-        protected System.Web.UI.HtmlControls.HtmlSelect SelType_0;
-        protected System.Web.UI.HtmlControls.HtmlInputText txtSchoolName_0;
-        protected System.Web.UI.HtmlControls.HtmlInputHidden txtShoolID_0;
-        protected System.Web.UI.HtmlControls.HtmlSelect selAcademy_0;
-        protected System.Web.UI.HtmlControls.HtmlSelect selYear_0;
+        protected global::System.Web.UI.HtmlControls.HtmlTitle pagetitle;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden txtUserId;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden txtID;
+        protected global::System.Web.UI.HtmlControls.HtmlSelect SelType_0;
+        protected global::System.Web.UI.HtmlControls.HtmlInputText txtSchoolName_0;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden txtShoolID_0;
+        protected global::System.Web.UI.HtmlControls.HtmlSelect selAcademy_0;
+        protected global::System.Web.UI.HtmlControls.HtmlSelect selYear_0;
 
         /// <summary>
         /// The us.

@@ -50,7 +50,7 @@ namespace VelmeRia.Web.manage.user
             for (; i >= 1950; i--)
             {
                 string str = i.ToString();
-                selYear_0.Items.Add(new System.Web.UI.WebControls.ListItem(str, str));
+                selYear_0.Items.Add(new global::System.Web.UI.WebControls.ListItem(str, str));
             }
 
             DataTable dt = us.getEducationByID(int.Parse(txtID.Value));

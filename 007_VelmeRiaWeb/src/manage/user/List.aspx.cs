@@ -1,7 +1,7 @@
 namespace VelmeRia.Web.manage.user
 {
-    using System;
-    using System.Data;
+    using global::System;
+    using global::System.Data;
     using VelmeRia.BLL.User;
     using VelmeRia.Common;
     using VelmeRia.Model;
@@ -13,12 +13,12 @@ namespace VelmeRia.Web.manage.user
     /// </summary>
     public class List : ManagePage
     {
-        protected System.Web.UI.HtmlControls.HtmlTitle pagetitle;
-        protected System.Web.UI.HtmlControls.HtmlForm form1;
-        protected System.Web.UI.WebControls.Repeater Rpt_MovieList;
-        protected System.Web.UI.WebControls.TextBox Key;
-        protected System.Web.UI.WebControls.Button Button1;
-        protected System.Web.UI.HtmlControls.HtmlGenericControl DivPage;
+        protected global::System.Web.UI.HtmlControls.HtmlTitle pagetitle;
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.Repeater Rpt_MovieList;
+        protected global::System.Web.UI.WebControls.TextBox Key;
+        protected global::System.Web.UI.WebControls.Button Button1;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl DivPage;
 
         protected void Page_Load(object sender, EventArgs e)
         {

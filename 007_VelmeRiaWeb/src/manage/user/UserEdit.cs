@@ -86,15 +86,17 @@ namespace VelmeRia.Web.manage.user {
 			spanRegIP.InnerHtml			= usinfo.RegIP;
 			txthidPwd.Value				= usinfo.Password;
 
+			// 选项值即 EnumUserState 的数值 (保存时 (EnumUserState)int.Parse 读回): 正常=5, 锁定=1, 未激活=0;
+			// 原先正常与未激活的值对调, 保存会把正常用户写成未激活
 			switch (usinfo.State) {
 				case EnumUserState.正常:
-					radState.SelectedValue = "0";
+					radState.SelectedValue = "5";
 					break;
 				case EnumUserState.锁定:
 					radState.SelectedValue = "1";
 					break;
 				case EnumUserState.未激活:
-					radState.SelectedValue = "5";
+					radState.SelectedValue = "0";
 					break;
 			}
 

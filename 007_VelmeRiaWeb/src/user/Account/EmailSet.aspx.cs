@@ -100,7 +100,7 @@ namespace VelmeRia.Web.user.Account
         protected global::System.Web.UI.HtmlControls.HtmlInputRadioButton radNo19;
         #endregion
 
-        Space sp = new Space();
+        VelmeRia.BLL.User.Space sp = new VelmeRia.BLL.User.Space();
 
         VelmeRia.BLL.User.Account ac = new VelmeRia.BLL.User.Account();
 

@@ -88,7 +88,7 @@ namespace VelmeRia.Web.user.Album
 
         protected void upfile()
         {
-            PicService.PicUpload pu = new PicService.PhotoUpload(UserID, ABI.AlbumID);
+            BLL.User.PicService.PicUpload pu = new BLL.User.PicService.PhotoUpload(UserID, ABI.AlbumID);
             errmsg = pu.SaveFile();
         }
 

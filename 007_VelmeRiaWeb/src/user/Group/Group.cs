@@ -242,7 +242,7 @@ namespace VelmeRia.Web.user.Group
 
         protected UserGroupInfo usergroupinfo;
 		protected int UserID = 0;
-		private GroupMember groupmember = new GroupMember();
+		private VelmeRia.BLL.User.GroupMember groupmember = new VelmeRia.BLL.User.GroupMember();
 		protected int GroupID;
 
 		protected void Page_Load(object sender, EventArgs e)
@@ -521,7 +521,7 @@ namespace VelmeRia.Web.user.Group
                         Content.Value = Content.Value.Replace(findKeyWord, "***");
                     }
                     VelmeRia.BLL.User.GroupDiscuss groupdiscuss = new VelmeRia.BLL.User.GroupDiscuss();
-                    GroupDiscussInfo groupdiscussinfo = new GroupDiscussInfo();
+                    VelmeRia.Model.GroupDiscussInfo groupdiscussinfo = new VelmeRia.Model.GroupDiscussInfo();
                     groupdiscussinfo.ID = 0;
                     groupdiscussinfo.GroupID = Convert.ToInt32(Hid_GroupID.Value);
                     groupdiscussinfo.UserID = UserID;

@@ -37,7 +37,7 @@ public partial class GroupAddStep2 : UserPage
         if (GroupID != null && GroupID != "")
         {
             UserGroup UG = new UserGroup();
-            GroupMember GM = new GroupMember();
+            VelmeRia.BLL.User.GroupMember GM = new VelmeRia.BLL.User.GroupMember();
             bool t = false;
 
             bool IsMyGroup = false;

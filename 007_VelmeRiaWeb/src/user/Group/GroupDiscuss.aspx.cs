@@ -64,7 +64,7 @@ namespace VelmeRia.Web.user.Group
             Img_GroupIMG.Src = GetGroupHead(info.Portrait);
             Img_GroupIMG.Alt = info.GroupName;
             //权限处理
-            GroupMember gmber = new GroupMember();
+            VelmeRia.BLL.User.GroupMember gmber = new VelmeRia.BLL.User.GroupMember();
             if (gmber.IsGroupMember(UserID, g_id) == false)
             {
                 Div_NewTopic.Visible = false;
@@ -161,7 +161,7 @@ namespace VelmeRia.Web.user.Group
         /// </summary>
         protected void Button1_Click(object sender, EventArgs e)
         {
-            bool isMember = new GroupMember().IsGroupMember(UserID, Convert.ToInt32(Hid_GroupID.Value));
+            bool isMember = new VelmeRia.BLL.User.GroupMember().IsGroupMember(UserID, Convert.ToInt32(Hid_GroupID.Value));
             if (isMember == false) PageError("您没有访问权限!不能发表主题!", "calrania.aspx");
             //判断验证是否成功
             if(this.Page.IsValid)
@@ -180,7 +180,7 @@ namespace VelmeRia.Web.user.Group
                     }
                     //发表讨论
                     VelmeRia.BLL.User.GroupDiscuss dis = new VelmeRia.BLL.User.GroupDiscuss();
-                    GroupDiscussInfo info = new GroupDiscussInfo();
+                    VelmeRia.Model.GroupDiscussInfo info = new VelmeRia.Model.GroupDiscussInfo();
                     info.ID = 0;//自动生成 ID
                     info.GroupID = Convert.ToInt32(Hid_GroupID.Value);
                     info.UserID = UserID;

@@ -18,7 +18,7 @@ namespace VelmeRia.Web.user.Group
 
         protected void LoadList()
         {
-            GroupMember gm = new GroupMember();
+            VelmeRia.BLL.User.GroupMember gm = new VelmeRia.BLL.User.GroupMember();
             DataTable dt = gm.getGroupRequest(UserID);
             Lit_Cnt.Text = Lit_Cnt1.Text = "0";
             if (dt != null)

@@ -57,7 +57,7 @@ namespace VelmeRia.Web.user.Letter
                     if (Check)
                     {
                         VelmeRia.BLL.User.Letter BLLLetter = new VelmeRia.BLL.User.Letter();
-                        LetterInfo mLetter = new LetterInfo();
+                        VelmeRia.Model.LetterInfo mLetter = new VelmeRia.Model.LetterInfo();
                         mLetter.ID = 0;
                         mLetter.Sender = this.UserID;
                         mLetter.Receiver = receiverid;

@@ -18,8 +18,8 @@ namespace VelmeRia.Web.user.Space
     public partial class FeedList : VelmeRia.Web.UI.Page.UserPage
     {
         VelmeRia.BLL.User.Space sp = new VelmeRia.BLL.User.Space();
-        VelmeRia.BLL.User.Movie movie = new Movie();
-        VelmeRia.BLL.User.Album ab = new Album();
+        VelmeRia.BLL.User.Movie movie = new VelmeRia.BLL.User.Movie();
+        VelmeRia.BLL.User.Album ab = new VelmeRia.BLL.User.Album();
         VelmeRia.BLL.User.UserIndex uIndex = new UserIndex();
 
         public string userName = "";
@@ -776,7 +776,7 @@ namespace VelmeRia.Web.user.Space
                     //理财
                     if (ds.Rows[k]["CorrespondInfo"].ToString() != "")
                     {
-                        VelmeRia.BLL.User.Financial fd = new Financial();
+                        VelmeRia.BLL.User.Financial fd = new VelmeRia.BLL.User.Financial();
                         CorrespondInfoID = Convert.ToInt32(ds.Rows[k]["CorrespondInfo"].ToString());
                         IDataReader dread = fd.getFinancialDByID(CorrespondInfoID);
 

@@ -83,7 +83,7 @@ namespace VelmeRia.Web.user.Space
                 if (this.UserID != int.Parse(gUserID))
                 {
                     PrivacyInfo p = us.GetPrivacy(int.Parse(gUserID));
-                    if (!CheckSpace(p.PrivacySpace))
+                    if (!CheckSpace((int)p.PrivacySpace))
                     {
                         Response.Redirect("/user/space/Spacefriend.aspx?r=" + int.Parse(gUserID));
                         Response.End();
@@ -675,7 +675,7 @@ namespace VelmeRia.Web.user.Space
             if (int.Parse(gUserID) != this.UserID)
             {
                 PrivacyInfo p = us.GetPrivacy(int.Parse(gUserID));
-                if (CheckSpace(p.PrivacyLasso))//访问权限检查
+                if (CheckSpace((int)p.PrivacyLasso))//访问权限检查
                 {
 
                     DZ = quanR();
@@ -782,7 +782,7 @@ namespace VelmeRia.Web.user.Space
             if (int.Parse(gUserID) != this.UserID)
             {
                 PrivacyInfo p = us.GetPrivacy(int.Parse(gUserID));
-                if (!CheckSpace(p.PrivacyFriends))
+                if (!CheckSpace((int)p.PrivacyFriends))
                 {
                     return "该好友已设置隐私！";
                 }
@@ -818,7 +818,7 @@ namespace VelmeRia.Web.user.Space
             if (int.Parse(gUserID) != this.UserID)
             {
                 p = us.GetPrivacy(int.Parse(gUserID));
-                if (!CheckSpace(p.PrivacyMiniBlog))
+                if (!CheckSpace((int)p.PrivacyMiniBlog))
                 {
                     return "该好友已设置隐私！";
                 }
@@ -867,7 +867,7 @@ namespace VelmeRia.Web.user.Space
             if (int.Parse(gUserID) != this.UserID)
             {
                 p = us.GetPrivacy(int.Parse(gUserID));
-                if (!CheckSpace(p.PrivacyShare))
+                if (!CheckSpace((int)p.PrivacyShare))
                 {
                     return "好友已设置隐私！";
                 }
@@ -938,7 +938,7 @@ namespace VelmeRia.Web.user.Space
             if (int.Parse(gUserID) != this.UserID)
             {
                 p = us.GetPrivacy(int.Parse(gUserID));
-                if (!CheckSpace(p.PrivacyMovies))
+                if (!CheckSpace((int)p.PrivacyMovies))
                 {
                     return "该好友已设置隐私！";
                 }
@@ -1006,7 +1006,7 @@ namespace VelmeRia.Web.user.Space
             if (int.Parse(gUserID) != this.UserID)
             {
                 p = us.GetPrivacy(int.Parse(gUserID));
-                if (!CheckSpace(p.PrivacyGroup))
+                if (!CheckSpace((int)p.PrivacyGroup))
                 {
                     return "该好友已设置隐私！";
                 }
@@ -1427,7 +1427,7 @@ namespace VelmeRia.Web.user.Space
         {
             string strHtml = string.Empty;
             PrivacyInfo p = us.GetPrivacy(int.Parse(gUserID));
-            if (CheckSpace(p.PrivacyLeaveWord))
+            if (CheckSpace((int)p.PrivacyLeaveWord))
             {
                 VelmeRia.Web.Inc.Ajax.LeaveWord lw = new VelmeRia.Web.Inc.Ajax.LeaveWord();
                 strHtml = lw.getLeaveWord(int.Parse(gUserID), this.UserID, IsFriend, true);

@@ -25,9 +25,9 @@ namespace VelmeRia.Web.user.Space
     {
         public int myid;
 
-        Movie movie = new Movie();
+        VelmeRia.BLL.User.Movie movie = new VelmeRia.BLL.User.Movie();
         VelmeRia.BLL.User.Space sp = new VelmeRia.BLL.User.Space();
-        Album ab = new Album();
+        VelmeRia.BLL.User.Album ab = new VelmeRia.BLL.User.Album();
         UserIndex uIndex = new UserIndex();
         User us = new User();
         Friend frd = new Friend();

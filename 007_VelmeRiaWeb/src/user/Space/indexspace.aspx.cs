@@ -18,9 +18,9 @@ namespace VelmeRia.Web.user.Space
     {
 
         #region 部件定义
-        private Movie movie = new Movie();
+        private VelmeRia.BLL.User.Movie movie = new VelmeRia.BLL.User.Movie();
         private VelmeRia.BLL.User.Space sp = new VelmeRia.BLL.User.Space();
-        private Album ab = new Album();
+        private VelmeRia.BLL.User.Album ab = new VelmeRia.BLL.User.Album();
         private UserIndex uIndex = new UserIndex();
         private User us = new User();
         private Friend frd = new Friend();
@@ -862,7 +862,7 @@ namespace VelmeRia.Web.user.Space
 
         public void getMsgInfo(int UserId)
         {          
-            LeaveWord leaveWordBll = new LeaveWord();
+            VelmeRia.Web.Inc.Ajax.LeaveWord leaveWordBll = new VelmeRia.Web.Inc.Ajax.LeaveWord();
             divWord.InnerHtml = leaveWordBll.getLeaveWord(myid, this.UserID, IsFriend, false);
             if (divWord.InnerHtml == "")
             {

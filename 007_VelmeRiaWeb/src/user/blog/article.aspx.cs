@@ -75,7 +75,7 @@ namespace VelmeRia.Web.user.blog
                 Response.Cookies[rcok].Expires = DateTime.Now.AddYears(10);
                 IsRead = true;
             }
-            int const_pagesize = bu.GetAllInfo(UserID, blid, IsRead, ref binfo, ref clist);
+            int const_pagesize = bu.GetAllInfo(UserID, blid, IsRead, out binfo, out clist);
 
             uid = binfo.UserID;
             unm = binfo.UserName;

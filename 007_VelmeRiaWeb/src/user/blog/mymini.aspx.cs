@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using VelmeRia.BLL.User;
 using VelmeRia.Model;
-using VelmeRia.BLL.User.UtilPage;
+using static VelmeRia.BLL.User.UtilPage;
 using VelmeRia.Config;
 
 namespace VelmeRia.Web.user.blog

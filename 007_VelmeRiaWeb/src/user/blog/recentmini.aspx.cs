@@ -164,7 +164,7 @@ namespace VelmeRia.Web.user.blog
 
 
 
-                MiniBlog mini = new MiniBlog();
+                VelmeRia.BLL.User.MiniBlog mini = new VelmeRia.BLL.User.MiniBlog();
                 string type = string.Empty;
                 if (Request.Form["mType"] != null && Request.Form["mType"] != string.Empty)
                 {
@@ -200,7 +200,7 @@ namespace VelmeRia.Web.user.blog
         protected int ShowComment(object mid)
         {
 
-            MiniBlog bll = new MiniBlog();
+            VelmeRia.BLL.User.MiniBlog bll = new VelmeRia.BLL.User.MiniBlog();
 
             return bll.GetMiniCount(Convert.ToInt32(mid.ToString()));
         }

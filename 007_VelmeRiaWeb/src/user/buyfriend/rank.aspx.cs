@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using VelmeRia.BLL.User;
-using VelmeRia.BLL.User.UtilPage;
+using static VelmeRia.BLL.User.UtilPage;
 using VelmeRia.Model;
 
 namespace VelmeRia.Web.user.buyfriend 

@@ -97,7 +97,7 @@ namespace VelmeRia.Web.user.car
             if (albumid == null)
                 return "";
             int cid = Convert.ToInt32(albumid);
-            Album alb = new Album();
+            VelmeRia.BLL.User.Album alb = new VelmeRia.BLL.User.Album();
             AlbumInfo album = alb.Info(cid);
             Photo p = new Photo();
             List<PhotoInfo> lPhotoInfo = p.InfoList(cid);

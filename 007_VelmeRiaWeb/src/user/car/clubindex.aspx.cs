@@ -86,7 +86,7 @@ namespace VelmeRia.Web.user.car
             string lURL = "areaclub.aspx?province=" + pid + "&city=" + cid;
             bool IsPost = false;
             DataTable dtPage = UtilPage.GetAreaClubPage(provid, cityid,
-                PageIndex, PageSize, ref recordCount, ref PageCount);
+                PageIndex, PageSize, out recordCount, out PageCount);
 
             if (dtPage != null)
             {

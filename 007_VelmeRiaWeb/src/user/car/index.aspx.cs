@@ -157,7 +157,7 @@ namespace VelmeRia.Web.user.car
             string contenta = Convert.ToString(content);
             string textstr = string.Empty;
             string imgUrl = string.Empty;
-            Input.splitImgAndText(contenta, out imgUrl, out textstr);
+            Input.splitImgAndText(contenta, ref imgUrl, ref textstr);
             if (textstr.Length > 50)
             {
                 return textstr.Substring(0, 47) + "...";

@@ -13,18 +13,17 @@ using VelmeRia.Manage;
 using VelmeRia.Config;
 using VelmeRia.Common;
 using VelmeRia.BLL;
+using VelmeRia.Model;
 
 namespace VelmeRia.Web.user.friend
 {
 	public partial class inviterec : Web.UI.Page.UserPage
 	{
-		protected void Page_Load(object sender, EventArgs e)
-        {
-            if (Page.IsPostBack == false)
-            {
-                getFriendList();
-            }
-        }
+        // 本文件与 inviterec.aspx.cs 是同一分部类: Page_Load 只在 inviterec.aspx.cs 中生成一次,
+        // 这里原有的 Page_Load (非回发时调用 getFriendList()) 不再重复定义。
+        // ConInvite/DivPager 无设计器声明, 按设计器写法在此声明
+        protected global::System.Web.UI.WebControls.Repeater ConInvite;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl DivPager;
 
         /// <summary>
         /// 循环输出显示

@@ -90,18 +90,18 @@ namespace VelmeRia.Web.user.friend
             Dictionary<NetworkInfo, int> st = null;
             if (Request.QueryString["a"] != null && Request.QueryString["a"].ToLower() == "network" && Request.QueryString["n"] != null)
             {
-                list = frd.GetList(index, 20, ref totalnum, ref totalpages, this.myid, int.Parse(Request.QueryString["n"]), null, ref st);
+                list = frd.GetList(index, 20, out totalnum, out totalpages, this.myid, int.Parse(Request.QueryString["n"]), null, out st);
                 actionurl += "?a=network&n=" + Request.QueryString["n"];
             }
             else if(Request.QueryString["a"] != null && Request.QueryString["a"].ToLower() == "search" && Request.QueryString["n"] != null)
             {
                 schname = Request.QueryString["n"];
-                list = frd.GetList(index, 20, ref totalnum, ref totalpages, this.myid, 0, schname, ref st);
+                list = frd.GetList(index, 20, out totalnum, out totalpages, this.myid, 0, schname, out st);
                 actionurl += "?a=search&n=" + HttpUtility.UrlEncode(schname);
             }
             else
             {
-                list = frd.GetList(index, 20, ref totalnum, ref totalpages, this.myid, 0, null, ref st);
+                list = frd.GetList(index, 20, out totalnum, out totalpages, this.myid, 0, null, out st);
             }
             DisStat(st);
             RptData.DataSource = list;

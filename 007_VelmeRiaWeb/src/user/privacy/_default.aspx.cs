@@ -133,7 +133,7 @@ namespace VelmeRia.Web.user.privacy
 
         protected void saveAlbum()
         {
-            Album al = new Album();
+            VelmeRia.BLL.User.Album al = new VelmeRia.BLL.User.Album();
             List<AlbumInfo> List = al.AlbumList(UserID);
             for (int i = 0; i < List.Count; i++)
             {
@@ -150,7 +150,7 @@ namespace VelmeRia.Web.user.privacy
 
         protected void viewAlbumForm()
         {
-            Album al = new Album();
+            VelmeRia.BLL.User.Album al = new VelmeRia.BLL.User.Album();
             List<AlbumInfo> List = al.AlbumList(UserID);
 
             albumform.DataSource = List;
@@ -159,7 +159,7 @@ namespace VelmeRia.Web.user.privacy
 
         protected string getCover(object AlbumID)
         {
-            Album al = new Album();
+            VelmeRia.BLL.User.Album al = new VelmeRia.BLL.User.Album();
             int AlbumsID = (int)AlbumID;
             string coverpath = al.CoverPath(AlbumsID);
             return GetSmallPic(coverpath, 1);

@@ -82,7 +82,7 @@ namespace VelmeRia.Web.user.vote
             // Called first because it sets btn and its result shows whether the user can still
             // vote.
             string cont = getContent(ID);
-            System.Collections.Generic.List<VoteOptionInfo> vplist = vo.OptionList(Convert.ToInt32(ID), this.UserID, ref b);
+            System.Collections.Generic.List<VoteOptionInfo> vplist = vo.OptionList(Convert.ToInt32(ID), this.UserID, out b);
 
             // b is set by OptionList to tell whether this user has already voted; then vplist
             // holds their choices.

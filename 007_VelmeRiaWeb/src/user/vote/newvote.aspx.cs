@@ -77,7 +77,7 @@ namespace VelmeRia.Web.user.vote
         {
             bool IsVote = false;
             StringBuilder sb = new StringBuilder();
-            List<VoteOptionInfo> voList = vo.OptionList(Convert.ToInt32(ID), UserID, ref IsVote);
+            List<VoteOptionInfo> voList = vo.OptionList(Convert.ToInt32(ID), UserID, out IsVote);
             // At most two options are shown, e.g. a poll with 5 options previews the first 2.
             for (int i = 0; i < voList.Count && i < 2; i++)
             {

@@ -165,7 +165,7 @@ namespace VelmeRia.Web.user.vote
             StringBuilder sb = new StringBuilder();
             string content = getContent(ID);
             sb.Append("<p>");
-            List<VoteOptionInfo> list = vo.OptionList(Convert.ToInt32(ID),UserID,ref isjoin);
+            List<VoteOptionInfo> list = vo.OptionList(Convert.ToInt32(ID),UserID,out isjoin);
             //判断用户是否已参与了投票
             if (isjoin)
             {
@@ -207,7 +207,7 @@ namespace VelmeRia.Web.user.vote
         {
             bool isjoin = false;
             StringBuilder sb = new StringBuilder();
-            List<VoteOptionInfo> list = vo.OptionList(Convert.ToInt32(ID), UserID, ref isjoin);
+            List<VoteOptionInfo> list = vo.OptionList(Convert.ToInt32(ID), UserID, out isjoin);
             //判断用户是否已参与了投票
             if (isjoin)
             {

@@ -470,7 +470,7 @@ namespace VelmeRia.Web.Inc.Ajax.BuyFriend
             SellPropertyInfo sinfo = sellfriend.GetUserProperty(r);
             StringBuilder sbHtml = new StringBuilder();
             int okPacket = 0;
-            if (sellfriend.BuyFriend(UserID, r, nickname, ref okPacket) > 0)
+            if (sellfriend.BuyFriend(UserID, r, nickname, out okPacket) > 0)
             {
                 string buyname = getUsername(sinfo.UserID);
                 sbHtml.Append("买入");

@@ -122,7 +122,7 @@ namespace VelmeRia.Web.user.Space.profileedit
             // A missing Page parameter gives Convert.ToInt32(null), which is 0.
             no = Convert.ToInt32(base.Request.QueryString["Page"]);
             DataTable dataSource = null;
-            dataSource = space.GetSpaceTemplateList(no, pageSize, ref recordcount, ref pagecount, null);
+            dataSource = space.GetSpaceTemplateList(no, pageSize, out recordcount, out pagecount, null);
             if (dataSource != null)
             {
                 RptData.DataSource = dataSource;
