@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
-# Stops the web host, the SQL Server stand-in and MariaDB started by scripts/start.sh.
+# Stops what scripts/start.sh started: the web host, the mail stand-in, the SQL Server stand-in and MariaDB.
 cd "$(dirname "$0")/.."
-[ -x scripts/site.sh ] && scripts/site.sh stop
-[ -x scripts/db.sh ] && scripts/db.sh stop
+scripts/site.sh stop
+[ -f .run/smtp.pid ] && kill "$(cat .run/smtp.pid)" 2>/dev/null; rm -f .run/smtp.pid
+scripts/db.sh stop
 exit 0

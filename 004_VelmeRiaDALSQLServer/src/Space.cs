@@ -522,7 +522,7 @@ namespace VelmeRia.DALSQLServer
             PageCount = (RecordCount + PageSize - 1) / PageSize;
             if (PageIndex < 1) PageIndex = 1;
             string cmdText = "Select [ID],[TName],[TPath],[TPicture],[CreatTime],[IsLock],[IPoint],[GPoint],[isBG],[UserID],[UserNumber] From"
-                + " (Select ROW_NUMBER() Over (Order By [ID] Desc) As RowNum,* From [NT_SpaceTemplate] Where " + where + ") As PageTable"
+                + " (Select ROW_NUMBER() Over (Order By t.ID Desc) As RowNum,t.* From [NT_SpaceTemplate] t Where " + where + ") As PageTable"
                 + " Where RowNum Between @StartRow And @EndRow Order By RowNum";
             parms.Add(new SqlParameter("@StartRow", (PageIndex - 1) * PageSize + 1));
             parms.Add(new SqlParameter("@EndRow", PageIndex * PageSize));

@@ -1,0 +1,1 @@
+<%@ Application Inherits="VelmeRia.Web.Global" Language="C#" %>
