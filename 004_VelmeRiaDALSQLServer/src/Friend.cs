@@ -383,15 +383,14 @@ namespace VelmeRia.DALSQLServer
                 while (dr.Read())
                 {
                     FriendInfo info = new FriendInfo();
-                    // Model.FriendInfo 还没有成员 (列表页的标记绑定它的字段)；它有了以下成员后启用这几行：
-                    // info.UserID = Convert.ToInt32(dr["UserID"]);
-                    // info.UserName = dr["UserName"].ToString();
-                    // info.Network = Convert.ToInt32(dr["Province"]);
-                    // info.NetworkName = dr["ProvinceName"].ToString();
-                    // info.PortraitDir = dr["FilePath"].ToString();
-                    // info.AddTime = Convert.ToDateTime(dr["AddTime"]);
-                    // info.MiniBlog = dr["MiniBlog"].ToString();
-                    // if (dr["MiniBlogTime"] != DBNull.Value) info.MiniBlogTime = Convert.ToDateTime(dr["MiniBlogTime"]);
+                    info.UserID = Convert.ToInt32(dr["UserID"]);
+                    info.UserName = dr["UserName"].ToString();
+                    info.Network = Convert.ToInt32(dr["Province"]);
+                    info.NetworkName = dr["ProvinceName"].ToString();
+                    info.PortraitDir = dr["FilePath"].ToString();
+                    info.AddTime = Convert.ToDateTime(dr["AddTime"]);
+                    info.MiniBlog = dr["MiniBlog"].ToString();
+                    if (dr["MiniBlogTime"] != DBNull.Value) info.MiniBlogTime = Convert.ToDateTime(dr["MiniBlogTime"]);
                     list.Add(info);
                 }
             }

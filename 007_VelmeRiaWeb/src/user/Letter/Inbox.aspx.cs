@@ -68,7 +68,7 @@ namespace VelmeRia.Web.user.Letter
             if (Convert.ToInt32(isReplay) == 1)
                 _sel = "rpd";
             int reCNT = letter.getNewReCNT(Convert.ToInt32(ID), UserID);
-            if (reCNT == 0)
+            if (reCNT > 0)
                 _sel = "new";
 
             return _sel;

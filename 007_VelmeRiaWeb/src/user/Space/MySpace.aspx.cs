@@ -104,7 +104,7 @@ namespace VelmeRia.Web.user.Space
                 {
                     if (this.UserID != int.Parse(gUserID))
                     {
-                        sp.InserVisit(UserID, int.Parse(gUserID));
+                        sp.InserVisit(int.Parse(gUserID), UserID);
                         //更新访问量
                         sp.InsertClick(int.Parse(gUserID), int.Parse(Click) + 1);   //空间点击量由1开始显示
                     }

@@ -81,7 +81,7 @@ namespace VelmeRia.Web.user.Space
                 {
                     if (UserID != myid)
                     {
-                        sp.InserVisit(UserID, myid);
+                        sp.InserVisit(myid, UserID);
                     }
                 }
                 catch

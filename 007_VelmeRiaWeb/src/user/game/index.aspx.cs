@@ -61,7 +61,7 @@ namespace VelmeRia.Web.user.game
             }
 
             //接受参数显示
-            dt = UtilPage.GetGamePage(GameName, Sort, pageNo, PageSize, out pageCnt, out recordCnt);
+            dt = UtilPage.GetGamePage(Sort, GameName, pageNo, PageSize, out pageCnt, out recordCnt);
             if (dt != null && dt.Rows.Count > 0)
             {
                 this.RptData.DataSource = dt;
