@@ -86,7 +86,7 @@ namespace VelmeRia.DALSQLServer
                 sqlText = "Update [NT_UserLog] Set [IsLock]=" + 1 +
                     @" Where ([CorrespondInfo]=" + AlbumID + " And ([ActionType]=" + (int)VelmeRia.Model.EnumUserAction.CreateAlbum + " Or [ActionType]=" + (int)VelmeRia.Model.EnumUserAction.DelAlbum + "))"
                     + @" Or ([CorrespondInfo] In(Select [ID] From [NT_PhotoLasso] Where [PhotoID] In(Select [PhotoID] From [NT_Photo] Where [AlbumID]=" + AlbumID + @")) And ([ActionType]=" + (int)VelmeRia.Model.EnumUserAction.LaAddFriendPhoto + " Or [ActionType]=" + (int)VelmeRia.Model.EnumUserAction.LaDelFriendPhoto + "))"
-                    + @" Or ([CorrespondInfo] In(Select [PhotoID] From [NT_Photo] Where [AlbumID]=" + AlbumID + ") And ([ActionType]=" + (int)VelmeRia.Model.EnumUserAction.AddPhoto + " Or [ActionType]=" + (int)VelmeRia.Model.EnumUserAction.DelPhoto + " Or [ActionType]=" + (int)VelmeRia.Model.EnumUserAction.SetPhotoCover + "))) ";
+                    + @" Or ([CorrespondInfo] In(Select [PhotoID] From [NT_Photo] Where [AlbumID]=" + AlbumID + ") And ([ActionType]=" + (int)VelmeRia.Model.EnumUserAction.AddPhoto + " Or [ActionType]=" + (int)VelmeRia.Model.EnumUserAction.DelPhoto + " Or [ActionType]=" + (int)VelmeRia.Model.EnumUserAction.SetPhotoCover + ")) ";
                 DbHelper.ExecuteNonQuery(Tran, CommandType.Text, sqlText, null);
 
                 //删除动态通知
@@ -147,7 +147,7 @@ namespace VelmeRia.DALSQLServer
 
                     sqlText = "Update [NT_UserLog] Set [IsLock]=" + 1 + " Where ([CorrespondInfo]=" + AlbumID + " And ([ActionType]=" + (int)VelmeRia.Model.EnumUserAction.CreateAlbum + " Or [ActionType]=" + (int)VelmeRia.Model.EnumUserAction.DelAlbum + "))"
                        + @" Or ([CorrespondInfo] In(Select [ID] From [NT_PhotoLasso] Where [PhotoID] In(Select [PhotoID] From [NT_Photo] Where [AlbumID]=" + AlbumID + @")) And ([ActionType]=" + (int)VelmeRia.Model.EnumUserAction.LaAddFriendPhoto + " Or [ActionType]=" + (int)VelmeRia.Model.EnumUserAction.LaDelFriendPhoto + "))"
-                       + @" Or ([CorrespondInfo] In(Select [PhotoID] From [NT_Photo] Where [AlbumID]=" + AlbumID + ") And ([ActionType]=" + (int)VelmeRia.Model.EnumUserAction.AddPhoto + " Or [ActionType]=" + (int)VelmeRia.Model.EnumUserAction.DelPhoto + " Or [ActionType]=" + (int)VelmeRia.Model.EnumUserAction.SetPhotoCover + "))) ";
+                       + @" Or ([CorrespondInfo] In(Select [PhotoID] From [NT_Photo] Where [AlbumID]=" + AlbumID + ") And ([ActionType]=" + (int)VelmeRia.Model.EnumUserAction.AddPhoto + " Or [ActionType]=" + (int)VelmeRia.Model.EnumUserAction.DelPhoto + " Or [ActionType]=" + (int)VelmeRia.Model.EnumUserAction.SetPhotoCover + ")) ";
                     DbHelper.ExecuteNonQuery(Tran, CommandType.Text, sqlText, null);
 
                     //删除动态通知

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="index.aspx.cs" Inherits="VelmeRia.Web.user.index" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="index.aspx.cs" Inherits="VelmeRia.Web.user.index" EnableViewState="false" %>
 <!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
 <html xmlns="http://www.w3.org/1999/xhtml">
 <head>
@@ -41,12 +41,11 @@
             <p>性别：<label><input type="radio" name="Sex" id="Sex2" checked="checked" />不限</label>
                 <label><input type="radio" name="Sex" id="Sex1" />男</label>
                 <label><input type="radio" name="Sex" id="Sex0" />女</label></p>
-            <p>年龄：<select id="selBegin" runat="server">
-                    <option value="0">不限</option><option>18</option><option>22</option><option>26</option><option>30</option><option>35</option><option>40</option><option>50</option>
-                </select> 到
-                <select id="selEnd" runat="server">
-                    <option value="0">不限</option><option>22</option><option>26</option><option>30</option><option>35</option><option>40</option><option>50</option><option>60</option>
-                </select></p>
+            <%-- 年龄选项用 DataSource 给出: Mono 的 HtmlSelect 在 DataBind 时会清掉标记里写的选项 --%>
+            <p>年龄：<select id="selBegin" runat="server" DataTextField="Text" DataValueField="Value"
+                    DataSource='<%# new ListItem[] { new ListItem("不限", "0"), new ListItem("18"), new ListItem("22"), new ListItem("26"), new ListItem("30"), new ListItem("35"), new ListItem("40"), new ListItem("50") } %>'></select> 到
+                <select id="selEnd" runat="server" DataTextField="Text" DataValueField="Value"
+                    DataSource='<%# new ListItem[] { new ListItem("不限", "0"), new ListItem("22"), new ListItem("26"), new ListItem("30"), new ListItem("35"), new ListItem("40"), new ListItem("50"), new ListItem("60") } %>'></select></p>
             <p>地区：<select id="pr" onchange="setCity(this, document.getElementById('City'))"><option value="0">省份</option><%# province %></select>
                 <select id="City"><option value="0">城市</option></select></p>
             <p><label><input type="checkbox" id="TX" /> 只看有头像的</label></p>
