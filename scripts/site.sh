@@ -4,8 +4,8 @@
 #   scripts/site.sh start|stop|status
 # Environment: SITE_PORT (nginx, default 8080), SITE_FCGI_PORT (fastcgi, default 9180),
 #   SITE_ROOT (default 007_VelmeRiaWeb/src, whose bin/ holds the built assemblies), SITE_RUN (default .run),
-#   SITE_PICSERVER (default stubs/picserver).
-# /picserver is mounted as a second application when stubs/picserver exists.
+#   SITE_PICSERVER (default stubs/picserver), SITE_PAY (default stubs/pay).
+# /picserver is mounted as a second application when stubs/picserver exists, /pay (payment stand-in) likewise.
 set -uo pipefail
 cd "$(dirname "$0")/.."
 TOP=$(pwd)
@@ -15,6 +15,7 @@ ROOT=$(cd "${SITE_ROOT:-$TOP/007_VelmeRiaWeb/src}" && pwd)
 RUN=${SITE_RUN:-$TOP/.run}
 NGX=$RUN/nginx
 PIC=${SITE_PICSERVER:-$TOP/stubs/picserver}
+PAY=${SITE_PAY:-$TOP/stubs/pay}
 
 running() { [ -f "$1" ] && kill -0 "$(cat "$1")" 2>/dev/null; }
 listening() { (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null; }
@@ -25,6 +26,7 @@ start() {
         listening "$FCGI_PORT" && { echo "port $FCGI_PORT in use (set SITE_FCGI_PORT)" >&2; return 1; }
         APPS="/:$ROOT"
         [ -d "$PIC" ] && APPS="$APPS,/picserver:$PIC"
+        [ -d "$PAY" ] && APPS="$APPS,/pay:$PAY"
         # MONO_IOMAP=all: the code writes paths with "\" and links pages in other letter cases (/User/...);
         # without it Mono 6.8 finds neither (File.* on "a\b", /SUB/page.aspx answer 404/not found).
         # HOME, TMPDIR: Mono's registry/config and its ASP.NET compile cache (<TMPDIR>/<user>-temp-aspnet-0).
@@ -64,6 +66,11 @@ http {
         location ~* \.(config|cs|csproj|dll|pdb)$ { deny all; }
         location ^~ /picserver/ {
             root $(dirname "$PIC");
+            location ~* (/bin/|\.(config|cs|dll|pdb)$) { deny all; }
+            location ~* (\.(aspx|ashx|axd|asmx)$|/[^./]*$) { include /etc/nginx/fastcgi_params; fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name; fastcgi_param PATH_INFO ""; fastcgi_pass 127.0.0.1:$FCGI_PORT; }
+        }
+        location ^~ /pay/ {
+            root $(dirname "$PAY");
             location ~* (/bin/|\.(config|cs|dll|pdb)$) { deny all; }
             location ~* (\.(aspx|ashx|axd|asmx)$|/[^./]*$) { include /etc/nginx/fastcgi_params; fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name; fastcgi_param PATH_INFO ""; fastcgi_pass 127.0.0.1:$FCGI_PORT; }
         }

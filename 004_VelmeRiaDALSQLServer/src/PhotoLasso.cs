@@ -311,9 +311,9 @@ namespace VelmeRia.DALSQLServer
             List<PhotoLassoInfo> List = new List<PhotoLassoInfo>();
             string sql = string.Empty;
             if(isSelf)
-                sql = "Select [ID],[PhotoID],[FriendID],[UserID],[PosX],[PosY],[PosW],[PosH],[PostTime],[PostIP],[IsLock],[Description] From [NT_PhotoLasso] Where  IsLock=(0) and [FriendID]=" + UserID + " and PhotoID in (select PhotoID from [NT_Photo] where UserID=" + UserID + " )";
+                sql = "Select [ID],[PhotoID],[FriendID],[UserID],[PosX],[PosY],[PosW],[PosH],[PostTime],[PostIP],[IsLock],[Description] From [NT_PhotoLasso] Where  IsLock=(0) and [FriendID]=" + UserID + " and PhotoID in (select PhotoID from [NT_Photo] where UploadUser=" + UserID + " )";
             else
-                sql = "Select [ID],[PhotoID],[FriendID],[UserID],[PosX],[PosY],[PosW],[PosH],[PostTime],[PostIP],[IsLock],[Description] From [NT_PhotoLasso] Where  IsLock=(0) and [FriendID]=" + UserID + " and PhotoID not in (select PhotoID from [NT_Photo] where UserID=" + UserID + " )";
+                sql = "Select [ID],[PhotoID],[FriendID],[UserID],[PosX],[PosY],[PosW],[PosH],[PostTime],[PostIP],[IsLock],[Description] From [NT_PhotoLasso] Where  IsLock=(0) and [FriendID]=" + UserID + " and PhotoID not in (select PhotoID from [NT_Photo] where UploadUser=" + UserID + " )";
             IDataReader dr = DbHelper.ExecuteReader(CommandType.Text, sql);
             while (dr.Read())
             {

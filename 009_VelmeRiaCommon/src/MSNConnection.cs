@@ -67,7 +67,7 @@ namespace VelmeRia.Common
                         r = Command("LST 5 FL");
                         while (r[0] == "LST" && r.Length >= 7)
                         {
-                            if (r.Length >= 9) Linkmans[r[7]] = HttpUtility.UrlDecode(r[8]);
+                            if (r.Length >= 8) Linkmans[r[6]] = HttpUtility.UrlDecode(r[7]);
                             if (r[4] == r[5]) break;
                             r = Read();
                         }

@@ -37,9 +37,9 @@
         </ul>
         <h4>电影</h4>
         <ul>
-            <li><a href="/manage/Movie/List.aspx">电影列表</a></li>
+            <li><a href="/manage/Movie/list.aspx">电影列表</a></li>
             <li><a href="/manage/Movie/movieadd.aspx">添加电影</a></li>
-            <li><a href="/manage/Movie/SortList.aspx">电影类别</a></li>
+            <li><a href="/manage/Movie/sortlist.aspx">电影类别</a></li>
             <li><a href="/manage/Movie/sortadd.aspx">添加类别</a></li>
         </ul>
         <h4>广告</h4>

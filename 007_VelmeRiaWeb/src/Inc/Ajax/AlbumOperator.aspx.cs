@@ -30,7 +30,7 @@ namespace VelmeRia.Web.Inc.Ajax
             int result = album.Del(Convert.ToInt32(r), UserID);
             if (result == 1)
             {
-                Response.Write("location.href='/User/Album/photos.aspx?r[0]=" + UserID + "'");
+                Response.Write("location.href='/user/Album/photos.aspx?r[0]=" + UserID + "'");
             }
             else
             {

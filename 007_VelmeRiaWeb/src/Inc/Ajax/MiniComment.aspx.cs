@@ -63,7 +63,7 @@ namespace VelmeRia.Web.Inc.Ajax
                 {
                     strdelete = "<span class=\"delete\"><a href=\"javascript:void(0);\" onclick=\"delMiniComment('" + dr["Commentator"].ToString() + "','" + dr["ID"].ToString() + "','" + mID + "','1');\">x</a></span>";
                 }
-                str += "<li><a href=\"/user/space/?r=" + HttpUtility.HtmlAttributeEncode(dr["Commentator"].ToString()) + "\">" + HttpUtility.HtmlEncode(username) + "</a> " + HttpUtility.HtmlEncode(dr["Content"].ToString()) + " &nbsp;" + strdelete + "</li>\r";
+                str += "<li><a href=\"/user/Space/?r=" + HttpUtility.HtmlAttributeEncode(dr["Commentator"].ToString()) + "\">" + HttpUtility.HtmlEncode(username) + "</a> " + HttpUtility.HtmlEncode(dr["Content"].ToString()) + " &nbsp;" + strdelete + "</li>\r";
             }
             dr.Close();
             return str;

@@ -91,7 +91,7 @@ namespace VelmeRia.Web.Inc.Ajax
                     deString = "<span class=\"delete\"><a href=\"javascript:void(0);\" class=\"m-del\" title=\"删除\" onclick=\""
                         + "deleteComment('" + reader["Commentator"].ToString() + "','mini','" + reader["ID"].ToString() + "','mini_" + jsCid + "','" + reader["MiniBlogID"].ToString() + "','" + jsCid + "');\">x</a>";
                 }
-                Str = Str + " <img src=\"/images/comments.gif\" /> <a href=\"/user/space/?r=" + reader["Commentator"].ToString() + "\">"
+                Str = Str + " <img src=\"/images/comments.gif\" /> <a href=\"/user/Space/?r=" + reader["Commentator"].ToString() + "\">"
                     + cName + "</a> <span style=\"color:#666666;\">" + reader["Content"].ToString() + " " + deString + " &nbsp; "
                     + Common.Public.getTimeSpan(Convert.ToDateTime(reader["PostTime"].ToString())) + "</span><br />";
             }

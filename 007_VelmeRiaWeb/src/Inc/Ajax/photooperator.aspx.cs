@@ -139,7 +139,7 @@ namespace VelmeRia.Web.Inc.Ajax
             Dictionary<int, string> dict = friend.GetFriends(this.UserID, "");
 
             StringBuilder sb = new StringBuilder();
-            sb.Append("<form action=\"/inc/ajax/PhotoOperator.aspx?action=quan\" method=\"get\" name=\"quanren\">");
+            sb.Append("<form action=\"/Inc/Ajax/photooperator.aspx?action=quan\" method=\"get\" name=\"quanren\">");
             sb.Append("<div style=\"text-align:left\">输入名字查找:</div>");
             sb.Append("<input type=\"text\" style=\"width:100%\" name=\"name\" oninput=\"Album.Photo.quanrenformSearch();\" onpropertychange=\"Album.Photo.quanrenformSearch();\" value=\"\"></input>");
             sdiv(ref sb, this.UserID.ToString(), this.UserName);
@@ -216,7 +216,7 @@ namespace VelmeRia.Web.Inc.Ajax
             model.CommentID = 0;
             PhotoComment bll = new PhotoComment();
             bll.Add(model, UserID);
-            Response.Write("setFloatBox(\"评论成功\");setTimeout(\"closeFloatBox();location.replace('/User/Album/photoview.aspx?r[0]=" + PhotoID + "')\",1000)"); Response.End();
+            Response.Write("setFloatBox(\"评论成功\");setTimeout(\"closeFloatBox();location.replace('/user/Album/PhotoView.aspx?r[0]=" + PhotoID + "')\",1000)"); Response.End();
         }
 
         protected void ReComment()
@@ -272,21 +272,21 @@ namespace VelmeRia.Web.Inc.Ajax
                 sb.Append("<div id=\"comment-" + list[i].ID + "\">");
                 sb.Append("<div class=\"post parent-post\">");
                 sb.Append("<p class=\"image\">");
-                sb.Append("<a href=\"/user/space/?r=" + list[i].UserID + "\">");
+                sb.Append("<a href=\"/user/Space/?r=" + list[i].UserID + "\">");
                 sb.Append(("<img src=\"" + this.GetHeadImage(list[i].UserID)) + "\" /></a></p>");
                 sb.Append("<div class=\"info\">");
                 sb.Append("<span class=\"author\"><a href=\"/user?r=" + list[i].UserID + "\">" + cUserInfo.Username + "</a> (" + proName + ")</span>");
                 sb.Append("<span class=\"time\">" + Public.getTimeSpan(list[i].PostTime) + "</span>");
-                sb.Append("<span class=\"actions\"><a href=\"javascript:void(0)\" rev=\"ReComment\" rel=\"/inc/ajax/PhotoOperator.aspx?action=recomment&commentid=" + list[i].ID + "\" class=\"thread-reply\">回复</a></span>");
+                sb.Append("<span class=\"actions\"><a href=\"javascript:void(0)\" rev=\"ReComment\" rel=\"/Inc/Ajax/photooperator.aspx?action=recomment&commentid=" + list[i].ID + "\" class=\"thread-reply\">回复</a></span>");
 
                 if (this.UserID == list[i].UserID || IsAdmin())
                 {
-                    sb.Append("<span class=\"actions\"><a href=\"javascript:void(0)\" rev=\"DelComment\" rel=\"/inc/ajax/PhotoOperator.aspx?action=delcomment&commentid=" + list[i].ID + "\" class=\"thread-reply\">删除</a></span>");
+                    sb.Append("<span class=\"actions\"><a href=\"javascript:void(0)\" rev=\"DelComment\" rel=\"/Inc/Ajax/photooperator.aspx?action=delcomment&commentid=" + list[i].ID + "\" class=\"thread-reply\">删除</a></span>");
                 }
                 sb.Append("</div>");
                 sb.Append("<div class=\"content\">");
                 sb.Append(list[i].Content);
-                sb.Append("<script src=\"/inc/ajax/photooperator.aspx?action=commentlist&commentid=" + list[i].ID + "\" type=\"text/javascript\"></script>");
+                sb.Append("<script src=\"/Inc/Ajax/photooperator.aspx?action=commentlist&commentid=" + list[i].ID + "\" type=\"text/javascript\"></script>");
                 sb.Append("</div>");
                 sb.Append("</div>");
                 sb.Append("</div>");

@@ -35,7 +35,8 @@ namespace VelmeRia.Web.manage.Album
         {
             string path = currentDir;
             global::System.Text.RegularExpressions.Regex dp = new global::System.Text.RegularExpressions.Regex(@"[a-zA-Z]?\:");
-            if (!dp.IsMatch(currentDir))
+            // Linux 上的物理路径不含盘符: 已在上传目录内的物理路径直接使用
+            if (!dp.IsMatch(currentDir) && !isInTopDir(currentDir))
             {
                 path = Server.MapPath(path);
             }
@@ -53,20 +54,20 @@ namespace VelmeRia.Web.manage.Album
             {
                 f = new FF();
                 tmpPath = string.Empty;
-                if (path.EndsWith("\\"))
+                if (path.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
                     tmpPath=path;
-                    tmpPath = tmpPath.Substring(0, path.LastIndexOf("\\"));
-                    tmpPath = tmpPath.Substring(0, path.LastIndexOf("\\"));
+                    tmpPath = tmpPath.Substring(0, path.LastIndexOf(Path.DirectorySeparatorChar));
+                    tmpPath = tmpPath.Substring(0, path.LastIndexOf(Path.DirectorySeparatorChar));
                     f.F = tmpPath;
                 }
                 else
                 {
 
                     tmpPath=path;
-                    tmpPath = tmpPath.Substring(0, path.LastIndexOf("\\"));
-                    tmpPath = tmpPath.Substring(0, path.LastIndexOf("\\"));
-                    tmpPath = tmpPath.Substring(0, path.LastIndexOf("\\"));
+                    tmpPath = tmpPath.Substring(0, path.LastIndexOf(Path.DirectorySeparatorChar));
+                    tmpPath = tmpPath.Substring(0, path.LastIndexOf(Path.DirectorySeparatorChar));
+                    tmpPath = tmpPath.Substring(0, path.LastIndexOf(Path.DirectorySeparatorChar));
                     f.F = tmpPath;
                 }
                
@@ -108,7 +109,7 @@ namespace VelmeRia.Web.manage.Album
             string file = Convert.ToString(File);
             string sType = Convert.ToString(type);
             string innerStr = "";
-            str = file.Substring(file.LastIndexOf("\\")+1);
+            str = file.Substring(file.LastIndexOf(Path.DirectorySeparatorChar)+1);
             if (sType == "dir")
             {
                 innerStr = "<span class=\"file_box file_box_dir\"></span>";
@@ -133,13 +134,14 @@ namespace VelmeRia.Web.manage.Album
             if (Convert.ToBoolean(isparent)) return "";
             return "<input type=\"checkbox\" value=\"" + Convert.ToString(File) + "|"+type.ToString()+"\" name=\"Files\"/>";
         }
+        // 路径分隔符用 Path.DirectorySeparatorChar (原先写死 "\\", 在 Linux 主机上进不了子目录, 删除与改名都被当作目录外而跳过)
         private bool isInTopDir(string path)
         {
             if (string.IsNullOrEmpty(path)) return false;
-            string root = Path.GetFullPath(Server.MapPath(topDir)).TrimEnd('\\');
-            string full = Path.GetFullPath(path).TrimEnd('\\');
+            string root = Path.GetFullPath(Server.MapPath(topDir)).TrimEnd(Path.DirectorySeparatorChar);
+            string full = Path.GetFullPath(path).TrimEnd(Path.DirectorySeparatorChar);
             return full.Equals(root, StringComparison.OrdinalIgnoreCase)
-                || full.StartsWith(root + "\\", StringComparison.OrdinalIgnoreCase);
+                || full.StartsWith(root + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase);
         }
         private string toHttpPath(string path)
         {
@@ -241,7 +243,7 @@ namespace VelmeRia.Web.manage.Album
                {
 
                    DirectoryInfo di = new DirectoryInfo(path);
-                   String parent = di.Parent.FullName + "\\"+newname;
+                   String parent = di.Parent.FullName + Path.DirectorySeparatorChar + newname;
                    if (isInTopDir(path) && isInTopDir(parent))
                    {
                        Directory.Move(path,parent);
@@ -250,7 +252,7 @@ namespace VelmeRia.Web.manage.Album
                if (type == "file")
                {
                    FileInfo di = new FileInfo(@path);
-                   String parent = di.Directory.FullName + "\\" + newname;
+                   String parent = di.Directory.FullName + Path.DirectorySeparatorChar + newname;
                    if (isInTopDir(path) && isInTopDir(parent))
                    {
                        File.Move(@path, parent);

@@ -79,7 +79,7 @@ namespace VelmeRia.Web.manage.Album
             {
                 delPhotofuc(Convert.ToInt32(ids[i]));
             }
-            Response.Redirect("photolist.aspx");
+            Response.Redirect("PhotoList.aspx"); // 文件名大小写: 区分大小写的主机上 photolist.aspx 找不到
         }
         protected int delPhotofuc(int photoID)
         {

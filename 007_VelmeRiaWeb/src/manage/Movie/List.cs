@@ -54,7 +54,7 @@ namespace VelmeRia.Web.manage.Movie
 			}
 			if (RecordCount > 20)
 			{
-				DivPage.InnerHtml  = PageNavigator.Pagination(curr_page,PageCount,"List.aspx");
+				DivPage.InnerHtml  = PageNavigator.Pagination(curr_page,PageCount,"list.aspx"); // 与本页其他跳转同名 (区分大小写的主机)
 			}
 		}
 		protected void Operate()

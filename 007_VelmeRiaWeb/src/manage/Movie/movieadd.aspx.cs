@@ -88,7 +88,7 @@ namespace VelmeRia.Web.manage.Movie
             Upload up = new Upload();
             up.FileLength = 5000;
             string SavePath = @"\UserFiles\Movie";
-            up.SavePath = Server.MapPath(SavePath).ToLower();
+            up.SavePath = Server.MapPath(SavePath.Replace("\\", "/")); // Mono 的 MapPath 不认 "\\"; 物理路径不转小写 (区分大小写的文件系统上会指到别处)
             up.Extension = "jpg,gif,png";
             up.PostedFile = upfile.PostedFile;
             up.FileName = Rand.Str(10) + "." + Public.getFileExtName(upfile.PostedFile.FileName);

@@ -124,7 +124,7 @@ namespace VelmeRia.Web.manage.Movie
                 Upload upload = new Upload();
                 upload.FileLength = 5000;
                 string ulpath = "\\UserFiles\\Movie";
-                upload.SavePath = Server.MapPath(ulpath).ToLower();
+                upload.SavePath = Server.MapPath(ulpath.Replace("\\", "/")); // Mono 的 MapPath 不认 "\\"; 物理路径不转小写 (区分大小写的文件系统上会指到别处)
                 upload.Extension = "jpg,gif,png";
                 upload.PostedFile = upfile.PostedFile;
                 upload.FileName = Rand.Str(10) + "." + Public.getFileExtName(upfile.PostedFile.FileName);

@@ -73,7 +73,7 @@ namespace VelmeRia.Web.manage.Props
                 global::System.Web.UI.WebControls.ListItem imtes = new global::System.Web.UI.WebControls.ListItem(typeName, typeID);
                 this.selType.Items.Add(imtes);
                
-                this.selType.DataBind();
+                // 不再 DataBind: 没有数据源时 Mono 的 HtmlSelect.DataBind 会清空刚加入的选项
             }
         }
         #endregion

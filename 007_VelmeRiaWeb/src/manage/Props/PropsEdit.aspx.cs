@@ -54,7 +54,7 @@ namespace VelmeRia.Web.manage.Props
                 
                 ListItem item = new ListItem(text, value);
                 selType.Items.Add(item);
-                selType.DataBind();
+                // 不再 DataBind: 没有数据源时 Mono 的 HtmlSelect.DataBind 会清空刚加入的选项
             }
             
             IDataReader dr = pr.getPropsbyId(int.Parse(Request.QueryString["ID"]));

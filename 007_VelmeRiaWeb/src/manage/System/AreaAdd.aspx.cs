@@ -6,7 +6,7 @@ using VelmeRia.BLL.User;
 
 namespace VelmeRia.Web.manage.System
 {
-    public class AreaAdd : VelmeRia.Web.UI.Page.UserPage
+    public class AreaAdd : VelmeRia.Web.UI.Page.ManagePage // 后台页: 原先误继承会员页 UserPage, 未登录的管理员进不来, 会员却能加地区
     {
         protected HtmlTitle pagetitle;
         protected HtmlForm form1;

@@ -37,7 +37,7 @@ namespace VelmeRia.Web.manage.miniblog
                 {
                     int id = Convert.ToInt32(Request.QueryString["ID"]);
                     mib.updateMiniRec(id,  Convert.ToInt32(Request.QueryString["isRec"]));
-                    Response.Redirect("list.aspx");
+                    Response.Redirect("List.aspx"); // 文件名为 List.aspx (区分大小写的主机上 list.aspx 找不到)
                 }
                 else
                 {
@@ -143,11 +143,11 @@ namespace VelmeRia.Web.manage.miniblog
         {
             if (isRec != null && isRec != DBNull.Value && isRec.ToString() == "1")
             {
-                return "<a href=\"list.aspx?isRec=0&id=" + id.ToString() + "\">取消推荐</a>";
+                return "<a href=\"List.aspx?isRec=0&id=" + id.ToString() + "\">取消推荐</a>";
             }
             else
             {
-                return "<a href=\"list.aspx?isRec=1&id=" + id.ToString() + "\">推荐</a>";
+                return "<a href=\"List.aspx?isRec=1&id=" + id.ToString() + "\">推荐</a>";
             }
         }
 

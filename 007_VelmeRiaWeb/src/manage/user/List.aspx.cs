@@ -55,7 +55,7 @@ namespace VelmeRia.Web.manage.user
 
             if (count > 20)
             {
-                DivPage.InnerHtml = PageNavigator.Pagination(pageIndex, pageCount, "List.aspx");
+                DivPage.InnerHtml = PageNavigator.Pagination(pageIndex, pageCount, "list.aspx"); // 与本页其他跳转同名 (区分大小写的主机)
             }
         }
        

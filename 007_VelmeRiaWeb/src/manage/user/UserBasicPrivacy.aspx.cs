@@ -49,7 +49,7 @@ namespace VelmeRia.Web.manage.user
             selMobile.Value = ubsic.MobilePrivacy.ToString();
             selMSN.Value = ubsic.MSNPrivacy.ToString();
             selQQ.Value = ubsic.QQPrivacy.ToString();
-            selSkype.Value = ubsic.GTalkPrivacy.ToString();
+            selSkype.Value = ubsic.SkypePrivacy.ToString(); // Skype 可见度 (原先取了 GTalk 的)
             selTel.Value = ubsic.TelPrivacy.ToString();
         }
         #endregion
@@ -71,7 +71,7 @@ namespace VelmeRia.Web.manage.user
             uBasic.MobilePrivacy = int.Parse(selMobile.Value);
             uBasic.MSNPrivacy = int.Parse(selMSN.Value);
             uBasic.QQPrivacy = int.Parse(selQQ.Value);
-            uBasic.GTalkPrivacy = int.Parse(selSkype.Value);
+            uBasic.SkypePrivacy = int.Parse(selSkype.Value); // 原先写进 GTalkPrivacy, 盖掉了 GTalk 的可见度
             uBasic.TelPrivacy = int.Parse(selTel.Value);
             int ret = us.UpdateUserPrivacy(uBasic);
             if (ret == 1)

@@ -40,7 +40,7 @@ namespace VelmeRia.Web.user.Album
                 r[1] = Request.QueryString["r[1]"];
             }
             if (string.IsNullOrEmpty(r[1]))
-                Response.Redirect("Photos.aspx");
+                Response.Redirect("photos.aspx");
             #region 获取相册信息
             //获取相册信息
             VelmeRia.BLL.User.Album db = new VelmeRia.BLL.User.Album();
@@ -141,7 +141,7 @@ namespace VelmeRia.Web.user.Album
                                                    new Model.SqlConditionInfo("@UserID", Convert.ToInt32(r[0]), TypeCode.Int32),
                                                    new Model.SqlConditionInfo("@AlbumID", Convert.ToInt32(r[1]), TypeCode.Int32)
                                                   );
-            string url = "AlbumView.aspx";
+            string url = "Albumview.aspx";
             DataTable urldt = new DataTable();
             urldt.Columns.Add("d1", typeof(string));
             PhotoCount = PageCount;
@@ -216,7 +216,7 @@ namespace VelmeRia.Web.user.Album
                     VelmeRia.BLL.User.User usr = new User();
                     Model.UserInfo uinfo = usr.GetUserInfo(my.FriendID);
                     string aboutme = "";
-                    sb.Append("<span><a href=\"/user/space/?r=" + uinfo.UserID + "\">" + HttpUtility.HtmlEncode(uinfo.Username) + "</a>(<a href=\"tphotos.aspx?r=" + uinfo.UserID + "\">照片</a>" + aboutme + ")");
+                    sb.Append("<span><a href=\"/user/Space/?r=" + uinfo.UserID + "\">" + HttpUtility.HtmlEncode(uinfo.Username) + "</a>(<a href=\"tphotos.aspx?r=" + uinfo.UserID + "\">照片</a>" + aboutme + ")");
                     if (i < (lists.Count - 1))
                     {
                         sb.Append("，");
@@ -296,13 +296,13 @@ namespace VelmeRia.Web.user.Album
         {
             if (AbInf.GroupID == 0)
             {
-                imghead.InnerHtml = "<a href=\"/user/space/?r=" + HttpUtility.UrlEncode(r[0]) + "\"><img src=\"" + HttpUtility.HtmlAttributeEncode(WhosHeadImage) +"\" alt=\"" + HttpUtility.HtmlEncode(Whos) + "\" style=\"width:48px;height:48px;\" /></a>";
+                imghead.InnerHtml = "<a href=\"/user/Space/?r=" + HttpUtility.UrlEncode(r[0]) + "\"><img src=\"" + HttpUtility.HtmlAttributeEncode(WhosHeadImage) +"\" alt=\"" + HttpUtility.HtmlEncode(Whos) + "\" style=\"width:48px;height:48px;\" /></a>";
             }
             else
             {
                 UserGroup ugdb=new UserGroup ();
                 Model.UserGroupInfo ugInfo =ugdb.Info(AbInf.GroupID);
-                imghead.InnerHtml="<a href=\"/user/group/group.aspx?GroupID="+AbInf.GroupID+"\"><img src=\""+HttpUtility.HtmlAttributeEncode(ugInfo.Portrait) +"\" alt=\""+HttpUtility.HtmlEncode(ugInfo.GroupName) +"\" style=\"width:48px;height:48px;\" /></a>";
+                imghead.InnerHtml="<a href=\"/user/Group/Group.aspx?GroupID="+AbInf.GroupID+"\"><img src=\""+HttpUtility.HtmlAttributeEncode(ugInfo.Portrait) +"\" alt=\""+HttpUtility.HtmlEncode(ugInfo.GroupName) +"\" style=\"width:48px;height:48px;\" /></a>";
             }
         }
          protected void seth2title(){
@@ -321,13 +321,13 @@ namespace VelmeRia.Web.user.Album
          protected void setreturnaction() { 
                  if (AbInf.GroupID == 0)
              {
-                 returnaction.InnerHtml = "<a href=\"/user/space/?r=" + HttpUtility.UrlEncode(r[0]) + "\">返回" + HttpUtility.HtmlEncode(Whos) + "的空间</a>";
+                 returnaction.InnerHtml = "<a href=\"/user/Space/?r=" + HttpUtility.UrlEncode(r[0]) + "\">返回" + HttpUtility.HtmlEncode(Whos) + "的空间</a>";
              }
              else
              {
                  UserGroup ugdb=new UserGroup ();
                  Model.UserGroupInfo ugInfo =ugdb.Info(AbInf.GroupID);
-                 returnaction.InnerHtml="<a href=\"/user/group/group.aspx?GroupID="+ugInfo.GroupID +"\">返回"+HttpUtility.HtmlEncode(ugInfo.GroupName) +"群</a>";
+                 returnaction.InnerHtml="<a href=\"/user/Group/Group.aspx?GroupID="+ugInfo.GroupID +"\">返回"+HttpUtility.HtmlEncode(ugInfo.GroupName) +"群</a>";
              }
          }
         #endregion
@@ -354,7 +354,7 @@ namespace VelmeRia.Web.user.Album
                 tocHtml.Append("\">编辑相册</a>");
             }
             tocHtml.Append("<span class=\"pipe\">|</span>");
-            tocHtml.Append("<a href=\"PhotoAdd.aspx?r=");
+            tocHtml.Append("<a href=\"photoAdd.aspx?r=");
             tocHtml.Append(r[1]);
             tocHtml.Append("&u=");
             tocHtml.Append(UserID);
@@ -369,7 +369,7 @@ namespace VelmeRia.Web.user.Album
 
             if (AbInf.GroupID != 0)
             {
-                url = "/user/group/album.aspx?GroupID=" + AbInf.GroupID;
+                url = "/user/Group/Album.aspx?GroupID=" + AbInf.GroupID;
             }
 
             
@@ -383,6 +383,7 @@ namespace VelmeRia.Web.user.Album
                 tocHtml.Append("返回群组所有相册");
             }
             tocHtml.Append("</a></p>");
+            toc.InnerHtml = tocHtml.ToString();
         }
         #endregion
     }

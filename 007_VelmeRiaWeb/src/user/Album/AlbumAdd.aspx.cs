@@ -91,7 +91,7 @@ namespace VelmeRia.Web.user.Album
             if (opera.Add(info) == 1)
             {
 				Session.Remove("ErrMSG");
-                Response.Redirect("PhotoAdd.aspx?r=" + opera.LastAlbumID(UserID) + "&u=" + UserID);
+                Response.Redirect("photoAdd.aspx?r=" + opera.LastAlbumID(UserID) + "&u=" + UserID);
             }
             else
             {

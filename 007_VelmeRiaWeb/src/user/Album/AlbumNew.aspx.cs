@@ -84,7 +84,7 @@ namespace VelmeRia.Web.user.Album
             {
                 Session.Remove("ErrMSG");
 
-                Response.Redirect("PhotoAdd.aspx?r=" + bll.LastAlbumID(UserID) + "&u=" + UserID);
+                Response.Redirect("photoAdd.aspx?r=" + bll.LastAlbumID(UserID) + "&u=" + UserID);
             }
             else
             {

@@ -27,7 +27,7 @@ namespace VelmeRia.Web.user.Album
             info.Content = Input.Filter((string)Request.Form["body"]);
             PhotoComment dal = new PhotoComment();
             dal.Add(info, UserID);
-            Response.Redirect("Photoview.aspx?r[0]=" + info.PhotoID);
+            Response.Redirect("PhotoView.aspx?r[0]=" + info.PhotoID);
         
         }
     }

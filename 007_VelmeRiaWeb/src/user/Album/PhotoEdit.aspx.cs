@@ -65,7 +65,7 @@ namespace VelmeRia.Web.user.Album
             DataTable dt = UtilPage.GetPage(proc, page, 20, out recordcount, out pagecount,
                 new SqlConditionInfo("@UserID", UserID, TypeCode.Int32),
                 new SqlConditionInfo("@AlbumID", Convert.ToInt32(R), TypeCode.Int32));
-            string url = "photoedit.aspx"; //这里就赋予URL了
+            string url = "PhotoEdit.aspx"; //这里就赋予URL了
             DataTable dt1 = new DataTable();
             dt1.Columns.Add("d1", typeof(string));
             PhotoCount = recordcount;

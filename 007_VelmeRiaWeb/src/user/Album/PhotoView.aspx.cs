@@ -181,7 +181,7 @@ namespace VelmeRia.Web.user.Album
             {
                 AbInf.AlbumID = 0;
                 AbInf.Title = "头像相册";
-                this.LinkUrl = "headalbum.aspx";
+                this.LinkUrl = "HeadAlbum.aspx";
                 AbInf.UserID = Convert.ToInt32(this.R);
                 AbInf.ImagesCount = ph.HeadCount(Convert.ToInt32(r[0]), Convert.ToInt32(this.R));
             }
@@ -324,10 +324,10 @@ namespace VelmeRia.Web.user.Album
                     string selfdel = "";
                     if (env.UserID == this.UserID)
                     {
-                        selfdel = "&nbsp;&nbsp;<a href=\"javascript:void(0);\" rev=\"plsodelete\" rel=\"/inc/ajax/PhotoOperator.aspx?action=plsoDel&r=" + env.ID + "\">删除</a>";
+                        selfdel = "&nbsp;&nbsp;<a href=\"javascript:void(0);\" rev=\"plsodelete\" rel=\"/Inc/Ajax/photooperator.aspx?action=plsoDel&r=" + env.ID + "\">删除</a>";
                     }
                     quanvalue.Append(jsondata);
-                    sb.Append("<span><a value=\"" + jsondata + "\" rel=\"rel\" rev=\"quanquanview\" href=\"/user/space/?r=" + ui.UserID + "\">" + ui.Username + "</a>(<a href=\"tphotos.aspx?r=" + ui.UserID + "\">照片</a>" + selfdel + ")");
+                    sb.Append("<span><a value=\"" + jsondata + "\" rel=\"rel\" rev=\"quanquanview\" href=\"/user/Space/?r=" + ui.UserID + "\">" + ui.Username + "</a>(<a href=\"tphotos.aspx?r=" + ui.UserID + "\">照片</a>" + selfdel + ")");
                     if (i < list.Count - 1)
                     {
                         sb.Append("，");
@@ -372,7 +372,7 @@ namespace VelmeRia.Web.user.Album
         {
             if (AbInf.GroupID == 0)
             {
-                this.imghead.InnerHtml = "<a href=\"/user/space/?r=" + r[0] + "\"><img src=\"" + this.WhosHeadImage + "\" alt=\"" + WhosUserInfo.Username + "\" style=\"width:48px;height:48px;\" /></a>";
+                this.imghead.InnerHtml = "<a href=\"/user/Space/?r=" + r[0] + "\"><img src=\"" + this.WhosHeadImage + "\" alt=\"" + WhosUserInfo.Username + "\" style=\"width:48px;height:48px;\" /></a>";
             }
             else
             {
@@ -381,7 +381,7 @@ namespace VelmeRia.Web.user.Album
                 VelmeRia.BLL.User.UserGroup ug = new VelmeRia.BLL.User.UserGroup();
                 VelmeRia.Model.UserGroupInfo ugi = ug.Info(AbInf.GroupID);
 
-                this.imghead.InnerHtml = "<a href=\"/user/group/group.aspx?GroupID=" + AbInf.GroupID + "\"><img src=\"" + ugi.Portrait + "\" alt=\"" + ugi.GroupName + "\" style=\"width:48px;height:48px;\" /></a>";
+                this.imghead.InnerHtml = "<a href=\"/user/Group/Group.aspx?GroupID=" + AbInf.GroupID + "\"><img src=\"" + ugi.Portrait + "\" alt=\"" + ugi.GroupName + "\" style=\"width:48px;height:48px;\" /></a>";
             }
         }
         protected void seth2title()
@@ -403,7 +403,7 @@ namespace VelmeRia.Web.user.Album
         {
             if (AbInf.GroupID == 0)
             {
-                this.returnaction.InnerHtml = "<a href=\"/user/space/?r=" + this.WhosUserInfo.UserID + "\">返回" + Whos + "空间</a>";
+                this.returnaction.InnerHtml = "<a href=\"/user/Space/?r=" + this.WhosUserInfo.UserID + "\">返回" + Whos + "空间</a>";
             }
             else
             {
@@ -411,7 +411,7 @@ namespace VelmeRia.Web.user.Album
                 VelmeRia.BLL.User.UserGroup ug = new VelmeRia.BLL.User.UserGroup();
                 VelmeRia.Model.UserGroupInfo ugi = ug.Info(AbInf.GroupID);
 
-                this.returnaction.InnerHtml = "<a href=\"/user/group/group.aspx?GroupID=" + ugi.GroupID + "\">返回" + ugi.GroupName + "群</a>";
+                this.returnaction.InnerHtml = "<a href=\"/user/Group/Group.aspx?GroupID=" + ugi.GroupID + "\">返回" + ugi.GroupName + "群</a>";
             }
         }
     }

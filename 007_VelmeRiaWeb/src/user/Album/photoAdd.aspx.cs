@@ -75,7 +75,7 @@ namespace VelmeRia.Web.user.Album
                     Session.Remove("ErrMSG");
                     if (ABI.GroupID == 0)
                     {
-                        Response.Redirect("photoedit.aspx?r=" + R);
+                        Response.Redirect("PhotoEdit.aspx?r=" + R);
                     }
                     else
                     {

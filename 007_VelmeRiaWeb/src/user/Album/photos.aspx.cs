@@ -133,7 +133,7 @@ namespace VelmeRia.Web.user.Album
                 page = Convert.ToInt32(Request.QueryString["Page"]);
             DataTable dt = UtilPage.GetPage("Friend_Album_List", page, 20, out recordcount, out pagecount,
                 new SqlConditionInfo("@UserID", UserID, TypeCode.Int32));
-            string url = "Photos.aspx"; //这里就赋予URL了
+            string url = "photos.aspx"; //这里就赋予URL了
             DataTable dt1 = new DataTable();
             dt1.Columns.Add("d", typeof(string));
 
@@ -162,15 +162,15 @@ namespace VelmeRia.Web.user.Album
                 sb.Append("                        <table class=\"photo-album-table\">\n");
                 sb.Append("                        <tr><td class=\"cover-image\">\n");
                 sb.Append("                        <p class=\"image\">\n");
-                sb.Append("                            <a href=\"AlbumView.aspx?r[0]=" + dt.Rows[i]["UserID"] + "&r[1]=" + dt.Rows[i]["AlbumID"] + "\">\n");
+                sb.Append("                            <a href=\"Albumview.aspx?r[0]=" + dt.Rows[i]["UserID"] + "&r[1]=" + dt.Rows[i]["AlbumID"] + "\">\n");
                 sb.Append("                                <img alt=\"" + dt.Rows[i]["Title"] + "\" src=\"" + GetSmallPic(bllAlbum.CoverPath((Int32)dt.Rows[i]["AlbumID"]), 1) + "\" /></a></p>\n");
                 sb.Append("                         </td><td style=\"text-align:left\">\n");
                 sb.Append("                        <table class=\"info\">\n");
                 sb.Append("                            <caption>\n");
-                sb.Append("                                <a href=\"AlbumView.aspx?r[0]=" + dt.Rows[i]["UserID"] + "&r[1]=" + dt.Rows[i]["AlbumID"] + "\">" + dt.Rows[i]["Title"] + "</a><caption>\n");
+                sb.Append("                                <a href=\"Albumview.aspx?r[0]=" + dt.Rows[i]["UserID"] + "&r[1]=" + dt.Rows[i]["AlbumID"] + "\">" + dt.Rows[i]["Title"] + "</a><caption>\n");
                 sb.Append("                                    <tr>\n");
                 sb.Append("                                        <td style=\"text-align:left\">\n");
-                sb.Append("                                            <a href=\"/user/space?r=" + dt.Rows[i]["UserID"] + "\">" + ui.Username + "</a> (" + DAinfo.Name + ")</td>\n");
+                sb.Append("                                            <a href=\"/user/Space/?r=" + dt.Rows[i]["UserID"] + "\">" + ui.Username + "</a> (" + DAinfo.Name + ")</td>\n");
                 sb.Append("                                    </tr>\n");
                 sb.Append("                                    <tr>\n");
                 sb.Append("                                        <td class=\"time\">\n");
@@ -210,7 +210,7 @@ namespace VelmeRia.Web.user.Album
             DataTable dt = UtilPage.GetPage("My_Album_List", page, 20, out recordcount, out pagecount,
                 new SqlConditionInfo("@UserID", Convert.ToInt32(R), TypeCode.Int32));
 
-            string url = "Photos.aspx"; //这里就赋予URL了
+            string url = "photos.aspx"; //这里就赋予URL了
             DataTable dt1 = new DataTable();
             dt1.Columns.Add("d", typeof(string));
 
@@ -252,8 +252,8 @@ namespace VelmeRia.Web.user.Album
                 sb.Append("                                    </tr>\n");
                 sb.Append("                                    <tr>\n");
                 sb.Append("                                        <td>\n");
-                sb.Append("                                            <a href=\"PhotoAdd.aspx?r=" + dt.Rows[i]["AlbumID"] + "&u=" + UserID + "\">上传照片</a><span class=\"pipe\">|</span><a href=\"AlbumEdit.aspx?r=" + dt.Rows[i]["AlbumID"] + "\">编辑相册</a><span\n");
-                sb.Append("                                                class=\"pipe\">|</span><a href=\"AlbumView.aspx?r[0]=" + UserID + "&r[1]=" + dt.Rows[i]["AlbumID"] + "\">浏览相册</a></td>\n");
+                sb.Append("                                            <a href=\"photoAdd.aspx?r=" + dt.Rows[i]["AlbumID"] + "&u=" + UserID + "\">上传照片</a><span class=\"pipe\">|</span><a href=\"AlbumEdit.aspx?r=" + dt.Rows[i]["AlbumID"] + "\">编辑相册</a><span\n");
+                sb.Append("                                                class=\"pipe\">|</span><a href=\"Albumview.aspx?r[0]=" + UserID + "&r[1]=" + dt.Rows[i]["AlbumID"] + "\">浏览相册</a></td>\n");
                 sb.Append("                                    </tr>\n");
                 sb.Append("                                </table>\n");
                 sb.Append(photosOfAlbum((Int32)dt.Rows[i]["AlbumID"], (Int32)dt.Rows[i]["UserID"]));
@@ -286,9 +286,9 @@ namespace VelmeRia.Web.user.Album
                 for (int i = 0; i < pList.Count; i++) {
                     if (i > 3)
                         break;
-                    sb.Append("<td><a href=\"photoview.aspx?r[0]=" + pList[i].PhotoID + "\"><img src=\"" + GetSmallPic(pList[i].FilePath,0) + "\" /></a></td>");
+                    sb.Append("<td><a href=\"PhotoView.aspx?r[0]=" + pList[i].PhotoID + "\"><img src=\"" + GetSmallPic(pList[i].FilePath,0) + "\" /></a></td>");
                 }
-                sb.Append("<td><a href=\"albumview.aspx?r[0]=" + UserID + "&r[1]=" + AlbumID + "\">浏览更多 &raquo;</a></td>");
+                sb.Append("<td><a href=\"Albumview.aspx?r[0]=" + UserID + "&r[1]=" + AlbumID + "\">浏览更多 &raquo;</a></td>");
                 sb.Append("</tr></table>");
             }
 

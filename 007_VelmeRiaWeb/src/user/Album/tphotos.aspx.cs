@@ -160,12 +160,12 @@ namespace VelmeRia.Web.user.Album
                 
                 sb.Append("                        <div class=\"photo-album\">\n");
                 sb.Append("                            <p class=\"image\">\n");
-                sb.Append("                                <a href=\"photoview.aspx?r[0]=" + dt.Rows[i]["PhotoID"] + "\">\n");
+                sb.Append("                                <a href=\"PhotoView.aspx?r[0]=" + dt.Rows[i]["PhotoID"] + "\">\n");
                 sb.Append("                                    <img src=\"" + SmallSrc + "\" alt=\"" + use.Username + "\" /></a></p>\n");
                 sb.Append("                            <table class=\"info\">\n");
                 sb.Append("                                <tr>\n");
                 sb.Append("                                    <td>\n");
-                sb.Append("                                        <a href=\"/user/space/?r=" + use.UserID + "\">" + use.Username + "</a> (" + area.Name + ")</td>\n");
+                sb.Append("                                        <a href=\"/user/Space/?r=" + use.UserID + "\">" + use.Username + "</a> (" + area.Name + ")</td>\n");
                 sb.Append("                                </tr>\n");
                 sb.Append("                                <tr>\n");
                 sb.Append("                                    <td>\n");
@@ -276,7 +276,7 @@ namespace VelmeRia.Web.user.Album
                     SmallSrc = this.GetSmallHeadPic(phot.FilePath, 3, phot.UploadUser);
                 }
                 
-                dr["d1"] = "<a class=\"photo\" href=\"Photoview.aspx?r[0]=" + p[i].PhotoID + "\"><img src=\"" + SmallSrc + "\" alt=\"\" /></a>";
+                dr["d1"] = "<a class=\"photo\" href=\"PhotoView.aspx?r[0]=" + p[i].PhotoID + "\"><img src=\"" + SmallSrc + "\" alt=\"\" /></a>";
 
                 pic.Rows.Add(dr);
             }
@@ -319,7 +319,7 @@ namespace VelmeRia.Web.user.Album
                     SmallSrc = this.GetSmallHeadPic(phot.FilePath, 3, phot.UploadUser);
                 }
                 
-                dr["d1"] = "<a class=\"photo\" href=\"Photoview.aspx?r[0]=" + p[i].PhotoID + "\"><img src=\"" + SmallSrc + "\" alt=\"\" /></a>";
+                dr["d1"] = "<a class=\"photo\" href=\"PhotoView.aspx?r[0]=" + p[i].PhotoID + "\"><img src=\"" + SmallSrc + "\" alt=\"\" /></a>";
 
                 pic.Rows.Add(dr);
             }

@@ -36,7 +36,8 @@ namespace VelmeRia.Web.user.Group
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            this.DataBind();
+            // Mono 的 HtmlSelect 在 DataBind 时总是清空选项: 回发时不再绑定, 以保留 Sel_NetWork 的选项与所选值
+            if (!Page.IsPostBack) this.DataBind();
 
             Response.CacheControl = "no-cache";
 

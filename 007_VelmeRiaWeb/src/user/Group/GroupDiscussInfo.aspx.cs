@@ -55,11 +55,11 @@ namespace VelmeRia.Web.user.Group
             GroupBll.AddHot(diModel.GroupID);
             Span_GroupName.InnerHtml = ModelI.GroupName;
 
-            //返回我的小组
-            A_Return.HRef = "../quanzi/quanzi.aspx?id=" + diModel.GroupID;
-            A_A_Return1.HRef = "../quanzi/quanzi.aspx?id=" + diModel.GroupID;
-            A_ReturnTop.HRef = "../quanzi/quanzi.aspx?id=" + diModel.GroupID;
-            A_ReturnTop1.HRef = "../quanzi/quanzi.aspx?id=" + diModel.GroupID;
+            //返回我的小组 (群组主页是 group.aspx, 站内没有 quanzi/quanzi.aspx)
+            A_Return.HRef = "group.aspx?GroupID=" + diModel.GroupID;
+            A_A_Return1.HRef = "group.aspx?GroupID=" + diModel.GroupID;
+            A_ReturnTop.HRef = "group.aspx?GroupID=" + diModel.GroupID;
+            A_ReturnTop1.HRef = "group.aspx?GroupID=" + diModel.GroupID;
 
 
             Img_GroupIMG.Src = GetGroupHead(ModelI.Portrait);

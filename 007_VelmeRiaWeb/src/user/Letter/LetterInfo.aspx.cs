@@ -63,7 +63,7 @@ namespace VelmeRia.Web.user.Letter
 
         protected string getHead(object FilePath, object userid)
         {
-            return this.GetSmallHeadPic(FilePath, (int)userid,(int)userid);
+            return this.GetSmallHeadPic(FilePath, 1, (int)userid);
         }
 
         protected string getTime(object time)

@@ -85,7 +85,7 @@ namespace VelmeRia.Web.user.Props
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            string gateway = "https://www.alipay.com/cooperate/gateway.do?";
+            string gateway = System.Web.Configuration.WebConfigurationManager.AppSettings["AlipayGateway"] ?? "https://www.alipay.com/cooperate/gateway.do?";
             string key = "YOUR_ALIPAY_KEY";
             string _input_charset = "utf-8";
             string partner = "YOUR_ALIPAY_PARTNER_ID";

@@ -24,7 +24,8 @@ namespace VelmeRia.Web.user.Props
             try
             {
                 string sType = Request.QueryString["Type"];
-                if (!string.IsNullOrEmpty(sType))
+                // 只有去付款 (PayZ) 时才带金额、下订单; 原先任何 Type 都下单, Ok/No 时 Value 为空, 解析出错, 结果提示不显示
+                if (sType == "PayZ")
                 {
                     DateTime now;
                     now = default(System.DateTime);
@@ -67,7 +68,7 @@ namespace VelmeRia.Web.user.Props
             now = default(System.DateTime);
             now = DateTime.Now;
 
-            string demo_url = "https://www.alipay.com/cooperate/gateway.do?";
+            string demo_url = System.Web.Configuration.WebConfigurationManager.AppSettings["AlipayGateway"] ?? "https://www.alipay.com/cooperate/gateway.do?";
             string service = "create_direct_pay_by_user";
             string WIDpartner = "YOUR_PARTNER_ID";
             string WIDsign_type = "MD5";

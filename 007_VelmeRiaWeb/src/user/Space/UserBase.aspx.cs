@@ -63,7 +63,8 @@ namespace VelmeRia.Web.user.Space
                 {                    
                     if (dt.Rows[0]["Birthday"].ToString() != "")
                     {
-                        string strbirth = dt.Rows[0]["Birthday"].ToString();
+                        // 按 年-月-日 时:分:秒 取出 (zh-CN 的默认短日期是 yyyy/M/d, 下面按 '-' 拆分)
+                        string strbirth = Convert.ToDateTime(dt.Rows[0]["Birthday"]).ToString("yyyy-M-d H:mm:ss");
                         string[] s1 = strbirth.Split('-');
                         if (s1.Length == 1)
                         {

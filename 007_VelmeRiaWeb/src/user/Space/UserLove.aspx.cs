@@ -48,6 +48,7 @@ namespace VelmeRia.Web.user.Space
                 {
                     Favourite.Value = dt.Rows[0]["Favourite"].ToString();
                     FavMusics.Value = dt.Rows[0]["FavMusics"].ToString();
+                    FavMovies.Value = dt.Rows[0]["FavMovies"].ToString();
                     FavCartoons.Value = dt.Rows[0]["FavCartoons"].ToString();
                     FavGames.Value = dt.Rows[0]["FavGames"].ToString();
                     FavSports.Value = dt.Rows[0]["FavSports"].ToString();

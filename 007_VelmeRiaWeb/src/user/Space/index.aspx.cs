@@ -287,7 +287,8 @@ namespace VelmeRia.Web.user.Space
                     //生日
                     if (td.Rows[0]["Birthday"].ToString() != "" && td.Rows[0]["BirthidayDisplay"].ToString() != "3")
                     {
-                        string[] str = td.Rows[0]["Birthday"].ToString().Split('-');
+                        // 按 年-月-日 拆分 (zh-CN 的默认短日期是 yyyy/M/d)
+                        string[] str = Convert.ToDateTime(td.Rows[0]["Birthday"]).ToString("yyyy-M-d H:mm:ss").Split('-');
                         if (str.Length == 3)
                         {
                             string yearm = str[0].ToString();

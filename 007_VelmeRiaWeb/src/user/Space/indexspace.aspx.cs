@@ -224,7 +224,8 @@ namespace VelmeRia.Web.user.Space
                     }
                     if (dt.Rows[0]["Birthday"].ToString() != "" && dt.Rows[0]["BirthidayDisplay"].ToString()!="3")
                     {
-                        string[] Date = dt.Rows[0]["Birthday"].ToString().Split('-');
+                        // 按 年-月-日 拆分 (zh-CN 的默认短日期是 yyyy/M/d)
+                        string[] Date = Convert.ToDateTime(dt.Rows[0]["Birthday"]).ToString("yyyy-M-d H:mm:ss").Split('-');
                         if (Date.Length == 3)
                         {
                             string Year = Date[0].ToString();

@@ -114,6 +114,7 @@ namespace VelmeRia.Web.user.blog
             info.UserID = UserID;
             info.Title = title;
             info.Content = content;
+			info.Privacy = (EnumPrivacy)int.Parse(DdlPrvcy.SelectedValue);
 			info.ID = int.Parse(HidBlogId.Value);
             Blog blog = new Blog();
             //修改日志
@@ -153,6 +154,8 @@ namespace VelmeRia.Web.user.blog
 				}
 
                 HidBlogId.Value = newblogid.ToString();
+                //新存的草稿再次保存或发布时按草稿处理
+                if (isDraft) HidIsDraft.Value = "1";
 
                 if (!isDraft)
                 {

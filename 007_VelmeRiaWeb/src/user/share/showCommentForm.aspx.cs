@@ -84,7 +84,7 @@ namespace VelmeRia.Web.user.share
 
             while (dr.Read())
             {
-                showli += "<tr><td style=\"width:56px;\" valign=\"top\"><a href=\"/user/space/?r=" + dr["UserID"].ToString() + "\"><img src=\"" + GetHeadImage(Convert.ToInt32(dr["UserID"].ToString())) + "\" style=\"width:48px;height:48px;\" /></a></td>" + "\r";
+                showli += "<tr><td style=\"width:56px;\" valign=\"top\"><a href=\"/user/Space/?r=" + dr["UserID"].ToString() + "\"><img src=\"" + GetHeadImage(Convert.ToInt32(dr["UserID"].ToString())) + "\" style=\"width:48px;height:48px;\" /></a></td>" + "\r";
                 showli = showli + "<td valign=\"top\">" + "\r";
                 string dels = string.Empty;
                 if (UserID == int.Parse(dr["UserID"].ToString()))
@@ -97,7 +97,7 @@ namespace VelmeRia.Web.user.share
                     DateTime d = DateTime.Parse(dr["PostTime"].ToString());
                     dates = VelmeRia.Common.Public.getTimeSpan(d);
                 }
-                showli = showli + "<div style=\"padding:4px;background-color:#eeeeee;border-top:1px solid #0099CC;border-bottom:1px solid #E4E4E4;\"><table width=\"100%\"><tr><td width=\"85%\"><a href=\"/user/space/?r=" + dr["UserID"].ToString() + "\">" + GetUserName(dr["UserID"].ToString()) + "</a> <span style=\"color:#272727;\">(" + GetUserArea(dr["UserID"].ToString()) + ")</span> <span style=\"color:#999999;\">" + dates + "</span></td><td width=\"15%\">" + dels + "</td></tr></table></div>" + "\r";
+                showli = showli + "<div style=\"padding:4px;background-color:#eeeeee;border-top:1px solid #0099CC;border-bottom:1px solid #E4E4E4;\"><table width=\"100%\"><tr><td width=\"85%\"><a href=\"/user/Space/?r=" + dr["UserID"].ToString() + "\">" + GetUserName(dr["UserID"].ToString()) + "</a> <span style=\"color:#272727;\">(" + GetUserArea(dr["UserID"].ToString()) + ")</span> <span style=\"color:#999999;\">" + dates + "</span></td><td width=\"15%\">" + dels + "</td></tr></table></div>" + "\r";
                 showli = showli + "<div style=\"padding:5px 0px 12px 3px;\">" + dr["Content"].ToString() + "</div>" + "\r";
                 showli = showli + "</td>" + "\r";
                 showli = showli + "</tr>" + "\r";

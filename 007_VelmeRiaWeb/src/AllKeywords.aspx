@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="AllKeywords.cs" Inherits="VelmeRia.Web.AllKeywords" %>

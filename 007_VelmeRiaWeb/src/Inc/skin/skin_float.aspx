@@ -1,0 +1,16 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="skin_float.aspx.cs" Inherits="VelmeRia.Web.Inc.skin.skin_float" %>
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head>
+    <meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
+    <title>选择挂件</title>
+    <link href="/css/base.css" rel="stylesheet" type="text/css" />
+</head>
+<body>
+    <form id="form1" runat="server">
+        <h3>选择挂件</h3>
+        <p>默认挂件 (本站只带最简样式)。</p>
+        <p><a href="/Inc/skin/SkinList.aspx">返回装扮列表</a></p>
+    </form>
+</body>
+</html>

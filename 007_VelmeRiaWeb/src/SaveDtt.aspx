@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="SaveDtt.aspx.cs" Inherits="VelmeRia.Web.SaveDtt" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="blogAjax.aspx.cs" Inherits="VelmeRia.Web.manage.blog.blogAjax" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="miniBlogAjax.cs" Inherits="VelmeRia.Web.manage.miniblog.miniBlogAjax" %>

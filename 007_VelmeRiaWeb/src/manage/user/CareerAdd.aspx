@@ -1,0 +1,34 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="CareerAdd.cs" Inherits="VelmeRia.Web.manage.user.CareerAdd" %>
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head>
+    <meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
+    <title id="pagetitle" runat="server">添加工作信息</title>
+    <link href="/css/base.css" rel="stylesheet" type="text/css" />
+    <script type="text/javascript">
+        function v(id) { return document.getElementById(id).value; }
+        function save() {
+            if (v('companyName_0') == '') { alert('请输入公司名称'); return false; }
+            location.href = 'CareerAdd.aspx?Type=Add&r=' + v('txtUserId') + '&companyName=' + encodeURIComponent(v('companyName_0'))
+                + '&FromYear=' + v('company_from_0') + '&FromMonth=' + v('company_from_month_0') + '&ToYear=' + v('company_to_0') + '&ToMonth=' + v('company_to_month_0')
+                + '&CheckValue=' + (document.getElementById('Check_0').checked ? 1 : 0) + '&companyDesc=' + encodeURIComponent(v('company_desc_0'));
+            return false;
+        }
+    </script>
+</head>
+<body style="padding:16px;">
+    <form id="form1" runat="server" onsubmit="return save();">
+    <h3>添加会员工作信息 <a href="CareerList.aspx?r=<%= Request.QueryString["r"] %>">返回</a></h3>
+    <input type="hidden" id="txtUserId" runat="server" />
+    <input type="hidden" id="txtID" runat="server" />
+    <table>
+        <tr><td>公司：</td><td><input type="text" id="companyName_0" runat="server" maxlength="100" /></td></tr>
+        <tr><td>描述：</td><td><textarea id="company_desc_0" runat="server" rows="3" cols="40"></textarea></td></tr>
+        <tr><td>起：</td><td><select id="company_from_0" runat="server"><option value="2008">2008</option><option value="2007">2007</option><option value="2006">2006</option><option value="2005">2005</option><option value="2004">2004</option><option value="2003">2003</option><option value="2002">2002</option><option value="2001">2001</option><option value="2000">2000</option><option value="1999">1999</option><option value="1998">1998</option><option value="1997">1997</option><option value="1996">1996</option><option value="1995">1995</option><option value="1994">1994</option><option value="1993">1993</option><option value="1992">1992</option><option value="1991">1991</option><option value="1990">1990</option><option value="1989">1989</option><option value="1988">1988</option><option value="1987">1987</option><option value="1986">1986</option><option value="1985">1985</option><option value="1984">1984</option><option value="1983">1983</option><option value="1982">1982</option><option value="1981">1981</option><option value="1980">1980</option><option value="1979">1979</option><option value="1978">1978</option><option value="1977">1977</option><option value="1976">1976</option><option value="1975">1975</option><option value="1974">1974</option><option value="1973">1973</option><option value="1972">1972</option><option value="1971">1971</option><option value="1970">1970</option><option value="1969">1969</option><option value="1968">1968</option><option value="1967">1967</option><option value="1966">1966</option><option value="1965">1965</option><option value="1964">1964</option><option value="1963">1963</option><option value="1962">1962</option><option value="1961">1961</option><option value="1960">1960</option><option value="1959">1959</option><option value="1958">1958</option><option value="1957">1957</option><option value="1956">1956</option><option value="1955">1955</option><option value="1954">1954</option><option value="1953">1953</option><option value="1952">1952</option><option value="1951">1951</option><option value="1950">1950</option></select>年 <select id="company_from_month_0" runat="server"><option value="1">1</option><option value="2">2</option><option value="3">3</option><option value="4">4</option><option value="5">5</option><option value="6">6</option><option value="7">7</option><option value="8">8</option><option value="9">9</option><option value="10">10</option><option value="11">11</option><option value="12">12</option></select>月</td></tr>
+        <tr><td>止：</td><td><select id="company_to_0" runat="server"><option value="2008">2008</option><option value="2007">2007</option><option value="2006">2006</option><option value="2005">2005</option><option value="2004">2004</option><option value="2003">2003</option><option value="2002">2002</option><option value="2001">2001</option><option value="2000">2000</option><option value="1999">1999</option><option value="1998">1998</option><option value="1997">1997</option><option value="1996">1996</option><option value="1995">1995</option><option value="1994">1994</option><option value="1993">1993</option><option value="1992">1992</option><option value="1991">1991</option><option value="1990">1990</option><option value="1989">1989</option><option value="1988">1988</option><option value="1987">1987</option><option value="1986">1986</option><option value="1985">1985</option><option value="1984">1984</option><option value="1983">1983</option><option value="1982">1982</option><option value="1981">1981</option><option value="1980">1980</option><option value="1979">1979</option><option value="1978">1978</option><option value="1977">1977</option><option value="1976">1976</option><option value="1975">1975</option><option value="1974">1974</option><option value="1973">1973</option><option value="1972">1972</option><option value="1971">1971</option><option value="1970">1970</option><option value="1969">1969</option><option value="1968">1968</option><option value="1967">1967</option><option value="1966">1966</option><option value="1965">1965</option><option value="1964">1964</option><option value="1963">1963</option><option value="1962">1962</option><option value="1961">1961</option><option value="1960">1960</option><option value="1959">1959</option><option value="1958">1958</option><option value="1957">1957</option><option value="1956">1956</option><option value="1955">1955</option><option value="1954">1954</option><option value="1953">1953</option><option value="1952">1952</option><option value="1951">1951</option><option value="1950">1950</option></select>年 <select id="company_to_month_0" runat="server"><option value="1">1</option><option value="2">2</option><option value="3">3</option><option value="4">4</option><option value="5">5</option><option value="6">6</option><option value="7">7</option><option value="8">8</option><option value="9">9</option><option value="10">10</option><option value="11">11</option><option value="12">12</option></select>月
+            <label><input type="checkbox" id="Check_0" runat="server" />至今</label></td></tr>
+        <tr><td></td><td><input type="submit" value="保存" /></td></tr>
+    </table>
+    </form>
+</body>
+</html>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="book.aspx.cs" Inherits="VelmeRia.Web.passport.book" %>

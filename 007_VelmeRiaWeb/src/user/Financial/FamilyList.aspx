@@ -1,0 +1,28 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="FamilyList.aspx.cs" Inherits="VelmeRia.Web.user.Financial.FamilyList" %>
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head>
+    <meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
+    <title>家庭成员</title>
+    <link href="/css/base.css" rel="stylesheet" type="text/css" />
+</head>
+<body>
+    <div style="margin:8px;">
+        <p><a href="/user/default.aspx">首页</a> | <a href="AccountList.aspx">我的流水帐</a> | <a href="UpdateAccount.aspx">记一笔</a> | <a href="FinancialTypeList.aspx">收支类别</a> | <a href="Financial.aspx?r=1">添加类别</a> | <a href="FamilyList.aspx">家庭成员</a> | <a href="AddUpdateFamily.aspx">添加成员</a> | <a href="FriendFinancial.aspx">好友的帐本</a></p>
+        <h2>家庭成员</h2>
+        <input type="hidden" id="txtYear" runat="server" /><input type="hidden" id="txtDay" runat="server" /><input type="hidden" id="txtID" runat="server" />
+        <table border="1" cellpadding="4" style="border-collapse:collapse;">
+            <tr><th>姓名</th><th>性别</th><th>生日</th><th>操作</th></tr>
+            <asp:Repeater ID="RptFamily" runat="server">
+                <ItemTemplate>
+                    <tr><td><%# Server.HtmlEncode(Eval("Name").ToString()) %></td><td><%# Convert.ToBoolean(Eval("Sex")) ? "男" : "女" %></td>
+                        <td><%# Convert.ToDateTime(Eval("Birthday")).ToShortDateString() %></td>
+                        <td><a href="AddUpdateFamily.aspx?Type=Edit&amp;Id=<%# Eval("ID") %>">修改</a>
+                            <form method="post" action="FamilyList.aspx" style="display:inline"><input type="hidden" name="Type" value="Del" /><input type="hidden" name="ID" value="<%# Eval("ID") %>" /><input type="submit" value="删除" /></form></td></tr>
+                </ItemTemplate>
+            </asp:Repeater>
+        </table>
+        <div id="DivPage" runat="server"></div>
+    </div>
+</body>
+</html>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="../../linkto.aspx.cs" Inherits="user_share_LinkTo" %>

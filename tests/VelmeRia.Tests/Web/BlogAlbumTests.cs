@@ -1,0 +1,284 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace VelmeRia.Tests.Web
+{
+    /// <summary>
+    /// Blog, mini-blog, albums and photos, shares (jobs 43-57), as an owner, a friend and a stranger.
+    /// </summary>
+    public class BlogAlbumTests
+    {
+        static readonly Lazy<Browser[]> people = new Lazy<Browser[]>(() =>
+        {
+            Browser owner = Site.NewMember("bo"), friend = Site.NewMember("bf"), stranger = Site.NewMember("bs");
+            owner.Post("/user/friend/friendAjax.aspx", "Option", "ApplyFrd", "FriendID", Id(friend).ToString());
+            object rid = Sql("select max(id) from NT_Request where Demander=@p0 and Receiver=@p1", Id(owner), Id(friend));
+            friend.Post("/user/friend/friendAjax.aspx", "Option", "Accept", "RID", rid.ToString());
+            return new[] { owner, friend, stranger };
+        });
+
+        static Browser Owner { get { return people.Value[0]; } }
+        static Browser Friend { get { return people.Value[1]; } }
+        static Browser Stranger { get { return people.Value[2]; } }
+
+        /// <summary>A 16x12 red PNG.</summary>
+        static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAABAAAAAMCAIAAADkharWAAAAFUlEQVR4nGP4z8BAEiJN9aiGEaQBAHHwv0EgkUlmAAAAAElFTkSuQmCC");
+
+        static object Sql(string sql, params object[] values)
+        {
+            using (var cn = new SqlConnection(VelmeRia.Config.DBConfig.CnString))
+            {
+                cn.Open();
+                var cmd = new SqlCommand(sql, cn);
+                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        static int Id(Browser b)
+        {
+            return Convert.ToInt32(Sql("select UserID from NT_User where Email=@p0", b.Email));
+        }
+
+        static string Stamp() { return DateTime.Now.ToString("HHmmssfff"); }
+
+        static string NewBlog(Browser b, string title, string privacy)
+        {
+            return b.PostBack("/user/blog/edit.aspx", "TxtTitle", title, "TxtContent", "正文" + title, "DdlPrvcy", privacy, "BtnSave", "发布");
+        }
+
+        static int NewAlbum(Browser b, string title, string privacy)
+        {
+            b.Post("/user/Album/AlbumNew.aspx", "title", title, "desc", "说明", "attr", privacy);
+            return Convert.ToInt32(Sql("select max(AlbumID) from NT_Album where UserID=@p0", Id(b)));
+        }
+
+        /// <summary>Posts the upload form of photoAdd (multipart, with the page's hidden fields).</summary>
+        static string Upload(Browser b, int album, string fileName, byte[] bytes)
+        {
+            string path = "/user/Album/photoAdd.aspx?r=" + album + "&u=" + Id(b);
+            var form = new MultipartFormDataContent();
+            foreach (Match m in Regex.Matches(b.Get(path), "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                form.Add(new StringContent(WebUtility.HtmlDecode(m.Groups[2].Value)), m.Groups[1].Value);
+            form.Add(new ByteArrayContent(bytes), "file1", fileName);
+            using (var client = new HttpClient(new HttpClientHandler { CookieContainer = b.Cookies }))
+                return client.PostAsync(Site.Url(path), form).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        static int NewPhoto(Browser b, int album)
+        {
+            Upload(b, album, "a.png", Png);
+            return Convert.ToInt32(Sql("select max(PhotoID) from NT_Photo where AlbumID=@p0", album));
+        }
+
+        /// <summary>PhotoView lets members without a head photo see a few photos site-wide, then resets: ask again once.</summary>
+        static string ViewPhoto(Browser b, int photo)
+        {
+            string page = b.Get("/user/Album/PhotoView.aspx?r[0]=" + photo);
+            return page.Contains("只能查看") ? b.Get("/user/Album/PhotoView.aspx?r[0]=" + photo) : page;
+        }
+
+        [Fact]
+        public void Job43_WriteEditDeleteBlog()
+        {
+            string t = "日志" + Stamp();
+            Assert.Contains("标题和内容不能都为空", Owner.PostBack("/user/blog/edit.aspx", "TxtTitle", "", "TxtContent", "", "BtnSave", "发布"));
+            Assert.Contains(t, NewBlog(Owner, t, "0"));
+            int id = Convert.ToInt32(Sql("select ID from NT_Blog where Title=@p0", t));
+            Assert.Contains(t + "改", Owner.PostBack("/user/blog/edit.aspx?r=" + id, "TxtTitle", t + "改", "TxtContent", "新", "DdlPrvcy", "0", "BtnSave", "发布"));
+            Assert.Contains(t + "改", Owner.Get("/user/blog/myblog.aspx"));
+            Assert.DoesNotContain(t, Owner.PostBack("/user/blog/edit.aspx?r=" + id, "BtnDel", "删除"));
+        }
+
+        [Fact]
+        public void Job44_Drafts()
+        {
+            string t = "草稿" + Stamp();
+            Assert.Contains("已保存到", Owner.PostBack("/user/blog/edit.aspx", "TxtTitle", t, "TxtContent", "未完", "DdlPrvcy", "0", "BtnDraft", "存为草稿"));
+            int id = Convert.ToInt32(Sql("select ID from NT_BlogDraft where Title=@p0", t));
+            Assert.Contains(t, Owner.Get("/user/blog/draft.aspx"));
+            Assert.Contains("<h3>" + t, Owner.PostBack("/user/blog/edit.aspx?r=" + id + "&a=draft", "TxtTitle", t, "TxtContent", "写完", "DdlPrvcy", "0", "BtnSave", "发布"));
+            Assert.DoesNotContain(t, Owner.Get("/user/blog/draft.aspx"));
+            Owner.PostBack("/user/blog/edit.aspx", "TxtTitle", t + "2", "TxtContent", "x", "DdlPrvcy", "0", "BtnDraft", "存为草稿");
+            string id2 = Sql("select ID from NT_BlogDraft where Title=@p0", t + "2").ToString();
+            Assert.Equal("1", Owner.Post("/user/blog/draft.aspx", "Option", "Delete", "ID", id2));
+            Assert.DoesNotContain(t + "2", Owner.Get("/user/blog/draft.aspx"));
+        }
+
+        [Fact]
+        public void Job45_ReadAndCommentFriendOnlyPost()
+        {
+            string t = "好友日志" + Stamp();
+            NewBlog(Owner, t, "2");
+            string url = "/user/blog/article.aspx?r=" + Sql("select ID from NT_Blog where Title=@p0", t);
+            Assert.Contains("写得好" + t, Friend.Post(url, "Comment", "Submit", "TxtComment", "写得好" + t));
+            Assert.Contains("没有查看该日志的权限", Stranger.Get(url));
+            string comment = Sql("select max(ID) from NT_BLogComment where Content=@p0", "写得好" + t).ToString();
+            Assert.Equal("0", Stranger.Post(url, "Option", "DelComment", "ID", comment));
+            Assert.Equal("1", Owner.Post(url, "Option", "DelComment", "ID", comment));
+            Assert.DoesNotContain("写得好" + t, Owner.Get(url));
+        }
+
+        [Fact]
+        public void Job46_BrowseMineUsersAndFriendsPosts()
+        {
+            string t = "浏览" + Stamp();
+            NewBlog(Owner, t, "0");
+            Assert.Contains(t, Owner.Get("/user/blog/myblog.aspx?a=archive"));
+            Assert.Contains(t, Friend.Get("/user/blog/frdblog.aspx"));
+            Assert.DoesNotContain(t, Stranger.Get("/user/blog/frdblog.aspx"));
+            Assert.Contains(t, Stranger.Get("/user/blog/userblog.aspx?r=" + Id(Owner)));
+        }
+
+        [Fact]
+        public void Job47_PostMoodAndSeeFriendsMoods()
+        {
+            string t = "心情" + Stamp();
+            Assert.Contains("心情日记必须填写", Owner.Post("/user/blog/mymini.aspx", "Action", "Submit", "TxtContent", ""));
+            Assert.Contains(t, Owner.Post("/user/blog/mymini.aspx", "Action", "Submit", "TxtContent", t, "mType", "心情"));
+            Assert.Contains(t, Friend.Get("/user/blog/recentmini.aspx"));
+            Assert.DoesNotContain(t, Stranger.Get("/user/blog/recentmini.aspx"));
+        }
+
+        [Fact]
+        public void Job48_CommentOnMoods()
+        {
+            string t = "评心情" + Stamp();
+            Owner.Post("/user/blog/mymini.aspx", "Action", "Submit", "TxtContent", t);
+            string mid = Sql("select max(ID) from NT_MiniBlog where UserID=@p0", Id(Owner)).ToString();
+            Assert.Contains("参数错误", Friend.Get("/Inc/Ajax/MiniComment.aspx?action=show"));
+            Friend.Get("/Inc/Ajax/MiniComment.aspx?action=Save&mid=" + mid + "&content=" + Uri.EscapeDataString("赞" + t));
+            Assert.Equal("Success", Friend.Get("/Inc/Ajax/comment.aspx?action=add&type=mini&id=" + mid + "&commentid=0&content=" + Uri.EscapeDataString("好" + t)));
+            string list = Owner.Get("/Inc/Ajax/MiniComment.aspx?action=show&mid=" + mid);
+            Assert.Contains("赞" + t, list);
+            Assert.Contains("好" + t, list);
+            Assert.Contains("回复(2)", Owner.Get("/user/blog/mymini.aspx"));
+        }
+
+        [Fact]
+        public void Job49_CreateAlbum()
+        {
+            string t = "相册" + Stamp();
+            NewAlbum(Owner, t, "0");
+            Assert.Contains(t, Owner.Get("/user/Album/photos.aspx"));
+            Owner.Post("/user/Album/AlbumAdd.aspx", "title", t + "b", "desc", "", "attr", "0");
+            Assert.Contains("<option value=\"" + Sql("select AlbumID from NT_Album where Title=@p0", t + "b") + "\">" + t + "b", Owner.Get("/user/Album/AlbumAdd.aspx"));
+        }
+
+        [Fact]
+        public void Job50_EditAndDeleteAlbum()
+        {
+            string t = "改相册" + Stamp();
+            int album = NewAlbum(Owner, t, "0");
+            string edit = "/user/Album/AlbumEdit.aspx?r=" + album;
+            Assert.Contains("相册的名称不能为空", Owner.PostBack(edit, "title", "", "desc", "", "attr", "0"));
+            Assert.Contains(t + "新", Owner.PostBack(edit, "title", t + "新", "desc", "", "attr", "2"));
+            Assert.Equal(2, Convert.ToInt32(Sql("select Privacy from NT_Album where AlbumID=@p0", album)));
+            Assert.Contains("删除失败", Stranger.Get("/Inc/Ajax/AlbumOperator.aspx?action=del&r=" + album));
+            Assert.Contains("photos.aspx", Owner.Get("/Inc/Ajax/AlbumOperator.aspx?action=del&r=" + album));
+            Assert.DoesNotContain(t, Owner.Get("/user/Album/photos.aspx"));
+        }
+
+        [Fact]
+        public void Job51_UploadPhotos()
+        {
+            int album = NewAlbum(Owner, "上传" + Stamp(), "0");
+            Assert.Contains("扩展名不被允许", Upload(Owner, album, "a.txt", new byte[] { 65, 66 }));
+            string page = Upload(Owner, album, "a.png", Png);
+            string file = Sql("select FilePath from NT_Photo where AlbumID=@p0", album).ToString();
+            Assert.Contains("/upload/photo/2/" + file, page);
+            Assert.Equal(HttpStatusCode.OK, new HttpClient().GetAsync(Site.Url("/upload/photo/6/" + file)).Result.StatusCode);
+        }
+
+        [Fact]
+        public void Job52_EditPhotos()
+        {
+            int album = NewAlbum(Owner, "编辑" + Stamp(), "0");
+            int p1 = NewPhoto(Owner, album), p2 = NewPhoto(Owner, album);
+            Owner.PostBack("/user/Album/PhotoEdit.aspx?r=" + album, "formphotoids", p1 + "," + p2,
+                "caption[" + p1 + "]", "红一", "caption[" + p2 + "]", "红二", "coverid", p2.ToString());
+            Assert.Equal("红二", Sql("select Description from NT_Photo where PhotoID=@p0", p2));
+            Assert.True(Convert.ToBoolean(Sql("select IsCover from NT_Photo where PhotoID=@p0", p2)));
+            Assert.Contains("删除失败", Stranger.Get("/Inc/Ajax/photooperator.aspx?action=del&r=" + p1));
+            Owner.Get("/Inc/Ajax/photooperator.aspx?action=del&r=" + p1);
+            Assert.DoesNotContain("caption[" + p1 + "]", Owner.Get("/user/Album/PhotoEdit.aspx?r=" + album));
+        }
+
+        [Fact]
+        public void Job53_BrowseFriendOnlyAlbum()
+        {
+            string t = "好友相册" + Stamp();
+            int album = NewAlbum(Owner, t, "2");
+            NewPhoto(Owner, album);
+            string view = "/user/Album/Albumview.aspx?r[1]=" + album;
+            Assert.Contains("class=\"photo\"", Friend.Get(view));
+            Assert.Contains(t, Friend.Get("/user/Album/photos.aspx?a=all"));
+            string other = Stranger.Get(view);
+            Assert.Contains("为好友后可查看", other);
+            Assert.DoesNotContain("class=\"photo\"", other);
+        }
+
+        [Fact]
+        public void Job54_ViewPhotoAndComment()
+        {
+            int photo = NewPhoto(Owner, NewAlbum(Owner, "评论" + Stamp(), "0"));
+            string c = "好看" + Stamp();
+            Friend.Post("/user/Album/PhotoCommentAdd.aspx?r=" + photo, "body", c);
+            Assert.Contains(c, ViewPhoto(Stranger, photo));
+            Assert.Contains("评论内容为空失败", Friend.Post("/Inc/Ajax/photooperator.aspx?action=commentadd", "PhotoID", photo.ToString(), "Content", ""));
+            string id = Sql("select max(ID) from NT_PhotoComment where PhotoID=@p0", photo).ToString();
+            Assert.Contains("不能回复自己的评论", Friend.Post("/Inc/Ajax/photooperator.aspx?action=recomment", "CommentID", id, "Content", "x"));
+            Owner.Post("/Inc/Ajax/photooperator.aspx?action=recomment", "CommentID", id, "Content", "谢" + c);
+            Assert.Contains("谢" + c, Owner.Get("/Inc/Ajax/photooperator.aspx?action=commentlist&commentid=" + id));
+        }
+
+        [Fact]
+        public void Job55_TagPeopleInPhotos()
+        {
+            int photo = NewPhoto(Owner, NewAlbum(Owner, "圈人" + Stamp(), "0"));
+            Assert.Contains(Friend.Name, Owner.Get("/Inc/Ajax/photooperator.aspx?action=quanquanbox&r=" + photo + "&x=0&y=0&w=50&h=50"));
+            Assert.Equal("1", Owner.Get("/Inc/Ajax/photooperator.aspx?action=quan&r=" + photo + "&x=1&y=2&w=30&h=40&n=" + Id(Friend)));
+            Assert.Contains("PhotoView.aspx?r[0]=" + photo, Owner.Get("/user/Album/tphotos.aspx"));
+            string tags = Friend.Get("/user/Album/tphotos.aspx?r=" + Id(Friend));
+            Assert.Contains("别人相册中的照片", tags);
+            Assert.Contains("PhotoView.aspx?r[0]=" + photo, tags);
+            Assert.Contains("只有好友才能查看", Stranger.Get("/user/Album/tphotos.aspx?r=" + Id(Friend)));
+        }
+
+        [Fact]
+        public void Job56_ShareALink()
+        {
+            string t = "网站" + Stamp();
+            Assert.Contains("找不到用户", Owner.Get("/user/share/PostShareComment.aspx?postaction=add&postType=0&Hid_UserID=x&shareurl=a.com&Title=t&tcontent=c"));
+            Assert.Contains("分享成功", Owner.Get("/user/share/PostShareComment.aspx?postaction=add&postType=1&Hid_UserID=&shareurl=www.example.com&tcontent=c&Title=" + Uri.EscapeDataString(t)));
+            Assert.Contains(t, Owner.Get("/user/share/index.aspx"));
+            Assert.Contains(t, Friend.Get("/user/share/ShareCommonality.aspx?type=1&Id=0&url=http://www.example.com&content=c&title=" + Uri.EscapeDataString(t)));
+            Assert.Equal("SaveSharesuccess", Friend.Get("/Inc/Ajax/ShareOperator.aspx?action=add&ShareType=1&ShareUrl=www.example.com&shareID=0&scontent=c&stitle=" + Uri.EscapeDataString(t + "转")));
+            Assert.Contains(t + "转", Friend.Get("/user/share/index.aspx"));
+        }
+
+        [Fact]
+        public void Job57_BrowseOpenCommentDeleteShares()
+        {
+            string t = "分享" + Stamp();
+            string target = Site.BaseUrl + "/css/base.css";
+            Owner.Get("/user/share/PostShareComment.aspx?postaction=add&postType=1&Hid_UserID=&tcontent=c&shareurl=" + Uri.EscapeDataString(target) + "&Title=" + Uri.EscapeDataString(t));
+            string id = Sql("select ID from NT_Share where Title=@p0", t).ToString();
+            Assert.Contains(t, Friend.Get("/user/share/index.aspx?r=0"));
+            Assert.DoesNotContain(t, Stranger.Get("/user/share/index.aspx?r=0"));
+            Friend.Get("/user/share/LinkTo.aspx?Id=" + id + "&type=1&userid=" + Id(Owner));
+            Assert.Equal(target, Friend.Url.ToString());
+            Assert.Contains("不错" + t, Friend.Get("/user/share/showCommentForm.aspx?action=Post&Id=" + id + "&ContentDesc=" + Uri.EscapeDataString("不错" + t)));
+            Assert.Contains("1</span>个评论", Owner.Get("/user/share/index.aspx"));
+            Friend.Get("/user/share/index.aspx?action=del&Id=" + id + "&uid=" + Id(Friend));
+            Assert.Contains(t, Owner.Get("/user/share/index.aspx"));
+            Assert.Equal("成功！", Owner.Get("/user/share/index.aspx?action=del&Id=" + id + "&uid=" + Id(Owner)));
+            Assert.DoesNotContain(t, Owner.Get("/user/share/index.aspx"));
+        }
+    }
+}
