@@ -68,8 +68,8 @@
         <ul>
             <li><a href="/manage/System/AreaList.aspx">地区管理</a></li>
             <li><a href="/manage/System/VocationList.aspx">行业管理</a></li>
-            <li><a href="/manage/System/VocationAdd.aspx">添加行业</a></li>
-            <li><a href="/manage/System/Space.aspx">空间模板</a></li>
+            <li><a href="/manage/System/VocationAdd.aspx?Flag=0">添加行业</a></li>
+            <li><a href="/manage/System/space.aspx">空间模板</a></li>
             <li><a href="/manage/System/SysSmtp.aspx">邮件服务器</a></li>
             <li><a href="/manage/System/SysEmail.aspx">系统邮件模板</a></li>
             <li><a href="/manage/System/EmailSet.aspx">通知信模板</a></li>

@@ -125,7 +125,8 @@ namespace VelmeRia.Web.user.Space
                         }
                         else
                         {
-                            dtCompany = dt;
+                            dtCompany = dt.Clone();
+                            dtCompany.ImportRow(dt.Rows[i]);
                         }
                         if (dtCompany != null && dtCompany.Rows.Count > 0)
                         {

@@ -1,0 +1,32 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="SysEmail.aspx.cs" Inherits="VelmeRia.Web.manage.System.SysEmail" %>
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head>
+    <meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
+    <title>系统邮件模板</title>
+    <link href="/css/base.css" rel="stylesheet" type="text/css" />
+    <script type="text/javascript">
+        // 把选中的标签插入内容末尾
+        function insertLabel(s) {
+            if (s.value == "") return;
+            document.getElementById("txtContent").value += s.value;
+            s.selectedIndex = 0;
+        }
+    </script>
+</head>
+<body style="padding:16px;">
+    <form id="form1" runat="server">
+    <h3>系统邮件模板</h3>
+    <p>模板：<select id="selType" runat="server" onchange="location.href='SysEmail.aspx?type=' + this.value;">
+            <option value="0">注册确认</option><option value="1">邀请好友</option><option value="2">找回密码</option>
+        </select>
+        <select id="selLable" runat="server" onchange="insertLabel(this)">
+            <option value="">插入标签</option><option value="{SiteName}">网站名称</option><option value="{UserName}">会员名</option>
+            <option value="{Domain}">网站域名</option><option value="{Date}">日期</option><option value="{Url}">链接地址</option>
+        </select>
+        <a href="javascript:window.open('SysEmailLook.aspx?type=' + document.getElementById('selType').value);">预览</a></p>
+    <p><textarea id="txtContent" runat="server" rows="14" cols="90"></textarea></p>
+    <p><asp:Button ID="Button1" runat="server" Text="保存" OnClick="Button1_Click" /></p>
+    </form>
+</body>
+</html>
