@@ -74,6 +74,9 @@ http {
             location ~* (/bin/|\.(config|cs|dll|pdb)$) { deny all; }
             location ~* (\.(aspx|ashx|axd|asmx)$|/[^./]*$) { include /etc/nginx/fastcgi_params; fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name; fastcgi_param PATH_INFO ""; fastcgi_pass 127.0.0.1:$FCGI_PORT; }
         }
+        # a static file not found as written goes to ASP.NET, which looks it up case-insensitively (CaseInsensitivePath)
+        location / { try_files \$uri \$uri/ @aspnet; }
+        location @aspnet { include /etc/nginx/fastcgi_params; fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name; fastcgi_param PATH_INFO ""; fastcgi_param SERVER_NAME \$host; fastcgi_pass 127.0.0.1:$FCGI_PORT; }
         location ~* (\.(aspx|ashx|axd|asmx)$|/[^./]*$) {
             if (-d \$request_filename) { rewrite ^(.*[^/])$ \$1/ permanent; }
             include /etc/nginx/fastcgi_params;

@@ -90,6 +90,7 @@ namespace VelmeRia.Web
             VelmeRia.Model.UserBasicInfo ub = new UserBasicInfo();
             try
             {
+                ub.UserID = uid; // 原先没有设会员ID, 资料写到了 UserID=0 上
                 ub.Tel = tel;
                 ub.QQ = qq;
                 ub.Sex = int.Parse(sex);

@@ -53,8 +53,9 @@ namespace VelmeRia.Web.user.Movie
                     {
                         VelmeRia.Common.Upload U = new VelmeRia.Common.Upload();
                         U.FileLength = 5000;
-                        string path = @"\UserFiles\" + UserID.ToString() + @"\Movie";
-                        U.SavePath = Server.MapPath(path).ToLower();
+                        // Mono 不认 "\" 分隔的虚拟路径, 小写后的物理路径在 Linux 上是另一个目录
+                        string path = "/UserFiles/" + UserID.ToString() + "/Movie";
+                        U.SavePath = Server.MapPath(path);
                         U.Extension = "jpg,gif,png";
                         U.PostedFile = upfile.PostedFile;
                         string parameter = U.UploadStart();
@@ -73,7 +74,12 @@ namespace VelmeRia.Web.user.Movie
                         MPI.PostIP = VelmeRia.Common.Public.GetClientIP();
                         MPI.FileName = PhotoPath;
                         
-                        if (nums[1] == "1")
+                        // 失败时 UploadStart 返回不含 '$' 的提示
+                        if (nums.Length < 2)
+                        {
+                            ShowErr(parameter, div_Error);
+                        }
+                        else if (nums[1] == "1")
                         {
                             if (MB.AddMoviePoster(MPI) == 1)
                             {

@@ -45,7 +45,8 @@ namespace VelmeRia.Web.user.car
                     Response.Redirect("atc.aspx?id=" + CAI.HID + "&errmsg=" + Server.UrlEncode("报名失败，您已经报过名了"));
                 }
                 info.HID = CAI.HID;
-                info.Islock = EnumIsLock.UnLock;
+                // 报名待审核: atc.aspx 把 Islock 1 显示为"未审核"并给管理员"审核"链接 (caratcoperator VerifiedMember 改为 0); 原写 UnLock (0), 报名即为已审核
+                info.Islock = EnumIsLock.未审核;
                 info.LinkMEN = Request.Form["Linkmen"];
                 info.Mobile = Request.Form["mobile"];
                 info.PNum = Request.Form["pnum"];

@@ -41,7 +41,7 @@ namespace VelmeRia.Web.user.car
         {
             Response.CacheControl = "no-cache"; 
             Check();
-            this.DataBind();
+            // 页面没有绑定表达式; Mono 的 HtmlSelect 在 DataBind 时会清空页面里写好的选项 (privacyFlag), 故不再调用 this.DataBind()
             if (!this.Page.IsPostBack)
                 getInfo();
         }

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="caratcoperator.cs" Inherits="VelmeRia.Web.Inc.Ajax.caratcoperator" %>
