@@ -38,6 +38,10 @@ start() {
     sql -e "create database if not exists velmeria; create database if not exists velmeria_import;
         create user if not exists velmeria@'127.0.0.1' identified by 'velmeria';
         grant all privileges on *.* to velmeria@'127.0.0.1';"
+    # the book site's member table that the import pages read (MySQL, VelmeRia.MySQL)
+    if [ "$(sql -N -e "select count(*) from information_schema.tables where table_schema='velmeria_import'")" = 0 ]; then
+        sql velmeria_import <"$ROOT/006_VelmeRiaMySQL/sql/import.sql"
+    fi
     if ! up "$TDS_PORT"; then
         dotnet build "$STUB" -c Release -v q -nologo >"$RUN/sqlserver-build.log" 2>&1 || { cat "$RUN/sqlserver-build.log"; exit 1; }
         nohup dotnet "$DLL" "$TDS_PORT" "$MYSQL_CS" >"$RUN/sqlserver.log" 2>&1 &

@@ -85,3 +85,6 @@ INSERT INTO [NT_Dict_Academy] ([SchoolID], [Name], [IsLock]) SELECT [ID], N'信�
 INSERT INTO [NT_Dict_Academy] ([SchoolID], [Name], [IsLock]) SELECT [ID], N'经济学院', 0 FROM [NT_Dict_School] WHERE [DegreeID] = 3
 INSERT INTO [NT_Dict_Academy] ([SchoolID], [Name], [IsLock]) SELECT [ID], N'文学院', 0 FROM [NT_Dict_School] WHERE [DegreeID] = 3
 GO
+-- 空间模板: 代码缺省使用的 gudian (logs/space/template/gudian)
+INSERT INTO [NT_SpaceTemplate] ([TName], [TPath], [TPicture], [IPoint], [GPoint]) VALUES (N'古典', N'gudian', N'', 0, 0)
+GO

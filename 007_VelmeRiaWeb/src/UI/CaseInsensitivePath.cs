@@ -19,7 +19,7 @@ namespace VelmeRia.Web.UI
             {
                 HttpContext ctx = ((HttpApplication)sender).Context;
                 string path = ctx.Request.Path;
-                if (File.Exists(ctx.Request.PhysicalPath) || Directory.Exists(ctx.Request.PhysicalPath)) return;
+                if (File.Exists(ctx.Request.PhysicalPath)) return;
                 string real = found.GetOrAdd(path, Find);
                 if (real != "") ctx.RewritePath(real, "", ctx.Request.Url.Query.TrimStart('?'));
             };
@@ -32,7 +32,8 @@ namespace VelmeRia.Web.UI
         {
             string dir = HttpRuntime.AppDomainAppPath;
             string virt = "";
-            foreach (string part in path.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+            string[] parts = path.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+            foreach (string part in parts)
             {
                 string match = null;
                 if (!Directory.Exists(dir)) return "";
@@ -40,9 +41,16 @@ namespace VelmeRia.Web.UI
                 {
                     if (string.Equals(Path.GetFileName(entry), part, StringComparison.OrdinalIgnoreCase)) { match = entry; break; }
                 }
+                // nginx 的 fastcgi_index 给目录请求加上 default.aspx: 该目录没有时改找其他默认页
+                if (match == null && part == parts[parts.Length - 1] && string.Equals(part, "default.aspx", StringComparison.OrdinalIgnoreCase)) break;
                 if (match == null) return "";
                 dir = match;
                 virt += "/" + Path.GetFileName(match);
+            }
+            // 目录: 与 nginx 的 index 设置相同的默认页
+            foreach (string page in new string[] { "default.aspx", "index.aspx", "index.html" })
+            {
+                if (Directory.Exists(dir) && File.Exists(Path.Combine(dir, page))) return virt + "/" + page;
             }
             return virt;
         }

@@ -36,13 +36,13 @@ namespace VelmeRia.Tests.Web
 
         static object Sql(string sql, params object[] nameValues)
         {
-            return Sql("velmeria", sql, nameValues);
+            return SqlIn("velmeria", sql, nameValues);
         }
 
         /// <summary>
         /// One statement through the SQL Server stand-in; returns the first column of the first row (or null).
         /// </summary>
-        static object Sql(string db, string sql, params object[] nameValues)
+        static object SqlIn(string db, string sql, params object[] nameValues)
         {
             using (var cn = new SqlConnection("Data Source=127.0.0.1,14330;Initial Catalog=" + db + ";User ID=sa;Password=x"))
             using (var cmd = new SqlCommand(sql, cn))
@@ -164,8 +164,8 @@ namespace VelmeRia.Tests.Web
             a.PostBack("/manage/user/UserBasicPrivacy.aspx" + r, "txtUserID", r.Substring(3), "selMobile", "0", "selEmail", "0", "selMSN", "0", "selGTalk", "1",
                 "selQQ", "0", "selSkype", "3", "selTel", "0", "selAddress", "0", "selHttp", "0", "Button1", "保存");
             string privacy = a.Get("/manage/user/UserBasicPrivacy.aspx" + r);
-            Assert.Matches("id=\"selGTalk\">[^/]*selected=\"selected\" value=\"1\"", privacy);
-            Assert.Matches("id=\"selSkype\">[^/]*selected=\"selected\" value=\"3\"", privacy);
+            Assert.Contains("selected=\"selected\" value=\"1\"", Regex.Match(privacy, "id=\"selGTalk\">(.*?)</select>", RegexOptions.Singleline).Value);
+            Assert.Contains("selected=\"selected\" value=\"3\"", Regex.Match(privacy, "id=\"selSkype\">(.*?)</select>", RegexOptions.Singleline).Value);
             a.PostBack("/manage/user/UserFav.aspx" + r, "txtUserID", r.Substring(3), "Favourite", "mg读书", "FavMusics", "", "FavMovies", "", "FavCartoons", "",
                 "FavGames", "", "FavSports", "", "FavBooks", "", "FavAdages", "", "AppreciateMen", "", "Presetation", "", "Button1", "保存");
             Assert.Contains("mg读书", a.Get("/manage/user/UserFav.aspx" + r));
@@ -244,7 +244,7 @@ namespace VelmeRia.Tests.Web
         public void AdminSetsGroupTypeAndDeletesGroup()
         {
             Browser a = Admin(), m = Site.NewMember("gr");
-            string name = Uid("G").Substring(0, 14);
+            string name = Uid("G");
             Sql("insert into NT_UserGroup (GroupName,UserID,Members,Portrait,Publicity,State,PostIP) values (@n,@u,1,'/images/grouppic.jpg',0,0,'127.0.0.1')", "@n", name, "@u", UserId(m));
             int id = Convert.ToInt32(Sql("select GroupID from NT_UserGroup where GroupName=@n", "@n", name));
             Sql("insert into NT_GroupType (GroupID,Type) values (@g,1)", "@g", id);
@@ -426,9 +426,10 @@ namespace VelmeRia.Tests.Web
         {
             var b = new Browser { Email = Uid(prefix) + "@example.com" };
             b.Post("/Register.aspx", "Register", "Submit", "TxtEmail", b.Email, "TxtName", Uid(prefix), "TxtPassword", "pw123456", "SlctProvince", "1", "SlctCity", "7");
+            string body = Site.MailTo(b.Email);
             string file = Directory.GetFiles(Path.Combine(Root, ".run", "mail"), "*.eml").OrderByDescending(f => f)
                 .FirstOrDefault(f => File.ReadAllText(f).Contains("To: " + b.Email));
-            return file == null ? "" : File.ReadAllText(file) + Site.MailTo(b.Email);
+            return file == null ? "" : File.ReadAllText(file) + body;
         }
 
         [Fact]
@@ -522,7 +523,7 @@ namespace VelmeRia.Tests.Web
         {
             int uid = 100000 + (int)(DateTime.Now.Ticks % 800000);
             string name = "imp" + uid;
-            Sql("velmeria_import", "insert into jieqi_system_users (uid,uname,email,pass,sex,qq,msn,mobile) values (@i,@n,@e,@p,1,@q,'','')",
+            SqlIn("velmeria_import", "insert into jieqi_system_users (uid,uname,email,pass,sex,qq,msn,mobile) values (@i,@n,@e,@p,1,@q,'','')",
                 "@i", uid, "@n", name, "@e", name + "@book.example", "@p", Input.MD5("bookpw", false), "@q", uid.ToString());
             Assert.Contains("正在导入用户：" + name, Admin().Get("/import_qualalix.aspx?startid=" + uid + "&endid=" + uid));
             Assert.Equal(5, Convert.ToInt32(Sql("select State from NT_User where UserName=@n", "@n", name)));

@@ -41,6 +41,25 @@ namespace VelmeRia.Tests.Web
             return Sql("select MovieID from NT_Movie where Title=@p0", title).ToString();
         }
 
+        static int Prop(Browser b, string column)
+        {
+            return Convert.ToInt32(Sql("select " + column + " from Nt_Sell_Property where UserID=@p0", Id(b)));
+        }
+
+        /// <summary>
+        /// Friends a and b join the game; a buys b. Returns the money a picked up on the way (the code's random bonus).
+        /// </summary>
+        static int JoinAndBuy(Browser a, Browser b, string nickname)
+        {
+            MakeFriends(a, b);
+            a.PostBack("/user/buyfriend/index.aspx", "joingame", "加入游戏");
+            b.PostBack("/user/buyfriend/index.aspx", "joingame", "加入游戏");
+            string bought = a.Post("/Inc/Ajax/BuyFriend/op.aspx?action=BuyFriend", "r", Id(b).ToString(), "nickname", nickname);
+            Assert.StartsWith("买入" + b.Name + "成功", bought);
+            Match pick = Regex.Match(bought, "捡到了(\\d+)块钱");
+            return pick.Success ? int.Parse(pick.Groups[1].Value) : 0;
+        }
+
         static string Stamp() { return DateTime.Now.ToString("HHmmssfff"); }
 
         /// <summary>
@@ -124,5 +143,51 @@ namespace VelmeRia.Tests.Web
             a.Get(file);
             Assert.Equal(System.Net.HttpStatusCode.OK, a.Status);
         }
+
+        [Fact]
+        public void BuyFriendGameMovesPriceAndOwner()
+        {
+            Browser a = Site.NewMember("bf"), b = Site.NewMember("bf");
+            Assert.Contains("加入游戏", a.Get("/user/buyfriend/index.aspx"));
+            string op = "/Inc/Ajax/BuyFriend/op.aspx?action=", id = Id(b).ToString();
+            // 加入: 现金 2000, 身价 1000; 进首页登录奖 100
+            int picked = JoinAndBuy(a, b, "小跟班");
+            Assert.Equal(2000 + 100 - 1000 - 100 + picked, Prop(a, "Cash"));
+            Assert.Equal(1200, Prop(b, "Worth"));
+            Assert.Equal(Id(a), Prop(b, "Whos"));
+            Assert.Contains(a.Name + "</a> 买下了你，叫你“小跟班”", b.Get("/user/buyfriend/index.aspx"));
+            Assert.Contains("(你的奴隶)，昵称“小跟班”", a.Get("/user/buyfriend/user.aspx?r=" + id));
+            Assert.Contains("已经是你的奴隶", a.Post(op + "CheckBuyFriend", "r", id));
+
+            Assert.Contains("你送给<span class=\"reshow\">" + b.Name + "</span>一束花", a.Get("/Inc/Ajax/BuyFriend/aop.aspx?a=anfu&ptype=2&content=&uid=" + id));
+            Assert.StartsWith("您已经把 " + b.Name + " 释放为自由身了", a.Post(op + "ToFree", "r", id));
+            Assert.Equal(0, Prop(b, "Whos"));
+            // 身价 1200 连税 1320, 现金只剩一千出头
+            Assert.Contains("您的现金不足", a.Post(op + "CheckBuyFriend", "r", id));
+            Assert.Equal(0, Prop(b, "Whos"));
+        }
+
+        [Fact]
+        public void RankingsOfPlayers()
+        {
+            Browser a = Site.NewMember("rk"), b = Site.NewMember("rk");
+            // 没加入游戏的人先被带到加入页
+            Assert.Contains("加入游戏", a.Get("/user/buyfriend/rank.aspx"));
+            Assert.EndsWith("/user/buyfriend/index.aspx", a.Url.AbsolutePath);
+
+            int picked = JoinAndBuy(a, b, "");
+            string friends = b.Get("/user/buyfriend/rank.aspx?r[0]=1&r[1]=1&r[2]=2");
+            Assert.Contains("身价排行榜", friends);
+            // a 今天的收益: 加入 2000 + 登录 100 + 买入涨价 200 (+ 捡到的钱)
+            Assert.Contains(a.Name + "</a></td>\n                        <td>自由身</td>\n                        <td>" + Money(2300 + picked) + "</td><td>¥1,000</td>", friends);
+            Assert.DoesNotContain(">" + b.Name + "</a>", friends);
+
+            string active = a.Get("/user/buyfriend/rank.aspx?r[0]=4&r[1]=0&r[2]=2");
+            Assert.Contains("最近活跃", active);
+            int ib = active.IndexOf(">" + b.Name + "</a></td>\n                        <td>你的奴隶</td>"), ia = active.IndexOf(">" + a.Name + "</a>");
+            Assert.True(ib > 0 && ia > ib);
+        }
+
+        static string Money(int n) { return "¥" + n.ToString("N0", System.Globalization.CultureInfo.InvariantCulture); }
     }
 }

@@ -5,6 +5,7 @@
     <meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
     <title>邀请好友加入群组</title>
     <link href="/css/base.css" rel="stylesheet" type="text/css" />
+    <style type="text/css">#div_Suc, #div_Error { display: block !important; }</style>
     <script type="text/javascript">
         function GroupAddMber(id, name) {
             var h = document.getElementById('Hid_FriendID'), v = h.value.replace(id + '|', '');

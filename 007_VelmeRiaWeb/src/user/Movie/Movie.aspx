@@ -20,7 +20,7 @@
         function MoreGut(id, a) { ajax('Action=' + a + '&movieid=' + id, function (t) { $('span_Gut').innerHTML = t; }); }
         function Think(a) { ajax('Action=' + a + '&movieid=' + mid(), function (t) { $('p_result').innerHTML = t.split('|')[0]; }); }
         function Score(s) { ajax('Action=SaveScore&movieid=' + mid() + '&Score=' + s, function (t) { $('p_result').innerHTML = t; $('span_star').className = 'rate-star rate-star' + s; }); }
-        function showDivMovie(id, server, url) { $('player').innerHTML = '<iframe src="/Inc/Ajax/playmovie.aspx?ID=' + id + '&S=' + server + '&U=' + encodeURIComponent(url) + '" width="520" height="420" frameborder="0"></iframe>'; }
+        function showDivMovie(id, server, url) { $('player').innerHTML = '<iframe src="/Inc/Ajax/playmovie.aspx?ID=' + id + '&p=' + server + '&QURL=' + encodeURIComponent(url) + '" width="520" height="420" frameborder="0"></iframe>'; }
     </script>
 </head>
 <body>

@@ -10,8 +10,8 @@
     <div style="margin:8px;">
         <p><a href="/user/default.aspx">首页</a> | <a href="MovieList.aspx">电影</a> | <a href="MyMovie.aspx">我的电影</a> | <a href="FriendMovie.aspx">好友的电影</a> | <a href="TopFriend.aspx">好友排行</a></p>
         <p>类型：<asp:Literal ID="Lit_SortName" runat="server"></asp:Literal></p>
-        <form method="get" action="Search.aspx"><input type="hidden" name="Action" value="S" /><select name="Type"><option value="Key">片名</option><option value="Director">导演</option><option value="Billing">演员</option><option value="Year">年份</option></select>
-            <input type="text" id="moviename" name="Key" runat="server" /> <input type="submit" value="搜索电影" /></form>
+        <form method="get" action="Search.aspx" onsubmit="this.Key.value=this.moviename.value"><input type="hidden" name="Action" value="S" /><input type="hidden" name="Key" /><select name="Type"><option value="Key">片名</option><option value="Director">导演</option><option value="Billing">演员</option><option value="Year">年份</option></select>
+            <input type="text" id="moviename" runat="server" /> <input type="submit" value="搜索电影" /></form>
         <form id="form1" runat="server"></form>
         <h2>所有电影</h2>
         <div id="DivPage" runat="server"></div>

@@ -121,7 +121,7 @@ namespace VelmeRia.Web.user.car
             if (TotalFlag > 20)
             {
                 DivPage.Visible = true;
-                DivPage.InnerHtml = VelmeRia.Web.UI.Control.PageNavigator.Pagination(page, PageCount, "atclist2.aspx?id=" + clubid);
+                DivPage.InnerHtml = VelmeRia.Web.UI.Control.PageNavigator.Pagination(page, PageCount, "clubinfo.aspx?id=" + clubid); // 原为 atclist2.aspx, 站内无此页; 本页按 Page 分页
             }
 
             Lit_Cnt.Text = TotalFlag.ToString();

@@ -65,7 +65,7 @@ namespace VelmeRia.Web.user.car
             if (RecordsCount > 20)
             {
                 DivPage.Visible = true;
-                DivPage.InnerHtml = PageNavigator.Pagination(page, PageCount, "clubmemberlist.aspx?id=" + Hid_ClubID.Value);
+                DivPage.InnerHtml = PageNavigator.Pagination(page, PageCount, "memberlist.aspx?id=" + Hid_ClubID.Value); // 原为 clubmemberlist.aspx, 站内无此页
             }
         }
 
