@@ -178,6 +178,8 @@ namespace VelmeRia.DALSQLServer
         /// </summary>
         public EnumRegister Register(VelmeRia.Model.UserInfo ui)
         {
+            // 后台"会员注册禁用姓名" (SysConfig.UserName) 中的姓名不能注册
+            if (Public.CheckKey(ui.Username, false) != "") return EnumRegister.USER_NAME_EXIST;
             string verifyCode = Rand.Str(11);
             int rv = AddUser(ui, EnumUserState.Register, verifyCode);
             if (rv == 2) return EnumRegister.EmailRepeat;

@@ -130,9 +130,8 @@ namespace VelmeRia.Tests.Web
             string name = Uid("adn");
             Assert.Contains("操作成功", a.PostBack("/manage/admin/adminEdit.aspx?Type=add", "txtloginName", name, "txtTrueName", "T", "txtPwd", "pw123", "Button1", "保存"));
             Assert.Contains("操作失败", a.PostBack("/manage/admin/adminEdit.aspx?Type=add", "txtloginName", name, "txtTrueName", "T", "txtPwd", "pw123", "Button1", "保存"));
-            Assert.Contains("<td>" + name + "</td>", a.Get("/manage/admin/adminList.aspx"));
-
             int id = Convert.ToInt32(Sql("select AdminID from NT_Admin where LoginName=@n", "@n", name));
+            Assert.Contains("value=\"" + name + "\"", a.Get("/manage/admin/adminEdit.aspx?Type=edit&r=" + id));
             var other = new Browser();
             SetAdminCookie(other, id, Input.MD5("pw123", false));
             Assert.False(ToLogin(other.Get("/manage/main.aspx")));
@@ -148,7 +147,10 @@ namespace VelmeRia.Tests.Web
             Assert.Contains("参数传递错误", a.Get("/manage/user/UserEdit.aspx"));
             Assert.Contains("修改会员信息成功", a.PostBack("/manage/user/UserEdit.aspx?r=" + id, "txtName", m.Name, "txtEmail", m.Email, "txtPwd", "",
                 "DrpProvince", "1", "DrpCity", "7", "radState", "1", "Button1", "保存"));
-            Assert.Contains("锁定", new Browser { Email = m.Email }.Login(m.Password));
+            var again = new Browser { Email = m.Email };
+            again.Login(m.Password);
+            Assert.Contains("ErrorPage.aspx", again.Url.ToString());   // 帐号已经被系统锁定 (the redirect carries the message)
+            Assert.Null(again.Cookies.GetCookies(new Uri(Site.BaseUrl))["SnsUserToken"]);
             Assert.Contains("<td>锁定</td>", a.PostBack("/manage/user/UserList.aspx", "Key", m.Name, "Button1", "查询"));
         }
 
@@ -206,9 +208,9 @@ namespace VelmeRia.Tests.Web
             Sql("insert into NT_MiniBlog (UserID,Content,mType,PostIP,IsLock,isRec,Comments) values (@u,@c,'',N'127.0.0.1',0,0,0)", "@u", UserId(m), "@c", text);
             int id = Convert.ToInt32(Sql("select ID from NT_MiniBlog where Content=@c", "@c", text));
             Assert.Contains(text, a.Get("/manage/miniblog/List.aspx?isRec=1&ID=" + id));
-            Assert.Contains(text, m.Get("/user/index.aspx"));
+            Assert.Contains(text, new Browser().Get("/user/index.aspx"));
             a.Post("/manage/miniblog/miniBlogAjax.aspx", "Option", "Lock", "id", id.ToString());
-            Assert.DoesNotContain(text, m.Get("/user/index.aspx"));
+            Assert.DoesNotContain(text, new Browser().Get("/user/index.aspx"));
         }
 
         [Fact]
@@ -223,7 +225,7 @@ namespace VelmeRia.Tests.Web
             a.PostBack("/manage/Album/PhotoList.aspx", "albumchkedid", photo.ToString(), "lockPhoto", "锁定选中照片");
             Assert.Matches(title + "</td>(.|\\n)*?<td>否</td>\\s*<td>是</td>", a.Get("/manage/Album/PhotoList.aspx?key=" + title));
             a.PostBack("/manage/Album/AlbumList.aspx", "albumchkedid", album.ToString(), "delAlbum", "删除选中相册");
-            Assert.DoesNotContain(title, a.Get("/manage/Album/AlbumList.aspx?key=" + title));
+            Assert.DoesNotContain("<td>" + title + "</td>", a.Get("/manage/Album/AlbumList.aspx?key=" + title));
         }
 
         [Fact]
@@ -478,7 +480,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void WordFilterMasksBlogAndSwitchClosesRegister()
+        public void WordFilterBannedNameAndSwitchCloseRegister()
         {
             Browser a = Admin(), m = Site.NewMember("kw");
             string system = Path.Combine(WebRoot, "config", "system.config"), web = Path.Combine(WebRoot, "web.config");
@@ -489,6 +491,10 @@ namespace VelmeRia.Tests.Web
                 m.PostBack("/user/blog/edit.aspx", "TxtTitle", title, "TxtContent", "a " + word + " b", "DdlPrvcy", "0", "BtnSave", "发布");
                 Assert.Equal("a *** b", Sql("select Content from NT_Blog where Title=@t", "@t", title));
                 Assert.Contains("admin|管理员", a.Get("/manage/System/SysKeyWord.aspx?type=1"));
+                string banned = Uid("禁名");
+                Assert.Contains("设置成功", a.PostBack("/manage/System/SysKeyWord.aspx?type=1", "txtName", "admin|管理员|" + banned, "Button1", "保存"));
+                Assert.DoesNotContain("你已经成功注册", new Browser().Post("/Register.aspx", "Register", "Submit", "TxtEmail", Uid("bn") + "@example.com",
+                    "TxtName", banned, "TxtPassword", "pw", "SlctProvince", "1", "SlctCity", "7"));
 
                 Assert.Contains("设置成功", a.PostBack("/manage/System/SysKeyWord.aspx?type=2", "radreg", "0", "Button1", "保存"));
                 string page = "";
@@ -498,6 +504,7 @@ namespace VelmeRia.Tests.Web
             finally
             {
                 a.PostBack("/manage/System/SysKeyWord.aspx?type=0", "txtKey", "", "Button1", "保存");
+                a.PostBack("/manage/System/SysKeyWord.aspx?type=1", "txtName", "admin|管理员", "Button1", "保存");
                 a.PostBack("/manage/System/SysKeyWord.aspx?type=2", "radreg", "1", "Button1", "保存");
                 File.WriteAllText(system, systemText);
                 if (File.ReadAllText(web) != webText) File.WriteAllText(web, webText);

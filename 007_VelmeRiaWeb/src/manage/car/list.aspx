@@ -16,7 +16,7 @@
             <ItemTemplate>
                 <tr>
                     <td><%# Eval("ClubID") %></td>
-                    <td><a href="/user/car/club.aspx?id=<%# Eval("ClubID") %>" target="_blank"><%# Eval("clubName") %></a></td>
+                    <td><a href="/user/car/clubinfo.aspx?id=<%# Eval("ClubID") %>" target="_blank"><%# Eval("clubName") %></a></td>
                     <td><%# Eval("UserName") %></td>
                     <td><%# getAera(Eval("Province")) %> <%# getAera(Eval("City")) %></td>
                     <td><%# getMemberCnt(Eval("ClubID")) %></td>
