@@ -43,10 +43,11 @@ namespace VelmeRia.Tests
         {
             int a = NewUser(), b = NewUser();
             Letter letter = new Letter();
-            int id = letter.Add(new LetterInfo { Sender = a, Receiver = b, Title = "你好", Content = "内容", PostIP = "127.0.0.1", PostTime = DateTime.Now });
+            LetterInfo sent = new LetterInfo { Sender = a, Receiver = b, Title = "你好", Content = "内容", PostIP = "127.0.0.1", PostTime = DateTime.Now };
+            Assert.Equal(1, letter.Add(sent));
             Assert.Equal(1, letter.InBoxCount(b));
             Assert.Equal(0, letter.InBoxCount(a));
-            Assert.Equal("内容", letter.Info(id).Content);
+            Assert.Equal("内容", letter.Info(sent.ID).Content);
         }
 
         [Fact]
