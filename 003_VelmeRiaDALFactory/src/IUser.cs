@@ -54,13 +54,13 @@ namespace VelmeRia.DALFactory
         /// <summary>
         /// 忘记密码
         /// </summary>
-        /// <returns>0-成功，1-用户名错误</returns>
+        /// <returns>0 成功，-2 该 Email 没有注册，-3 邮件发送失败 (user/retrieve.aspx 按此判断)</returns>
         int Retrieve(string email);
 
         /// <summary>
         /// 重置密码
         /// </summary>
-        /// <returns>0失败，1更新成功</returns>
+        /// <returns>2 重置成功 (user/resetpwd.aspx 按 2 判断)，0 码无效</returns>
         int ResetPwd(string newPwd, string code, out int userId, out string userName, out string userPortrait);
 
         /// <summary>
@@ -185,7 +185,7 @@ namespace VelmeRia.DALFactory
 
         #region 积分与游戏
 
-        /// <param name="ifoat">1增加，0减掉</param>
+        /// <param name="ifoat">0 增加，1 减掉 (调用处登录、发表等都以 0 加分)</param>
         void updateinte(int UserID, int Point, int Flag, int ifoat, string Content);
 
         IDataReader GetUserPoint(int UserID);
