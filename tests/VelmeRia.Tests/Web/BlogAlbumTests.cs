@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
+using static VelmeRia.Tests.Web.Site;
 
 namespace VelmeRia.Tests.Web
 {
@@ -16,9 +16,7 @@ namespace VelmeRia.Tests.Web
         static readonly Lazy<Browser[]> people = new Lazy<Browser[]>(() =>
         {
             Browser owner = Site.NewMember("bo"), friend = Site.NewMember("bf"), stranger = Site.NewMember("bs");
-            owner.Post("/user/friend/friendAjax.aspx", "Option", "ApplyFrd", "FriendID", Id(friend).ToString());
-            object rid = Sql("select max(id) from NT_Request where Demander=@p0 and Receiver=@p1", Id(owner), Id(friend));
-            friend.Post("/user/friend/friendAjax.aspx", "Option", "Accept", "RID", rid.ToString());
+            MakeFriends(owner, friend);
             return new[] { owner, friend, stranger };
         });
 
@@ -28,24 +26,6 @@ namespace VelmeRia.Tests.Web
 
         /// <summary>A 16x12 red PNG.</summary>
         static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAABAAAAAMCAIAAADkharWAAAAFUlEQVR4nGP4z8BAEiJN9aiGEaQBAHHwv0EgkUlmAAAAAElFTkSuQmCC");
-
-        static object Sql(string sql, params object[] values)
-        {
-            using (var cn = new SqlConnection(VelmeRia.Config.DBConfig.CnString))
-            {
-                cn.Open();
-                var cmd = new SqlCommand(sql, cn);
-                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                return cmd.ExecuteScalar();
-            }
-        }
-
-        static int Id(Browser b)
-        {
-            return Convert.ToInt32(Sql("select UserID from NT_User where Email=@p0", b.Email));
-        }
-
-        static string Stamp() { return DateTime.Now.ToString("HHmmssfff"); }
 
         static string NewBlog(Browser b, string title, string privacy)
         {

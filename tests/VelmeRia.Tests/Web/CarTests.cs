@@ -1,7 +1,7 @@
 using System;
-using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 using Xunit;
+using static VelmeRia.Tests.Web.Site;
 
 namespace VelmeRia.Tests.Web
 {
@@ -11,23 +11,6 @@ namespace VelmeRia.Tests.Web
     /// </summary>
     public class CarTests
     {
-        static object Sql(string sql, params object[] values)
-        {
-            using (var cn = new SqlConnection(VelmeRia.Config.DBConfig.CnString))
-            {
-                cn.Open();
-                var cmd = new SqlCommand(sql, cn);
-                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                return cmd.ExecuteScalar();
-            }
-        }
-
-        static int Id(Browser b)
-        {
-            return Convert.ToInt32(Sql("select UserID from NT_User where Email=@p0", b.Email));
-        }
-
-        static string Stamp() { return DateTime.Now.ToString("HHmmssfff"); }
 
         /// <summary>
         /// Creates a club on step1.aspx (privacy 0 public, 1 apply, 2 closed) in 北京/朝阳区; returns its id.

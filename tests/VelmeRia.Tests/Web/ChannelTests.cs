@@ -1,7 +1,7 @@
 using System;
-using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 using Xunit;
+using static VelmeRia.Tests.Web.Site;
 
 namespace VelmeRia.Tests.Web
 {
@@ -11,30 +11,6 @@ namespace VelmeRia.Tests.Web
     /// </summary>
     public class ChannelTests
     {
-        static object Sql(string sql, params object[] values)
-        {
-            using (var cn = new SqlConnection(VelmeRia.Config.DBConfig.CnString))
-            {
-                cn.Open();
-                var cmd = new SqlCommand(sql, cn);
-                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                return cmd.ExecuteScalar();
-            }
-        }
-
-        static int Id(Browser b)
-        {
-            return Convert.ToInt32(Sql("select UserID from NT_User where Email=@p0", b.Email));
-        }
-
-        static void MakeFriends(Browser a, Browser b)
-        {
-            a.Post("/user/friend/friendAjax.aspx", "Option", "ApplyFrd", "FriendID", Id(b).ToString());
-            object rid = Sql("select max(id) from NT_Request where Demander=@p0 and Receiver=@p1", Id(a), Id(b));
-            b.Post("/user/friend/friendAjax.aspx", "Option", "Accept", "RID", rid.ToString());
-        }
-
-        static string Stamp() { return DateTime.Now.ToString("HHmmssfff"); }
 
         [Fact]
         public void FeedbackHelpAboutAndErrorPages()

@@ -30,13 +30,6 @@ namespace VelmeRia.Tests.Web
             Assert.Equal("1", b.Post("/user/friend/friendAjax.aspx", "Option", "Accept", "RID", rid));
         }
 
-        static string Root()
-        {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (dir != null && !File.Exists(Path.Combine(dir, "VelmeRia.sln"))) dir = Path.GetDirectoryName(dir);
-            return dir;
-        }
-
         [Fact]
         public void SearchByNameFindsMemberOrSaysNone()
         {
@@ -75,7 +68,7 @@ namespace VelmeRia.Tests.Web
         {
             Browser a = Site.NewMember("im"), b = Site.NewMember("im");
             string stranger = "new" + b.Name + "@example.com";
-            File.AppendAllText(Path.Combine(Root(), ".run", service + "-contacts.txt"),
+            File.AppendAllText(Path.Combine(Site.Root, ".run", service + "-contacts.txt"),
                 a.Name + " pw " + b.Email + "\n" + a.Name + " pw " + stranger + "\n");
             string found = a.Post("/user/friend/" + find + ".aspx", "login", a.Name, "password", "pw");
             Assert.Contains(">" + b.Name + "</a>", found);

@@ -18,16 +18,9 @@ namespace VelmeRia.Tests.Web
     /// </summary>
     public class ManageTests
     {
-        static readonly string Root = FindRoot();
+        static readonly string Root = Site.Root;
         static readonly string WebRoot = Path.Combine(Root, "007_VelmeRiaWeb", "src");
         static int counter;
-
-        static string FindRoot()
-        {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (dir != null && !File.Exists(Path.Combine(dir, "VelmeRia.sln"))) dir = Path.GetDirectoryName(dir);
-            return dir;
-        }
 
         static string Uid(string prefix)
         {

@@ -1,8 +1,8 @@
 using System;
-using System.Data.SqlClient;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
+using static VelmeRia.Tests.Web.Site;
 
 namespace VelmeRia.Tests.Web
 {
@@ -12,28 +12,6 @@ namespace VelmeRia.Tests.Web
     /// </summary>
     public class MovieGameTests
     {
-        static object Sql(string sql, params object[] values)
-        {
-            using (var cn = new SqlConnection(VelmeRia.Config.DBConfig.CnString))
-            {
-                cn.Open();
-                var cmd = new SqlCommand(sql, cn);
-                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                return cmd.ExecuteScalar();
-            }
-        }
-
-        static int Id(Browser b)
-        {
-            return Convert.ToInt32(Sql("select UserID from NT_User where Email=@p0", b.Email));
-        }
-
-        static void MakeFriends(Browser a, Browser b)
-        {
-            a.Post("/user/friend/friendAjax.aspx", "Option", "ApplyFrd", "FriendID", Id(b).ToString());
-            object rid = Sql("select max(id) from NT_Request where Demander=@p0 and Receiver=@p1", Id(a), Id(b));
-            b.Post("/user/friend/friendAjax.aspx", "Option", "Accept", "RID", rid.ToString());
-        }
 
         static string Movie(string title, string server, string urls)
         {
@@ -59,8 +37,6 @@ namespace VelmeRia.Tests.Web
             Match pick = Regex.Match(bought, "捡到了(\\d+)块钱");
             return pick.Success ? int.Parse(pick.Groups[1].Value) : 0;
         }
-
-        static string Stamp() { return DateTime.Now.ToString("HHmmssfff"); }
 
         /// <summary>
         /// Posts a WebForms page back as multipart/form-data with one file (the shared Browser posts url-encoded only).

@@ -70,7 +70,9 @@ namespace VelmeRia.Tests.Web
     public static class Site
     {
         public static readonly string BaseUrl = Environment.GetEnvironmentVariable("SITE_URL") ?? "http://127.0.0.1:8080";
-        static readonly string root = FindRoot();
+        /// <summary>The checkout's root folder (the one holding VelmeRia.sln).</summary>
+        public static readonly string Root = FindRoot();
+        static readonly string root = Root;
         static int counter;
 
         public static string Url(string path) { return path.StartsWith("http") ? path : BaseUrl + path; }
@@ -116,6 +118,37 @@ namespace VelmeRia.Tests.Web
             b.Login(b.Password);
             return b;
         }
+
+        /// <summary>
+        /// One value from the site's database (through the SQL Server stand-in); values bind to @p0, @p1, ...
+        /// </summary>
+        public static object Sql(string sql, params object[] values)
+        {
+            using (var cn = new System.Data.SqlClient.SqlConnection(VelmeRia.Config.DBConfig.CnString))
+            {
+                cn.Open();
+                var cmd = new System.Data.SqlClient.SqlCommand(sql, cn);
+                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        public static int Id(Browser b)
+        {
+            return Convert.ToInt32(Sql("select UserID from NT_User where Email=@p0", b.Email));
+        }
+
+        /// <summary>
+        /// a asks b on friendAjax, b accepts that request.
+        /// </summary>
+        public static void MakeFriends(Browser a, Browser b)
+        {
+            a.Post("/user/friend/friendAjax.aspx", "Option", "ApplyFrd", "FriendID", Id(b).ToString());
+            object rid = Sql("select max(id) from NT_Request where Demander=@p0 and Receiver=@p1", Id(a), Id(b));
+            b.Post("/user/friend/friendAjax.aspx", "Option", "Accept", "RID", rid.ToString());
+        }
+
+        public static string Stamp() { return DateTime.Now.ToString("HHmmssfff"); }
 
         public static string Login(this Browser b, string password)
         {
