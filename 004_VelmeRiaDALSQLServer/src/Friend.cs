@@ -174,28 +174,8 @@ namespace VelmeRia.DALSQLServer
         /// <returns>1=成功 0=未知错误 -1=非好友</returns>
         public int SendLeaveword(int userid, int friendid, string word)
         {
-            using (SqlConnection cn = new SqlConnection(DBConfig.CnString))
-            {
-                cn.Open();
-                if (!IsFriends(cn, friendid, userid)) return -1;
-                SqlTransaction trans = cn.BeginTransaction();
-                try
-                {
-                    SqlParameter content = new SqlParameter("@Content", SqlDbType.NVarChar, 200);
-                    content.Value = word ?? string.Empty;
-                    string cmdText = "Insert Into [NT_LeaveWord]([Sender],[Receiver],[Content],[PostTime],[PostIP],[IsLock]) Values(@Sender,@Receiver,@Content,@PostTime,@PostIP,0)";
-                    int i = DbHelper.ExecuteNonQuery(trans, CommandType.Text, cmdText, new SqlParameter("@Sender", userid), new SqlParameter("@Receiver", friendid), content,
-                        new SqlParameter("@PostTime", DateTime.Now), new SqlParameter("@PostIP", Public.GetClientIP() ?? string.Empty));
-                    Notify(trans, EnumNotifyType.PostInWall, userid, friendid, null);
-                    trans.Commit();
-                    return i > 0 ? 1 : 0;
-                }
-                catch (SqlException)
-                {
-                    trans.Rollback();
-                    throw;
-                }
-            }
+            if (!IsFriends(friendid, userid)) return -1;
+            return new Space().LeaveWords(userid, friendid, word ?? string.Empty, Public.GetClientIP() ?? string.Empty);
         }
 
         /// <summary>
