@@ -38,16 +38,9 @@ namespace VelmeRia.Tests.Web
             return Convert.ToInt32(Sql("select max(AlbumID) from NT_Album where UserID=@p0", Id(b)));
         }
 
-        /// <summary>Posts the upload form of photoAdd (multipart, with the page's hidden fields).</summary>
         static string Upload(Browser b, int album, string fileName, byte[] bytes)
         {
-            string path = "/user/Album/photoAdd.aspx?r=" + album + "&u=" + Id(b);
-            var form = new MultipartFormDataContent();
-            foreach (Match m in Regex.Matches(b.Get(path), "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-                form.Add(new StringContent(WebUtility.HtmlDecode(m.Groups[2].Value)), m.Groups[1].Value);
-            form.Add(new ByteArrayContent(bytes), "file1", fileName);
-            using (var client = new HttpClient(new HttpClientHandler { CookieContainer = b.Cookies }))
-                return client.PostAsync(Site.Url(path), form).Result.Content.ReadAsStringAsync().Result;
+            return b.PostFile("/user/Album/photoAdd.aspx?r=" + album + "&u=" + Id(b), "file1", fileName, bytes);
         }
 
         static int NewPhoto(Browser b, int album)

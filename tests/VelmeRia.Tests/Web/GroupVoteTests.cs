@@ -1,6 +1,5 @@
 using System;
 using System.Net;
-using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -60,18 +59,6 @@ namespace VelmeRia.Tests.Web
             return owner.PostBack(path, "Hid_FriendID", fid + "|", "msg", "来吧", "Button1", "发送邀请");
         }
 
-        static string UploadLogo(Browser b, string gid, byte[] image)
-        {
-            string path = "/user/Group/step2.aspx?a=0&GroupID=" + gid;
-            var form = new MultipartFormDataContent();
-            foreach (Match m in Regex.Matches(b.Get(path), "<input[^>]*type=\"hidden\"[^>]*>"))
-                form.Add(new StringContent(WebUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value)), Regex.Match(m.Value, "name=\"([^\"]*)\"").Groups[1].Value);
-            form.Add(new StringContent("上传头像"), "submit1");
-            form.Add(new ByteArrayContent(image), "picture", "logo.gif");
-            using (var client = new HttpClient(new HttpClientHandler { CookieContainer = b.Cookies }))
-                return client.PostAsync(Site.Url(path), form).Result.Content.ReadAsStringAsync().Result;
-        }
-
         static string NewPoll(Browser owner, string title, string mode, params string[] options)
         {
             var form = new System.Collections.Generic.List<string> { "Title", title, "Intro", "", "OpNum", "4", "Mode", mode, "Button1", "发起投票" };
@@ -95,7 +82,7 @@ namespace VelmeRia.Tests.Web
             Assert.Equal("添加成功!", Field(page, "div_Suc"));
 
             byte[] gif = Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACH5BAEAAAAALAAAAAABAAEAAAICRAEAOw==");
-            string logo = Regex.Match(UploadLogo(owner, gid, gif), "src=\"(/upload/portrait/[^\"]+\\.gif)\" id=\"IMG\"").Groups[1].Value;
+            string logo = Regex.Match(owner.PostFile("/user/Group/step2.aspx?a=0&GroupID=" + gid, "picture", "logo.gif", gif, "submit1", "上传头像"), "src=\"(/upload/portrait/[^\"]+\\.gif)\" id=\"IMG\"").Groups[1].Value;
             Assert.NotEqual("", logo);
             Assert.Contains("src=\"" + logo + "\"", owner.Get("/user/Group/group.aspx?GroupID=" + gid));
 

@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml.Linq;
@@ -77,25 +76,6 @@ namespace VelmeRia.Tests.Web
         static bool ToLogin(string page)
         {
             return page.Contains("top.location.href='/Login.aspx'");
-        }
-
-        /// <summary>
-        /// A WebForms postback as multipart/form-data with one file field (the poster upload forms).
-        /// </summary>
-        static string PostFile(Browser b, string path, string fileField, string fileName, byte[] file, params string[] form)
-        {
-            string page = b.Get(path);
-            var content = new MultipartFormDataContent();
-            foreach (Match m in Regex.Matches(page, "<input[^>]*type=\"hidden\"[^>]*>"))
-            {
-                string name = Regex.Match(m.Value, "name=\"([^\"]*)\"").Groups[1].Value;
-                if (name != "" && Array.IndexOf(form, name) % 2 != 0)
-                    content.Add(new StringContent(WebUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value)), name);
-            }
-            for (int i = 0; i < form.Length; i += 2) content.Add(new StringContent(form[i + 1]), form[i]);
-            if (file != null) content.Add(new ByteArrayContent(file), fileField, fileName);
-            using (var client = new HttpClient(new HttpClientHandler { CookieContainer = b.Cookies }))
-                return client.PostAsync(Site.Url(path), content).Result.Content.ReadAsStringAsync().Result;
         }
 
         // smallest JPEG (1x1)
@@ -281,7 +261,7 @@ namespace VelmeRia.Tests.Web
         {
             Browser a = Admin();
             string title = Uid("mv");
-            Assert.Contains("添加电影成功", PostFile(a, "/manage/Movie/movieadd.aspx", "upfile", "p.jpg", Jpeg, "Title", title, "Director", "d", "Billing", "b",
+            Assert.Contains("添加电影成功", a.PostFile("/manage/Movie/movieadd.aspx", "upfile", "p.jpg", Jpeg, "Title", title, "Director", "d", "Billing", "b",
                 "YearOnShow", "2005", "MovieSort", "1", "zt_dy", "", "zt_url", "", "zt_dy1", "", "zt_url1", "", "Gut", "g", "Button1", "保存"));
             int id = Convert.ToInt32(Sql("select MovieID from NT_Movie where Title=@t", "@t", title));
             Assert.Contains("请选择电影类型", a.PostBack("/manage/Movie/movieedit.aspx?ID=" + id, "Title", title, "Director", "d", "Billing", "b", "YearOnShow", "2006", "Gut", "g", "Button1", "保存"));

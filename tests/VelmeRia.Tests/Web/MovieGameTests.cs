@@ -1,5 +1,4 @@
 using System;
-using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
 using static VelmeRia.Tests.Web.Site;
@@ -36,21 +35,6 @@ namespace VelmeRia.Tests.Web
             Assert.StartsWith("买入" + b.Name + "成功", bought);
             Match pick = Regex.Match(bought, "捡到了(\\d+)块钱");
             return pick.Success ? int.Parse(pick.Groups[1].Value) : 0;
-        }
-
-        /// <summary>
-        /// Posts a WebForms page back as multipart/form-data with one file (the shared Browser posts url-encoded only).
-        /// </summary>
-        static string PostFile(Browser b, string path, string field, string fileName, byte[] data, params string[] form)
-        {
-            var content = new MultipartFormDataContent();
-            foreach (Match m in Regex.Matches(b.Get(path), "<input[^>]*type=\"hidden\"[^>]*>"))
-                content.Add(new StringContent(System.Net.WebUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value)),
-                    Regex.Match(m.Value, "name=\"([^\"]*)\"").Groups[1].Value);
-            for (int i = 0; i < form.Length; i += 2) content.Add(new StringContent(form[i + 1]), form[i]);
-            content.Add(new ByteArrayContent(data), field, fileName);
-            using (var client = new HttpClient(new HttpClientHandler { CookieContainer = b.Cookies }))
-                return client.PostAsync(Site.Url(path), content).Result.Content.ReadAsStringAsync().Result;
         }
 
         [Fact]
@@ -110,10 +94,10 @@ namespace VelmeRia.Tests.Web
             string name = "p" + Stamp() + ".gif";
             byte[] gif = Convert.FromBase64String("R0lGODlhAQABAAAAACwAAAAAAQABAAACAkQBADs=");
 
-            Assert.Contains("文件类型不允许", PostFile(a, page, "upfile", "poster.txt", new byte[] { 65 }, "Button1", "上传"));
+            Assert.Contains("文件类型不允许", a.PostFile(page, "upfile", "poster.txt", new byte[] { 65 }, "Button1", "上传"));
             Assert.Equal(0, Convert.ToInt32(Sql("select count(*) from NT_MoviePoster where MovieID=@p0", id)));
 
-            Assert.Contains("上传成功!等待管理员审核", PostFile(a, page, "upfile", name, gif, "Button1", "上传"));
+            Assert.Contains("上传成功!等待管理员审核", a.PostFile(page, "upfile", name, gif, "Button1", "上传"));
             string file = "/UserFiles/" + Id(a) + "/Movie/" + name;
             Assert.Equal(file, Sql("select FileName from NT_MoviePoster where MovieID=@p0 and UserID=@p1", id, Id(a)));
             a.Get(file);

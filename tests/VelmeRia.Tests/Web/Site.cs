@@ -45,7 +45,29 @@ namespace VelmeRia.Tests.Web
         /// </summary>
         public string PostBack(string path, params string[] form)
         {
-            string page = Get(path);
+            List<string> fields = HiddenFields(Get(path), form);
+            fields.AddRange(form);
+            return Post(path, fields.ToArray());
+        }
+
+        /// <summary>
+        /// Posts a page's form with a file (multipart), as PostBack does; no file when file is null.
+        /// </summary>
+        public string PostFile(string path, string fileField, string fileName, byte[] file, params string[] form)
+        {
+            List<string> fields = HiddenFields(Get(path), form);
+            fields.AddRange(form);
+            var content = new MultipartFormDataContent();
+            for (int i = 0; i < fields.Count; i += 2) content.Add(new StringContent(fields[i + 1]), fields[i]);
+            if (file != null) content.Add(new ByteArrayContent(file), fileField, fileName);
+            return Read(client.PostAsync(Site.Url(path), content).Result);
+        }
+
+        /// <summary>
+        /// Name and value of each hidden input of the page that the form does not set itself.
+        /// </summary>
+        static List<string> HiddenFields(string page, string[] form)
+        {
             var fields = new List<string>();
             foreach (Match m in Regex.Matches(page, "<input[^>]*type=\"hidden\"[^>]*>"))
             {
@@ -53,8 +75,7 @@ namespace VelmeRia.Tests.Web
                 string value = Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value;
                 if (name != "" && Array.IndexOf(form, name) % 2 != 0) { fields.Add(name); fields.Add(WebUtility.HtmlDecode(value)); }
             }
-            fields.AddRange(form);
-            return Post(path, fields.ToArray());
+            return fields;
         }
 
         string Read(HttpResponseMessage response)
