@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using System.Net.Mail;
 using System.Text;
 using VelmeRia.Common;
 using VelmeRia.Config;
@@ -489,34 +488,9 @@ namespace VelmeRia.DALSQLServer
         /// </summary>
         private static bool SendInviteMail(string email, string userName, string postscript, string code)
         {
-            try
-            {
-                string body = EmailConfig.invite;
-                body = body.Replace("{SiteName}", UiConfig.SiteName);
-                body = body.Replace("{UserName}", userName);
-                body = body.Replace("{Domain}", UiConfig.Domain);
-                body = body.Replace("{Date}", DateTime.Now.ToString("yyyy年MM月dd日"));
-                body = body.Replace("{Url}", UiConfig.RootUrl + "/InviteReg.aspx?r=" + code);
-                if (!string.IsNullOrEmpty(postscript)) body += "<p>" + Input.HtmlEncode(postscript) + "</p>";
-                using (MailMessage mail = new MailMessage(EmailConfig.from, email))
-                {
-                    mail.Subject = userName + " 邀请你加入" + UiConfig.SiteName;
-                    mail.Body = body;
-                    mail.IsBodyHtml = true;
-                    mail.BodyEncoding = Encoding.UTF8;
-                    mail.SubjectEncoding = Encoding.UTF8;
-                    SmtpClient smtp = new SmtpClient(EmailConfig.host, EmailConfig.port);
-                    smtp.EnableSsl = EmailConfig.enablessl;
-                    if (!string.IsNullOrEmpty(EmailConfig.username))
-                        smtp.Credentials = new System.Net.NetworkCredential(EmailConfig.username, EmailConfig.password);
-                    smtp.Send(mail);
-                }
-                return true;
-            }
-            catch (Exception)
-            {
-                return false;
-            }
+            string body = User.FillMail(EmailConfig.invite, userName, UiConfig.RootUrl + "/InviteReg.aspx?r=" + code);
+            if (!string.IsNullOrEmpty(postscript)) body += "<p>" + Input.HtmlEncode(postscript) + "</p>";
+            return User.SendMail(email, userName + " 邀请你加入" + UiConfig.SiteName, body);
         }
 
         #endregion
