@@ -109,7 +109,7 @@ namespace VelmeRia.DALSQLServer
         /// <summary>
         /// 为 sql 中出现的每个条件名建参数 (名字按 sql 中的写法); sql 中没有的条件不传
         /// </summary>
-        private static SqlParameter[] GetParameters(string sql, IEnumerable<SqlConditionInfo> conditions, int startRow, int endRow)
+        private static SqlParameter[] GetParameters(string sql, IEnumerable<SqlConditionInfo> conditions)
         {
             List<SqlParameter> list = new List<SqlParameter>();
             List<string> added = new List<string>();
@@ -122,16 +122,11 @@ namespace VelmeRia.DALSQLServer
                 added.Add(m.Value.ToLowerInvariant());
                 list.Add(new SqlParameter(m.Value, GetValue(c)));
             }
-            if (startRow > 0)
-            {
-                list.Add(new SqlParameter("@RowStart", startRow));
-                list.Add(new SqlParameter("@RowEnd", endRow));
-            }
             return list.ToArray();
         }
 
         /// <summary>
-        /// 按定义执行: 先取总数，再用 ROW_NUMBER() 取第 pageIndex 页 (页码从 1 开始，小于 1 按 1)
+        /// 按定义执行: Pagination.ProcPage 先取总数，再用 ROW_NUMBER() 取第 pageIndex 页 (页码从 1 开始，小于 1 按 1)
         /// </summary>
         private static DataTable Query(string pageCode, int pageIndex, int pageSize, out int recordCount, out int pageCount, IEnumerable<SqlConditionInfo> conditions)
         {
@@ -151,18 +146,9 @@ namespace VelmeRia.DALSQLServer
                         order = sortBy;
                 }
             }
-            string where = def.Where == "" ? "" : " where " + def.Where;
-
-            string sql = "select count(*) from " + def.Tables + where;
-            recordCount = Convert.ToInt32(DbHelper.ExecuteScalar(CommandType.Text, sql, GetParameters(sql, conditions, 0, 0)));
-            pageCount = (recordCount + pageSize - 1) / pageSize;
-            if (pageIndex < 1) pageIndex = 1;
-
-            sql = "select * from (select ROW_NUMBER() over (order by " + order + ") as RowNo, " + def.Fields + " from " + def.Tables + where
-                + ") T where RowNo between @RowStart and @RowEnd order by RowNo";
-            DataTable dt = DbHelper.ExecuteTable(CommandType.Text, sql, GetParameters(sql, conditions, (pageIndex - 1) * pageSize + 1, pageIndex * pageSize));
-            dt.Columns.Remove("RowNo");
-            return dt;
+            string tables = def.Tables + (def.Where == "" ? "" : " where " + def.Where);
+            return Pagination.ProcPage(def.Fields, tables, null, "order by " + order, pageIndex, pageSize, out recordCount, out pageCount,
+                GetParameters(tables + " " + order, conditions));
         }
 
         /// <summary>
