@@ -340,42 +340,32 @@ namespace VelmeRia.DALSQLServer
         /// </summary>
         public IList<FriendInfo> GetList(int pageIndex, int pageSize, out int recordCount, out int pageCount, int userId, int netWork, string searchName, out Dictionary<NetworkInfo, int> stat)
         {
-            string from = " From [NT_Friend] f Inner Join [NT_User] u On f.FriendID=u.UserID Left Join [NT_Photo] p On u.Portrait=p.PhotoID And p.IsLock=0"
+            string from = "[NT_Friend] f Inner Join [NT_User] u On f.FriendID=u.UserID Left Join [NT_Photo] p On u.Portrait=p.PhotoID And p.IsLock=0"
                 + " Left Join [NT_Dict_Area] d On u.Province=d.ID Where f.UserID=@UserID";
             if (netWork != 0) from += " And u.Province=@Network";
             if (!string.IsNullOrEmpty(searchName)) from += " And u.UserName Like @UserName";
-            recordCount = Convert.ToInt32(DbHelper.ExecuteScalar(CommandType.Text, "Select Count(*)" + from, ListParams(userId, netWork, searchName)));
             if (pageSize < 1) pageSize = 20;
-            pageCount = (recordCount + pageSize - 1) / pageSize;
-            if (pageIndex < 1) pageIndex = 1;
-
-            string cmdText = "Select * From (Select ROW_NUMBER() Over (Order By f.ID Desc) As RowNum,u.UserID,u.UserName,u.Province,d.Name As ProvinceName,p.FilePath,f.AddTime,"
+            DataTable dt = Pagination.ProcPage("u.UserID,u.UserName,u.Province,d.Name As ProvinceName,p.FilePath,f.AddTime,"
                 + "(Select Top 1 m.Content From [NT_MiniBlog] m Where m.UserID=u.UserID And m.IsLock=0 Order By m.ID Desc) As MiniBlog,"
-                + "(Select Top 1 m.PostTime From [NT_MiniBlog] m Where m.UserID=u.UserID And m.IsLock=0 Order By m.ID Desc) As MiniBlogTime"
-                + from + ") As PageTable Where RowNum Between @StartRow And @EndRow Order By RowNum";
-            List<SqlParameter> parms = new List<SqlParameter>(ListParams(userId, netWork, searchName));
-            parms.Add(new SqlParameter("@StartRow", (pageIndex - 1) * pageSize + 1));
-            parms.Add(new SqlParameter("@EndRow", pageIndex * pageSize));
+                + "(Select Top 1 m.PostTime From [NT_MiniBlog] m Where m.UserID=u.UserID And m.IsLock=0 Order By m.ID Desc) As MiniBlogTime",
+                from, null, "Order By f.ID Desc", pageIndex, pageSize, out recordCount, out pageCount, ListParams(userId, netWork, searchName));
             IList<FriendInfo> list = new List<FriendInfo>();
-            using (IDataReader dr = DbHelper.ExecuteReader(CommandType.Text, cmdText, parms.ToArray()))
+            foreach (DataRow dr in dt.Rows)
             {
-                while (dr.Read())
-                {
-                    FriendInfo info = new FriendInfo();
-                    info.UserID = Convert.ToInt32(dr["UserID"]);
-                    info.UserName = dr["UserName"].ToString();
-                    info.Network = Convert.ToInt32(dr["Province"]);
-                    info.NetworkName = dr["ProvinceName"].ToString();
-                    info.PortraitDir = dr["FilePath"].ToString();
-                    info.AddTime = Convert.ToDateTime(dr["AddTime"]);
-                    info.MiniBlog = dr["MiniBlog"].ToString();
-                    if (dr["MiniBlogTime"] != DBNull.Value) info.MiniBlogTime = Convert.ToDateTime(dr["MiniBlogTime"]);
-                    list.Add(info);
-                }
+                FriendInfo info = new FriendInfo();
+                info.UserID = Convert.ToInt32(dr["UserID"]);
+                info.UserName = dr["UserName"].ToString();
+                info.Network = Convert.ToInt32(dr["Province"]);
+                info.NetworkName = dr["ProvinceName"].ToString();
+                info.PortraitDir = dr["FilePath"].ToString();
+                info.AddTime = Convert.ToDateTime(dr["AddTime"]);
+                info.MiniBlog = dr["MiniBlog"].ToString();
+                if (dr["MiniBlogTime"] != DBNull.Value) info.MiniBlogTime = Convert.ToDateTime(dr["MiniBlogTime"]);
+                list.Add(info);
             }
 
             stat = new Dictionary<NetworkInfo, int>();
-            cmdText = "Select u.Province,d.Name,Count(*) As Cnt From [NT_Friend] f Inner Join [NT_User] u On f.FriendID=u.UserID Inner Join [NT_Dict_Area] d On u.Province=d.ID"
+            string cmdText = "Select u.Province,d.Name,Count(*) As Cnt From [NT_Friend] f Inner Join [NT_User] u On f.FriendID=u.UserID Inner Join [NT_Dict_Area] d On u.Province=d.ID"
                 + " Where f.UserID=@UserID Group By u.Province,d.Name Order By Count(*) Desc";
             using (IDataReader dr = DbHelper.ExecuteReader(CommandType.Text, cmdText, new SqlParameter("@UserID", userId)))
             {

@@ -517,16 +517,9 @@ namespace VelmeRia.DALSQLServer
                     parms.Add(new SqlParameter(info.ParamName, value ?? DBNull.Value));
                 }
             }
-            RecordCount = Convert.ToInt32(DbHelper.ExecuteScalar(CommandType.Text, "Select Count([ID]) From [NT_SpaceTemplate] Where " + where, parms.ToArray()));
             if (PageSize < 1) PageSize = 20;
-            PageCount = (RecordCount + PageSize - 1) / PageSize;
-            if (PageIndex < 1) PageIndex = 1;
-            string cmdText = "Select [ID],[TName],[TPath],[TPicture],[CreatTime],[IsLock],[IPoint],[GPoint],[isBG],[UserID],[UserNumber] From"
-                + " (Select ROW_NUMBER() Over (Order By t.ID Desc) As RowNum,t.* From [NT_SpaceTemplate] t Where " + where + ") As PageTable"
-                + " Where RowNum Between @StartRow And @EndRow Order By RowNum";
-            parms.Add(new SqlParameter("@StartRow", (PageIndex - 1) * PageSize + 1));
-            parms.Add(new SqlParameter("@EndRow", PageIndex * PageSize));
-            return DbHelper.ExecuteTable(CommandType.Text, cmdText, parms.ToArray());
+            return Pagination.ProcPage("[ID],[TName],[TPath],[TPicture],[CreatTime],[IsLock],[IPoint],[GPoint],[isBG],[UserID],[UserNumber]",
+                "[NT_SpaceTemplate] Where " + where, null, "Order By [ID] Desc", PageIndex, PageSize, out RecordCount, out PageCount, parms.ToArray());
         }
 
         /// <summary>

@@ -1048,15 +1048,8 @@ namespace VelmeRia.DALSQLServer
                 Param("@ETime", SqlDbType.DateTime, 8, hasEnd ? end.Date.AddDays(1) : DateTime.Now)
             };
             if (PageSize < 1) PageSize = 1;
-            if (PageIndex < 1) PageIndex = 1;
-            RecordCount = ScalarInt("select count(ID) from NT_UserPoint" + where, parms);
-            PageCount = (RecordCount + PageSize - 1) / PageSize;
-            string sql = "select top " + (PageIndex * PageSize) + " ID,UTF,Content,Point,GPoint,CreatTime from NT_UserPoint" + where + " order by ID desc";
-            DataTable dt = DbHelper.ExecuteTable(CommandType.Text, sql, parms);
-            int skip = (PageIndex - 1) * PageSize;
-            for (int i = Math.Min(skip, dt.Rows.Count) - 1; i >= 0; i--)
-                dt.Rows.RemoveAt(i);
-            return dt;
+            return Pagination.ProcPage("ID,UTF,Content,Point,GPoint,CreatTime", "NT_UserPoint" + where, null, "order by ID desc",
+                PageIndex, PageSize, out RecordCount, out PageCount, parms);
         }
 
         /// <summary>
