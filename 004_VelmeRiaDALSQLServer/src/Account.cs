@@ -14,18 +14,6 @@ namespace VelmeRia.DALSQLServer
     /// </summary>
     public class Account : DbBase, IAccount
     {
-        private static SqlParameter Param(string name, SqlDbType type, int size, object value)
-        {
-            SqlParameter p = new SqlParameter(name, type, size);
-            p.Value = value ?? DBNull.Value;
-            return p;
-        }
-
-        private static SqlParameter IntParam(string name, int value)
-        {
-            return Param(name, SqlDbType.Int, 4, value);
-        }
-
         /// <summary>
         /// 联系方式所在列：0 MSN，1 GTalk，2 手机(user/Account/MgSet、MobileSet 页如此使用)
         /// </summary>

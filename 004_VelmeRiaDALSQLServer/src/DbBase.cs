@@ -44,6 +44,21 @@ namespace VelmeRia.DALSQLServer{
             DbHelper.Provider = this;
         }
 
+        /// <summary>
+        /// 建一个参数 (size 为 0 时不定长度)，null 值存为 DBNull
+        /// </summary>
+        protected static SqlParameter Param(string name, SqlDbType type, int size, object value)
+        {
+            SqlParameter p = size > 0 ? new SqlParameter(name, type, size) : new SqlParameter(name, type);
+            p.Value = value ?? DBNull.Value;
+            return p;
+        }
+
+        protected static SqlParameter IntParam(string name, int value)
+        {
+            return Param(name, SqlDbType.Int, 4, value);
+        }
+
         
         /// <summary>
         /// 写入用户活动日志[需要事务] 

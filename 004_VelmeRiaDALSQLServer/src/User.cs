@@ -22,18 +22,6 @@ namespace VelmeRia.DALSQLServer
     {
         #region 内部方法
 
-        private static SqlParameter Param(string name, SqlDbType type, int size, object value)
-        {
-            SqlParameter p = size > 0 ? new SqlParameter(name, type, size) : new SqlParameter(name, type);
-            p.Value = value ?? DBNull.Value;
-            return p;
-        }
-
-        private static SqlParameter IntParam(string name, int value)
-        {
-            return Param(name, SqlDbType.Int, 4, value);
-        }
-
         /// <summary>
         /// 以 SqlParameter 执行查询，返回第一行第一列的整数(无行或 NULL 为 0)
         /// </summary>
