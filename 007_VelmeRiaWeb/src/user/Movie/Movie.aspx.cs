@@ -255,13 +255,13 @@ namespace VelmeRia.Web.user.Movie
                     this.a_Think.Attributes.Remove("onmouseout");
                     this.a_Think.Attributes.Remove("onmouseover");
                     this.a_Think.Attributes.Add("class", "movie-wannasee");
-                    Session["ThinkMovie"] = "True";
+                    Session["ThinkMovie" + ID] = "True";
                     break;
                 case -1:
                     this.a_NoThink.Attributes.Remove("onmouseout");
                     this.a_NoThink.Attributes.Remove("onmouseover");
                     this.a_NoThink.Attributes.Add("class", "movie-notinterested");
-                    Session["NoThinkMovie"] = "True";
+                    Session["NoThinkMovie" + ID] = "True";
                     break;
                 case -3:
                     //评论了
