@@ -23,9 +23,8 @@ namespace VelmeRia.DALSQLServer
 		public DataTable FriendThinkLookMovie(int UsreID)
 		{
 			// Lists movies that friends marked with Score 0. Cnt is the same total friend want
-			// count on every row, not a per-movie count. The outer filter is on the movie's
-			// average Score, not the comment Score.
-			string strSql = "Select Top 200 a.MovieID,a.Title,(Select Count(ID) From NT_MovieComment Where UserID In (Select FriendID From NT_Friend Where UserID=" + UsreID + ") And Score=0) As Cnt From NT_Movie AS a INNER JOIN NT_MovieComment AS b ON a.[MovieID]=b.[MovieID] INNER JOIN NT_User AS c ON b.[UserID]=c.[UserID] where b.[UserID] In (Select FriendID From NT_Friend Where UserID=" + UsreID + ") And a.Score=0";
+			// count on every row, not a per-movie count.
+			string strSql = "Select Top 200 a.MovieID,a.Title,(Select Count(ID) From NT_MovieComment Where UserID In (Select FriendID From NT_Friend Where UserID=" + UsreID + ") And Score=0) As Cnt From NT_Movie AS a INNER JOIN NT_MovieComment AS b ON a.[MovieID]=b.[MovieID] INNER JOIN NT_User AS c ON b.[UserID]=c.[UserID] where b.[UserID] In (Select FriendID From NT_Friend Where UserID=" + UsreID + ") And b.Score=0";
 			return DbHelper.ExecuteTable(CommandType.Text,strSql,null);
 		}
 		public DataTable FriendMovieComm(int UserID,int MovieID)
@@ -329,9 +328,8 @@ namespace VelmeRia.DALSQLServer
 				{
 					SqlParameter p_PostIP = new SqlParameter("@PostIP",SqlDbType.VarChar,15);
 					p_PostIP.Value = Public.GetClientIP();
-					// A new comment row starts with Score 0, which the friend and "my" want lists
-					// read as a want mark.
-					strSql = "insert into NT_MovieComment(MovieID,UserID,Score,Comment,PostTime,PostIP) values (" + MovieID + "," + UserID + ",0,@Comment,'" + DateTime.Now.ToString() + "',@PostIP);Select @@IDENTITY";
+					// A new comment row starts with Score -3: commented, no mark.
+					strSql = "insert into NT_MovieComment(MovieID,UserID,Score,Comment,PostTime,PostIP) values (" + MovieID + "," + UserID + ",-3,@Comment,'" + DateTime.Now.ToString() + "',@PostIP);Select @@IDENTITY";
 					int mcID = Convert.ToInt32(DbHelper.ExecuteScalar(trans,CommandType.Text,strSql,new SqlParameter[]{p_Comment,p_PostIP}));
 
 					// The activity log entry is written in the same transaction, so a failed log

@@ -79,11 +79,9 @@ namespace VelmeRia.Web.Inc
                         issubmit = "True";
                     }
                     mi = mv.GetMovieInfo(movieID);
-                    // Score is out of 10 here, so dividing by 5 gives the star class; 7 becomes 1
-                    // after rounding 1.4.
-                    tempscore = Convert.ToInt32(mi.Score / 5);
+                    tempscore = Convert.ToInt32(mi.Score);
                     resultstring = "<span class=\"rate-star rate-star" + tempscore +
-                    "\">" + tempscore + "</span> " + mi.Score + "/10 (<span>" + mi.Seen + "</span> 人)<br /><span>" + mi.Wanna + "</span> 人想看，<span>" + mi.Wonna + "</span> 人不想看|" + issubmit;
+                    "\">" + tempscore + "</span> " + mi.Score * 2 + "/10 (<span>" + mi.Seen + "</span> 人)<br /><span>" + mi.Wanna + "</span> 人想看，<span>" + mi.Wonna + "</span> 人不想看|" + issubmit;
                     break;
                 case "NoThink":
                     bool t;
@@ -107,9 +105,9 @@ namespace VelmeRia.Web.Inc
                         issubmit = "True";
                     }
                     mi = mv.GetMovieInfo(movieID);
-                    tempscore = Convert.ToInt32(mi.Score / 5);
+                    tempscore = Convert.ToInt32(mi.Score);
                     resultstring = "<span class=\"rate-star rate-star" + tempscore +
-                    "\">" + tempscore + "</span> " + mi.Score + "/10 (<span>" + mi.Seen + "</span> 人)<br /><span>" + mi.Wanna + "</span> 人想看，<span>" + mi.Wonna + "</span> 人不想看|" + issubmit;
+                    "\">" + tempscore + "</span> " + mi.Score * 2 + "/10 (<span>" + mi.Seen + "</span> 人)<br /><span>" + mi.Wanna + "</span> 人想看，<span>" + mi.Wonna + "</span> 人不想看|" + issubmit;
                     break;
                 case "Open":
                     mi = mv.GetMovieInfo(movieID);
