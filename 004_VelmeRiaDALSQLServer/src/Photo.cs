@@ -187,8 +187,7 @@ namespace VelmeRia.DALSQLServer
             SqlTransaction tran = conn.BeginTransaction();
             try
             {
-                // The delete itself is logged with user 0, and its log ID is what this overload
-                // returns.
+                // The delete itself is logged with user 0.
                 int UserLogID = this.UserLog(tran, EnumUserAction.DeletePhoto, 0, "删除相片", new int[] { PhotoID });
                 // Locks the log entries tied to this photo's lasso rows and to the photo itself.
                 // The DeletePhoto action is included, so the entry just written above is locked as
@@ -216,11 +215,11 @@ namespace VelmeRia.DALSQLServer
                 // The photo row goes last, after every dependent row has been handled inside the
                 // same transaction.
                 strSql = "Delete From [NT_Photo] Where [PhotoID]=" + PhotoID;
-                DbHelper.ExecuteNonQuery(tran, CommandType.Text, strSql, null);
+                int rows = DbHelper.ExecuteNonQuery(tran, CommandType.Text, strSql, null);
                
                 tran.Commit();
-                // Returns the log ID of the delete entry rather than a row count.
-                return UserLogID;
+                // Returns the photo rows deleted, 0 for a photo that is already gone.
+                return rows;
             }
             catch (SqlException e)
             {
@@ -859,10 +858,9 @@ namespace VelmeRia.DALSQLServer
         public int TheNumber(int photoID, int UserID)
         {
             int number = 0;
-            // PhotoID< excludes the photo itself, so the loop never reaches a match. The result is
-            // the count of the user's earlier portraits in that album, for example 0 for the first
-            // portrait.
-            string strSql = "select PhotoID from [NT_Photo] where AlbumID=(select AlbumID from [NT_Photo] where PhotoID=" + photoID + ") and PhotoID<" + photoID + " and PhotoType=0 and UploadUser=" + UserID + "  order by PhotoID asc";
+            // PhotoID<= takes the photo itself, so the result is its 1-based place among the user's
+            // portraits in that album, for example 1 for the first portrait.
+            string strSql = "select PhotoID from [NT_Photo] where AlbumID=(select AlbumID from [NT_Photo] where PhotoID=" + photoID + ") and PhotoID<=" + photoID + " and PhotoType=0 and UploadUser=" + UserID + "  order by PhotoID asc";
             IDataReader Reader = DbHelper.ExecuteReader(CommandType.Text, strSql, null);
             while (Reader.Read())
             {

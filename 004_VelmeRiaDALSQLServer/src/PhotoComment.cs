@@ -18,7 +18,7 @@ namespace VelmeRia.DALSQLServer
         #region 基本方法
         /// <summary>
         /// Returns 0 when the privacy check on the photo's album fails; otherwise returns the
-        /// notify result, which stays 0 when the commenter is the UserID passed in. Callers cannot
+        /// notify result, which stays 0 when the commenter owns the photo. Callers cannot
         /// tell a denied comment from a saved comment that raised no notice.
         /// </summary>
         public int Add(PhotoCommentInfo Info, int UserID)
@@ -55,9 +55,9 @@ namespace VelmeRia.DALSQLServer
 
                     //添加到提醒；
                     int isnotify = 0;
-                    // No notice is sent when the caller and the comment author are the same user;
-                    // the notice goes to the photo's uploader.
-                    if (UserID != Info.UserID)
+                    // No notice is sent when the comment author is the photo's uploader; the
+                    // notice goes to the uploader.
+                    if (pi.UploadUser != Info.UserID)
                         isnotify = base.Notify(sqls, EnumNotifyType.photo, Info.UserID, pi.UploadUser, "评论了你在相册 {AlbumID=" + pi.AlbumID + "} 中的", Info.PhotoID);
 
                     // Commit comes before the credit change, so a failure in updateinte cannot

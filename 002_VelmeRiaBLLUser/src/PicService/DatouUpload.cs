@@ -96,7 +96,7 @@ namespace VelmeRia.BLL.User.PicService
                 // written ("/" separator: GDI+ under Mono opens the path as given).
                 Bitmap bmp1 = new Bitmap(fpath + uploadfilename);
 
-                this.UpdateSQL(uploadfilename, bmp1);
+                this.UpdateSQL(uploadfilename, bmp1, (int)new FileInfo(fpath + uploadfilename).Length);
 
                 sourceimg.Dispose();
                 return errmsg;
@@ -132,7 +132,7 @@ namespace VelmeRia.BLL.User.PicService
             // The Bitmap is built from the stream that was already read, and its size goes into
             // the database.
             Bitmap bmp = new Bitmap(stream);
-            this.UpdateSQL(fileName, bmp);
+            this.UpdateSQL(fileName, bmp, bytes.Length);
 
             return errmsg;
         }
@@ -142,7 +142,7 @@ namespace VelmeRia.BLL.User.PicService
         /// </summary>
         /// <param name="fileName"></param>
         /// <param name="bmp"></param>
-        private void UpdateSQL(string fileName, Bitmap bmp)
+        private void UpdateSQL(string fileName, Bitmap bmp, int fileSize)
         {
             PhotoInfo Info = new PhotoInfo();
             // AlbumID 0 stores the portrait outside any album, while keeping it in the photo table
@@ -152,8 +152,7 @@ namespace VelmeRia.BLL.User.PicService
             Info.Comments = 0;
             Info.Description = "";
             Info.FilePath = fileName;
-            // FileSize is always recorded as 3072, not the real size of the file.
-            Info.FileSize = 3072;
+            Info.FileSize = fileSize;
             Info.Height = bmp.Height;
             Info.Width = bmp.Width;
             Info.IsCover = false;
