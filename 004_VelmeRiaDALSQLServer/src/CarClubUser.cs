@@ -56,11 +56,10 @@ namespace VelmeRia.DALSQLServer
                     {
                         sql = "Insert Into [NT_GroupMember]([GroupID],[UserID],[JoinTime],[Grade]) Values(" + GroupID + "," + Info.UserID + ",'" + DateTime.Now + "',2)";
                         DbHelper.ExecuteNonQuery(transaction, CommandType.Text, sql,null);
+                        // The member count is raised only with the insert.
+                        sql = "Update [NT_UserGroup] Set [Members]=[Members]+1 Where [GroupID]=" + GroupID;
+                        DbHelper.ExecuteNonQuery(transaction, CommandType.Text, sql, null);
                     }
-                    // The member count is raised even when the user was already in the group, so
-                    // repeated calls add 1 each time.
-                    sql = "Update [NT_UserGroup] Set [Members]=[Members]+1 Where [GroupID]=" + GroupID;
-                    DbHelper.ExecuteNonQuery(transaction, CommandType.Text, sql, null);
                 }
                 // Commit only after all statements succeed; a SqlException rolls back the club row
                 // and the group changes together.
@@ -142,10 +141,10 @@ namespace VelmeRia.DALSQLServer
                 {
                     sql = "Insert Into [NT_GroupMember]([GroupID],[UserID],[JoinTime],[Grade]) Values(" + GroupID + "," + UserID + ",'" + DateTime.Now + "',2)";
                     DbHelper.ExecuteNonQuery(transaction, CommandType.Text, sql, null);
+                    // Members rises only with the insert, so approving twice raises it once.
+                    sql = "Update [NT_UserGroup] Set [Members]=[Members]+1 Where [GroupID]=" + GroupID;
+                    DbHelper.ExecuteNonQuery(transaction, CommandType.Text, sql, null);
                 }
-                // Runs on every approval, so approving the same user twice raises Members by 2.
-                sql = "Update [NT_UserGroup] Set [Members]=[Members]+1 Where [GroupID]=" + GroupID;
-                DbHelper.ExecuteNonQuery(transaction, CommandType.Text, sql, null);
                 transaction.Commit();
                 // Returns the number of club rows updated, 0 when the user never applied to this
                 // club.

@@ -175,8 +175,8 @@ namespace VelmeRia.DALSQLServer
 
                 retval = DbHelper.ExecuteNonQuery(sqlTran, CommandType.Text, strSql);
 
-                // When nothing was deleted or marked, no log is written and no log rows are
-                // locked, but the transaction still commits and points are still updated below.
+                // When nothing was deleted or marked, no log is written, no log rows are locked
+                // and no points are taken below.
                 if (retval > 0)
                 {
                     if (isTopic)
@@ -202,9 +202,9 @@ namespace VelmeRia.DALSQLServer
 
                 //群组积分
                 User user = new User();
-                // Runs after the commit and whether or not any row matched, with the same
-                // arguments for topics and replies.
-                user.updateinte(UserID, 2, 0, 1, "删除主题");
+                // Runs after the commit, only when a topic was deleted.
+                if (isTopic && retval > 0)
+                    user.updateinte(UserID, 2, 0, 1, "删除主题");
 
                 // Returns the UserLog result when a row matched, or 0 when none did.
                 return retval;

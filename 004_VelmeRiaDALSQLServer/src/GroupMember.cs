@@ -80,11 +80,11 @@ namespace VelmeRia.DALSQLServer
                 // from being decremented for someone who was not in the group.
                 if (Result > 0)
                 {
-                    UserLog(TF, EnumUserAction.OutGroup, UserID, "退出了一个群", new int[] { GroupID });
                     // Locks this user's earlier log entries for this group with action types 5 to
-                    // 8. The OutGroup entry just written is not locked.
+                    // 8. The OutGroup entry is written after, so it is not locked.
                     Sql = "Update [NT_UserLog] Set [IsLock]=1 Where ([UserID]=" + UserID + " And [CorrespondInfo]=" + GroupID + " And ([ActionType]=7 Or [ActionType]=6  Or [ActionType]=5 Or [ActionType]=8)) ";
                     DbHelper.ExecuteNonQuery(TF, CommandType.Text, Sql);
+                    UserLog(TF, EnumUserAction.OutGroup, UserID, "退出了一个群", new int[] { GroupID });
                     Sql = "Update [NT_UserGroup] Set [Members]=[Members]-1 Where [GroupID]=" + GroupID;
                     DbHelper.ExecuteNonQuery(TF, CommandType.Text, Sql);
                     // Removes invitations in either direction for this user in this group, whether
@@ -246,9 +246,9 @@ namespace VelmeRia.DALSQLServer
         /// <returns></returns>
         public DataTable Top6GroupMemberList(int GroupID)
         {
-            // All members are returned, newest join first. The left join keeps members without a
+            // The newest six members, newest join first. The left join keeps members without a
             // portrait (FilePath is null), and a photo matches only if it is not locked.
-            string Sql = "Select a.[UserID],b.[UserName],c.[FilePath] From [NT_GroupMember] As a Inner Join [NT_User] As b On a.[UserID]=b.[UserID] Left Join [Nt_Photo] As c On b.[Portrait]=c.[PhotoID] And c.[IsLock]=0 Where a.[GroupID]=" + GroupID + " Order By [JoinTime] Desc";
+            string Sql = "Select Top 6 a.[UserID],b.[UserName],c.[FilePath] From [NT_GroupMember] As a Inner Join [NT_User] As b On a.[UserID]=b.[UserID] Left Join [Nt_Photo] As c On b.[Portrait]=c.[PhotoID] And c.[IsLock]=0 Where a.[GroupID]=" + GroupID + " Order By [JoinTime] Desc";
             return DbHelper.ExecuteTable(CommandType.Text, Sql);
         }
         /// <summary>
