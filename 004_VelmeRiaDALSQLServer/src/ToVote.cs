@@ -102,9 +102,7 @@ namespace VelmeRia.DALSQLServer
 							//修改用户提交新选项投票并更新投票统计
 							cmdText="Update [NT_ToVote] Set [Content]=@Content Where [UserID]=@UserID And [VoteID]=@VoteID";
 							i=Convert.ToInt32(DbHelper.ExecuteNonQuery(Transaction,CommandType.Text,cmdText,parameters));
-							// Each repeat Content-only answer raises JCnt again.
-							cmdText="Update [NT_Vote] Set [JCnt]=[JCnt]+1 Where ID=@VoteID";
-							DbHelper.ExecuteNonQuery(Transaction,CommandType.Text,cmdText,parameters);
+							// JCnt is not raised: this member was counted on their first answer.
 						}
 					}
 				}
