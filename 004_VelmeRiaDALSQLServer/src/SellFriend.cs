@@ -353,8 +353,8 @@ namespace VelmeRia.DALSQLServer
             Pmts[2].Value = num;
 
             // The join with NT_Friend produces one row per matching friend, so distinct removes
-            // repeated actions. Results are capped at 20 regardless of num.
-            string strSql = "Select distinct top 20  ActionID,a.UserID,ActionTime,ActionType,Ra,Rb,Rc,ChangedName,Cash,RCash from NT_Sell_Action a, NT_Friend b where b.userid=@UserID and (a.Ra=b.FriendID or a.Rb=b.FriendID or a.Rc=b.FriendID or Ra=@UserID or Rb=@UserID or Rc=@UserID ) and datediff(d,actiontime,@Date)=0 order by ActionID desc";
+            // repeated actions. Results are capped at num.
+            string strSql = "Select distinct top (@Num)  ActionID,a.UserID,ActionTime,ActionType,Ra,Rb,Rc,ChangedName,Cash,RCash from NT_Sell_Action a, NT_Friend b where b.userid=@UserID and (a.Ra=b.FriendID or a.Rb=b.FriendID or a.Rc=b.FriendID or Ra=@UserID or Rb=@UserID or Rc=@UserID ) and datediff(d,actiontime,@Date)=0 order by ActionID desc";
 
             IDataReader sdr = DbHelper.ExecuteReader(CommandType.Text, strSql, Pmts);
             while (sdr.Read())
@@ -975,9 +975,9 @@ namespace VelmeRia.DALSQLServer
                 Pmts[2].Value = "";
                 string sqlcmd = string.Empty;
 
-                // The clear goes ahead only when a row matches UserID with Whos equal to opUserID.
-                // Otherwise 0 is returned.
-                sqlcmd = "Select Count(*) from Nt_Sell_Property Where UserID=@UserID and Whos=@opUserID";
+                // The clear goes ahead only when the caller owns opUserID. Otherwise 0 is
+                // returned.
+                sqlcmd = "Select Count(*) from Nt_Sell_Property Where UserID=@opUserID and Whos=@UserID";
 
                 int isOK = (int)DbHelper.ExecuteScalar(trans, CommandType.Text, sqlcmd, Pmts);
                 if (isOK > 0)
@@ -1132,7 +1132,8 @@ namespace VelmeRia.DALSQLServer
             SqlParameter name = new SqlParameter("UserID", SqlDbType.Int, 4);
             name.Value = UserID;
 
-            string strsql = "Update Nt_Sell_Property set Cash=Cash+"+InviteMoney+",Assets=Assets+"+InviteMoney+" where UserID=@UserID";
+            int money = InviteMoney;
+            string strsql = "Update Nt_Sell_Property set Cash=Cash+"+money+",Assets=Assets+"+money+" where UserID=@UserID";
 
             DbHelper.ExecuteNonQuery(CommandType.Text, strsql, name);
         }
@@ -1195,9 +1196,9 @@ namespace VelmeRia.DALSQLServer
                 
                 SellActionInfo Action = GetAction(cn,ActionID);
 
-                // The viewer counts as passive when they are the actor Ra, which selects the R
+                // The viewer counts as passive unless they are the actor Ra; passive selects the R
                 // template in ParseActionStr.
-                bool passive = UserID == Action.Ra ? true : false;
+                bool passive = UserID != Action.Ra ? true : false;
 
                 string str = ParseActionStr(Action, UserID, passive);
 
@@ -1219,8 +1220,9 @@ namespace VelmeRia.DALSQLServer
         {
             get
             {
-                // Each read of this property draws afresh. Next(5, 10) returns 5..9, giving 50% to
-                // 90% of the configured InviteMoney. For example, 1000 with a draw of 6 gives 600.
+                // Each read of this property draws afresh, so a caller reads it once. Next(5, 10)
+                // returns 5..9, giving 50% to 90% of the configured InviteMoney. For example, 1000
+                // with a draw of 6 gives 600.
                 Random ra = new Random();
                 int i = ra.Next(5, 10);
                 float y = i / 10f;
@@ -1239,7 +1241,8 @@ namespace VelmeRia.DALSQLServer
             SqlParameter name = new SqlParameter("email", SqlDbType.NVarChar, 200);
             name.Value = email;
 
-            string strsql = "Update Nt_Sell_Property set Cash=Cash+" + InviteMoney + ",Assets=Assets+" + InviteMoney + " where UserID=(Select UserID from Nt_User where Email=@email)";
+            int money = InviteMoney;
+            string strsql = "Update Nt_Sell_Property set Cash=Cash+" + money + ",Assets=Assets+" + money + " where UserID=(Select UserID from Nt_User where Email=@email)";
 
             DbHelper.ExecuteNonQuery(CommandType.Text, strsql, name);
         }
@@ -1303,11 +1306,11 @@ namespace VelmeRia.DALSQLServer
                 // change is made and 0 is returned.
                 if (MyCash > Cash)
                 {
-                    strsql = "Update Nt_Sell_Property set Cash=Cash-" + Cash + " where UserID=" + UserId + "";
+                    strsql = "Update Nt_Sell_Property set Cash=Cash-" + Cash + ",Assets=Assets-" + Cash + " where UserID=" + UserId + "";
                     Result = DbHelper.ExecuteNonQuery(trans, CommandType.Text, strsql, null);
 
                     // This is the reverse rate. For example, with a rate of 10, 50 cash becomes
-                    // 500 points. Only Cash is reduced here, not Assets.
+                    // 500 points. Cash and Assets are both reduced.
                     int MyIntergral = (int)(Cash * SellFriendConfig.Convert_Cash_Rate);
 
                     strsql = "Update Nt_User set integral=integral+" + MyIntergral + " where UserID=" + UserId + "";
@@ -1623,8 +1626,8 @@ namespace VelmeRia.DALSQLServer
         /// <returns></returns>
         public int KMCash(int UserID, int Num)
         {
-            // Subtracts Num from Cash only and leaves Assets unchanged.
-            string sql = "update Nt_Sell_Property SET Cash=Cash-" + Num + " where UserID=" + UserID + "";
+            // Subtracts Num from Cash and Assets alike.
+            string sql = "update Nt_Sell_Property SET Cash=Cash-" + Num + ",Assets=Assets-" + Num + " where UserID=" + UserID + "";
             return DbHelper.ExecuteNonQuery(CommandType.Text, sql, null);
         }
 
