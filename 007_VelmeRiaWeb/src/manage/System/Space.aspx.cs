@@ -86,9 +86,8 @@ namespace VelmeRia.Web.manage.System
                 RptData.DataBind();
             }
 
-            // pagesize is fixed at 20, so this condition is never true and no navigator is
-            // rendered.
-            if (pagesize > 20)
+            // beginIndex holds the record count, so the navigator shows past one page.
+            if (beginIndex > pagesize)
             {
                 DivPage.InnerHtml = PageNavigator.Pagination(pagenumber, endIndex, "space.aspx");
             }

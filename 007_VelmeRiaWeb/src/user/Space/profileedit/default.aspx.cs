@@ -129,7 +129,7 @@ namespace VelmeRia.Web.user.Space.profileedit
                 RptData.DataBind();
             }
 
-            if (pageSize > 0x30)
+            if (recordcount > pageSize)
             {
                 DivPage.InnerHtml = PageNavigator.Pagination(no, pagecount, "default.aspx");
             }
