@@ -57,9 +57,7 @@ namespace VelmeRia.BLL.User
 
         public int DiscountSellFriend(int UserID, int BuyUserID)
         {
-            // This calls the DAL's DirectSellFriend, so a discount sale behaves exactly like a
-            // direct sale.
-            return dal.DirectSellFriend(UserID, BuyUserID);
+            return dal.DiscountSellFriend(UserID, BuyUserID);
         }
 
         public int DirectSellFriend(int UserID, int BuyUserID)
