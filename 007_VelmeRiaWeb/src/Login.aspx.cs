@@ -64,12 +64,11 @@ public partial class manage_Login : BasePage
         string question = string.Empty;
         switch (manager_web.Login(name, _password, out userid, out question))
         {
-            case EnumLoginState.Error:
-                return;
             case EnumLoginState.Success:
                 ManagePage.SetCookie(userid, question, _password);
                 Response.Redirect("index.aspx");
                 break;
+            case EnumLoginState.Error:
             case EnumLoginState.NoUser:
                 LblError.Text = "用户名不存在或者密码错误";
                 break;
