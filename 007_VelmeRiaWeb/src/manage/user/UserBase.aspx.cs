@@ -78,7 +78,9 @@ namespace VelmeRia.Web.manage.user
             txtHttp.Value = S.WebSite;
             birthPrivacy.Value = S.BirthidayDisplay.ToString();
             selVocation.Value = S.Vocation.ToString();
+            zodiac.Value = S.Constellation.ToString();
             homeprovince.Value = S.HomeProv.ToString();
+            LoadInfo(SelCity, 2, false);//city  LoadCityList
             SelCity.Value = S.HomeCity.ToString();
 
         }
@@ -177,7 +179,6 @@ namespace VelmeRia.Web.manage.user
                         LoadInfo();
                         LoadInfo(selVocation, 0, false);//selVocation  LoadJobList
                         LoadInfo(homeprovince, 1, false);//province  LoadProvinceList
-                        LoadInfo(SelCity, 2, false);//city  LoadCityList
                         getLXInfo(int.Parse(txtUserID.Value));//取信息
                     }
                 }
