@@ -27,6 +27,20 @@
             return x.responseText;
         }
         function AddFriend(uid) { alert(friendAjax('Option=ApplyFrd&FriendID=' + uid) == '1' ? '已发送好友请求' : '操作失败'); }
+        // 留言板: Inc/Ajax/LeaveWord.aspx 留言 (Type=Msg) 或删除 (Type=DelMsg) 后返回新的留言框
+        function LeaveWord(data) {
+            var x = new XMLHttpRequest();
+            x.open('POST', '/Inc/Ajax/LeaveWord.aspx', false);
+            x.setRequestHeader('Content-Type', 'application/x-www-form-urlencoded');
+            x.send(data + '&flag=false');
+            if (x.responseText == '1') alert('只有好友才能留言');
+            else if (x.responseText != '' || data.indexOf('Type=DelMsg') == 0) document.getElementById('divWord').innerHTML = x.responseText;
+        }
+        function AddMsg() {
+            var c = document.getElementById('txtContent').value;
+            if (c != '') LeaveWord('Type=Msg&r=<%= myid %>&IsFriend=<%= IsFriend %>&Content=' + encodeURIComponent(c));
+        }
+        function DelMsg(id, uid, isFriend) { if (confirm('确定删除这条留言?')) LeaveWord('Type=DelMsg&ID=' + id + '&r=' + uid + '&IsFriend=' + isFriend); }
     </script>
 </head>
 <body>
