@@ -8,7 +8,7 @@
     <script type="text/javascript">
         function v(id) { return document.getElementById(id).value; }
         // 选择学校窗口 (/user/Space/ChooseShool.aspx) 选定后回调
-        function getShool(name, id) {
+        function setShool(flag, name, id) {
             document.getElementById('txtSchoolName_0').value = name;
             document.getElementById('txtShoolID_0').value = id;
             var x = new XMLHttpRequest();

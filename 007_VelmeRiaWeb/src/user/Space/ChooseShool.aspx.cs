@@ -13,7 +13,7 @@ using System.Web.UI.HtmlControls;
 
 namespace VelmeRia.Web.user.Space
 {
-    public partial class ChooseShool : VelmeRia.Web.UI.Page.UserPage
+    public partial class ChooseShool : VelmeRia.Web.UI.Page.BasePage
     {
         VelmeRia.BLL.User.Space sp = new VelmeRia.BLL.User.Space();
         public string DegreeID = "";
@@ -21,6 +21,9 @@ namespace VelmeRia.Web.user.Space
         public string content = "";
         protected void Page_Load(object sender, EventArgs e)
         {
+            //会员, 或代会员填写教育信息的后台管理员 (manage/user/EducationAdd.aspx) 可用
+            if (UserID == 0 && !IsAdmin())
+                Response.Redirect("/user/index.aspx?g=timeout", true);
             if (!Page.IsPostBack)
             {
                 // A numeric "r" query value replaces the signed-in member's ID. A non-numeric

@@ -17,6 +17,16 @@ namespace VelmeRia.Web.user.Space
     {
         VelmeRia.BLL.User.Space sp = new VelmeRia.BLL.User.Space();
         public static string GetDivStr = string.Empty;
+        //后台管理员 (manage/user/EducationAdd.aspx) 只取院系列表, 不须会员登录
+        protected override void OnInit(EventArgs e)
+        {
+            if (Request.Form["Type"] == "Shool" && IsAdmin())
+            {
+                getUserInfo(int.Parse(Request.Form["ShoolID"]));
+                Response.End();
+            }
+            base.OnInit(e);
+        }
         protected void Page_Load(object sender, EventArgs e)
         {
             //第一次登陆注册信息完善
