@@ -258,7 +258,7 @@ namespace VelmeRia.Web.manage.Album
                        File.Move(@path, parent);
                    }
                }
-               Response.Redirect(Request.RawUrl);
+               Response.Redirect(Request.Path + "?dir=" + Server.UrlEncode(currentDir));//不带 action, 否则转回后又对已改名的文件改名一次
         }
     }
 }
