@@ -14,6 +14,22 @@
             f.Type.value = v('txtID') != '' && v('txtID') != '0' ? 'Edit' : 'Add';
             return true;
         }
+        // 选类别后按 Type=LoadType 取它的子类别 ("id,name|"; 没有子类别时答整页, 只取 < 之前)
+        function loadType(id) {
+            var x = new XMLHttpRequest();
+            x.open('POST', 'UpdateAccount.aspx', true);
+            x.setRequestHeader('Content-Type', 'application/x-www-form-urlencoded');
+            x.onreadystatechange = function () {
+                if (x.readyState != 4 || x.status != 200) return;
+                var s = document.getElementById('selType1'), p = x.responseText.split('<')[0].split('|');
+                s.options.length = 0;
+                for (var i = 0; i < p.length; i++) {
+                    var k = p[i].indexOf(',');
+                    if (k > 0) s.options.add(new Option(p[i].substring(k + 1), p[i].substring(0, k)));
+                }
+            };
+            x.send('Type=LoadType&ID=' + encodeURIComponent(id));
+        }
     </script>
 </head>
 <body>
@@ -26,7 +42,7 @@
             <input type="hidden" name="Money" /><input type="hidden" name="Family" /><input type="hidden" name="brith" /><input type="hidden" name="Note" />
             <p>收支：<select id="selFType" runat="server"><option value="0">支出</option><option value="1">收入</option></select></p>
             <p>日期：<input type="text" id="txtTime" runat="server" /> (如 2024-1-1)</p>
-            <p>类别：<select id="selType0" runat="server"></select> 子类别：<select id="selType1" runat="server"></select></p>
+            <p>类别：<select id="selType0" runat="server" onchange="loadType(this.value)"></select> 子类别：<select id="selType1" runat="server"></select></p>
             <p>金额：<input type="text" id="txtMoney" runat="server" /></p>
             <p>家庭成员：<select id="selFamily" runat="server"><option value="0">自己</option></select></p>
             <p>备注：<br /><textarea id="txtNote" runat="server" rows="3" cols="40"></textarea></p>
