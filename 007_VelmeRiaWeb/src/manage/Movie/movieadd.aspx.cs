@@ -94,6 +94,7 @@ namespace VelmeRia.Web.manage.Movie
             up.FileName = Rand.Str(10) + "." + Public.getFileExtName(upfile.PostedFile.FileName);
             string a = up.UploadStart();
             string[] b = a.Split('$');
+            if (b.Length < 2) PageError(a, "movieadd.aspx");//上传失败时 UploadStart 返回不含 '$' 的提示
             string getUrl = SavePath + "\\" + up.FileName;
             getUrl = getUrl.Replace("\\", "/");
             info.MovieID = 0;

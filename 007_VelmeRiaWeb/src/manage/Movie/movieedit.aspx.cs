@@ -130,6 +130,7 @@ namespace VelmeRia.Web.manage.Movie
                 upload.FileName = Rand.Str(10) + "." + Public.getFileExtName(upfile.PostedFile.FileName);
                 string res = upload.UploadStart();
                 result = res.Split('$');
+                if (result.Length < 2) PageError(res, "movieedit.aspx?ID=" + HidID.Value);//上传失败时 UploadStart 返回不含 '$' 的提示
                 poster = ulpath + "\\" + upload.FileName;
                 poster = poster.Replace("\\", "/");
             }
