@@ -25,9 +25,9 @@
                     <td><%# Eval("Sales") %></td>
                     <td><%# VelmeRia.BLL.User.Props.GetTypeName(Convert.ToInt32(Eval("Type"))) %></td>
                     <td><%# Eval("Pvalue") %></td>
-                    <td><%# Eval("IsLock").ToString() == "0" ? "正常" : "锁定" %></td>
+                    <td><%# Eval("IsLock").ToString() == "False" ? "正常" : "锁定" %></td>
                     <td><a href="PropsEdit.aspx?ID=<%# Eval("ID") %>">修改</a>
-                        <a href="Propslist.aspx?Type=Recommended&amp;value=<%# Eval("IsLock").ToString() == "0" ? 1 : 0 %>&amp;id=<%# Eval("ID") %>"><%# Eval("IsLock").ToString() == "0" ? "锁定" : "解锁" %></a>
+                        <a href="Propslist.aspx?Type=Recommended&amp;value=<%# Eval("IsLock").ToString() == "False" ? 1 : 0 %>&amp;id=<%# Eval("ID") %>"><%# Eval("IsLock").ToString() == "False" ? "锁定" : "解锁" %></a>
                         <a href="Propslist.aspx?Type=del&amp;id=<%# Eval("ID") %>" onclick="return confirm('确定删除吗?');">删除</a></td>
                 </tr>
             </ItemTemplate>
