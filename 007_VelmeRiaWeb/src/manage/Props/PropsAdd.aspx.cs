@@ -58,6 +58,7 @@ namespace VelmeRia.Web.manage.Props
                 string typeName = string.Empty;
 
                 typeID = value.ToString();
+                if (this.selType.Items.FindByValue(typeID) != null) continue;//别名与原名同值, 只列一次
                 typeName = string.Empty;
                 switch (value)
                 {

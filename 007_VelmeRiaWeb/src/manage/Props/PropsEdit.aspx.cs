@@ -50,6 +50,7 @@ namespace VelmeRia.Web.manage.Props
                 string value = string.Empty;
                 string text = string.Empty;
                 value = type.ToString();
+                if (selType.Items.FindByValue(value) != null) continue;//别名与原名同值, 只列一次
                 text = VelmeRia.BLL.User.Props.GetTypeName(type);
                 
                 ListItem item = new ListItem(text, value);
