@@ -53,9 +53,13 @@ namespace VelmeRia.Web.manage.Financial
                     {
                         PageRight("删除类型成功!", "FinancialList.aspx");
                     }
-                    else if (b == 3)
+                    else if (b == 2)
                     {
                         PageError("该类型已经在前台被会员被使用，不能删除!", "FinancialList.aspx");
+                    }
+                    else if (b == 3)
+                    {
+                        PageError("删除失败，必须删除子类后才能删除此类型!", "FinancialList.aspx");
                     }
                     else
                     {
