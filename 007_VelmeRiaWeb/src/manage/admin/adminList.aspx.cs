@@ -14,7 +14,7 @@ using VelmeRia.Model;
 namespace VelmeRia.Web.manage.admin
 {
     /// <summary>
-    /// Admin account list, with no search. Delete and the flag operations go through deleteLock.
+    /// Admin account list, searched by login name. Delete and the flag operations go through deleteLock.
     /// </summary>
     public class adminList : VelmeRia.Web.UI.Page.ManagePage
     {
@@ -27,7 +27,7 @@ namespace VelmeRia.Web.manage.admin
         User us = new User();
 
         /// <summary>
-        /// Written to by the "f" check but never read by LoadList on this page.
+        /// The last search key, used again by the paging links; a list without a key clears it.
         /// </summary>
         public static string KeyValue = "";
         protected void Page_Load(object sender, EventArgs e)
@@ -84,8 +84,22 @@ namespace VelmeRia.Web.manage.admin
             int pageNum = 0;
              pageNum = Convert.ToInt32(Request.QueryString["Page"]);
             DataTable dt = null;
-
-            dt = UtilPage.GetPage("adminList_aspx", pageNum, 20, out recordCount, out pageCount, null);
+            if (Key.Text.Trim() == "" && Request.QueryString["Page"] != null)
+            {
+                Key.Text = KeyValue;//翻页时沿用上次的查询
+            }
+            if (Key.Text.Trim() != "")
+            {
+                SqlConditionInfo keyinfo = new SqlConditionInfo("@Key", Key.Text, TypeCode.String);
+                keyinfo.Blur = 3;
+                dt = UtilPage.GetPage("adminList_Name_aspx", pageNum, 20, out recordCount, out pageCount, keyinfo);
+                KeyValue = Key.Text;
+            }
+            else
+            {
+                dt = UtilPage.GetPage("adminList_aspx", pageNum, 20, out recordCount, out pageCount, null);
+                KeyValue = "";
+            }
 
             if (dt != null)
             {
