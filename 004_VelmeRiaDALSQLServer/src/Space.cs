@@ -23,7 +23,7 @@ namespace VelmeRia.DALSQLServer
         {
             // 0 用户基本资料 (性别、星座、家乡、行业为文字；Pro/citys 为所在省市 ID，Province/City 为其名称)
             { 0, "Select u.UserID,u.UserName,u.Email,u.integral,u.Province As Pro,pa.Name As Province,u.City As citys,ca.Name As City,p.FilePath As Photo,"
-                + "Case i.Sex When 1 Then N'男' When 2 Then N'女' Else N'' End As Sex,i.Birthday,i.BirthidayDisplay,k.Name As Constellation,"
+                + "Case i.Sex When 1 Then N'男' When 0 Then N'女' Else N'' End As Sex,i.Birthday,i.BirthidayDisplay,k.Name As Constellation,"
                 + "ha.Name As HomeProv,hc.Name As HomeCity,v.Name As VocName,i.Click"
                 + " From [NT_User] u Left Join [NT_UserInfo] i On u.UserID=i.UserID Left Join [NT_Photo] p On u.Portrait=p.PhotoID And p.IsLock=0"
                 + " Left Join [NT_Dict_Area] pa On u.Province=pa.ID Left Join [NT_Dict_Area] ca On u.City=ca.ID"

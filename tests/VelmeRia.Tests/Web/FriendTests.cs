@@ -51,6 +51,18 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
+        public void SexChosenOnProfileIsTheOneTheSearchFinds()
+        {
+            Browser b = Site.NewMember("sx");
+            string female = Regex.Match(b.Get("/user/Space/UserBase.aspx"), "value=\"(\\d)\">女</option>").Groups[1].Value;
+            b.Post("/user/Space/UserBase.aspx", "Type", "Edit", "sex", female, "birth", "1990-5-15 0:00:00", "birthPrivacy", "0",
+                "zodiac", "2", "homeprovince", "2", "SelCity", "10", "vocation", "1");
+            var guest = new Browser();
+            Assert.Contains(">" + b.Name + "</a>", guest.Get("/user/Search.aspx?pr=1&City=7&Sex=0"));
+            Assert.DoesNotContain(">" + b.Name + "</a>", guest.Get("/user/Search.aspx?pr=1&City=7&Sex=1"));
+        }
+
+        [Fact]
         public void ColleaguesAreFoundByCompany()
         {
             Browser a = Site.NewMember("co"), b = Site.NewMember("co");

@@ -43,7 +43,7 @@
             <input type="hidden" id="txtYear" runat="server" />
             <input type="hidden" id="txtDay" runat="server" />
             <input type="hidden" id="hidProvince" runat="server" />
-            <p>性别：<select id="gender" runat="server"><option value="1">男</option><option value="2">女</option></select></p>
+            <p>性别：<select id="gender" runat="server"><option value="1">男</option><option value="0">女</option></select></p>
             <p>生日：<select id="birthyear" runat="server"><option value="0">年</option></select>
                 <select id="birthMonth" runat="server"><option value="0">月</option><option>1</option><option>2</option><option>3</option><option>4</option><option>5</option><option>6</option><option>7</option><option>8</option><option>9</option><option>10</option><option>11</option><option>12</option></select>
                 <select id="birthDay" runat="server"><option value="0">日</option></select>
