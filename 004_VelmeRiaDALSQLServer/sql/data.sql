@@ -74,12 +74,13 @@ INSERT INTO [NT_Dict_Vocation] ([Name], [IsLock]) VALUES (N'学生', 0)
 INSERT INTO [NT_Dict_Vocation] ([Name], [IsLock]) VALUES (N'其他', 0)
 GO
 -- Schools (Space.getShool / searchShool, the school picker of user/Space/EducationInfo): AreaID is the city,
+-- for universities the province (user/Space/ChooseShool lists provinces for them);
 -- DegreeID the EnumStudyGrade of the school (1 初中, 2 高中, 3 大学); academies point at their school.
-INSERT INTO [NT_Dict_School] ([SchoolName], [AreaID], [DegreeID], [IsLock]) SELECT N'北京大学', [ID], 3, 0 FROM [NT_Dict_Area] WHERE [Name] = N'海淀区'
-INSERT INTO [NT_Dict_School] ([SchoolName], [AreaID], [DegreeID], [IsLock]) SELECT N'清华大学', [ID], 3, 0 FROM [NT_Dict_Area] WHERE [Name] = N'海淀区'
+INSERT INTO [NT_Dict_School] ([SchoolName], [AreaID], [DegreeID], [IsLock]) SELECT N'北京大学', [ID], 3, 0 FROM [NT_Dict_Area] WHERE [ParentID] = 0 AND [Name] = N'北京'
+INSERT INTO [NT_Dict_School] ([SchoolName], [AreaID], [DegreeID], [IsLock]) SELECT N'清华大学', [ID], 3, 0 FROM [NT_Dict_Area] WHERE [ParentID] = 0 AND [Name] = N'北京'
 INSERT INTO [NT_Dict_School] ([SchoolName], [AreaID], [DegreeID], [IsLock]) SELECT N'北京一零一中学', [ID], 2, 0 FROM [NT_Dict_Area] WHERE [Name] = N'海淀区'
-INSERT INTO [NT_Dict_School] ([SchoolName], [AreaID], [DegreeID], [IsLock]) SELECT N'浙江大学', [ID], 3, 0 FROM [NT_Dict_Area] WHERE [Name] = N'杭州'
-INSERT INTO [NT_Dict_School] ([SchoolName], [AreaID], [DegreeID], [IsLock]) SELECT N'南京大学', [ID], 3, 0 FROM [NT_Dict_Area] WHERE [Name] = N'南京'
+INSERT INTO [NT_Dict_School] ([SchoolName], [AreaID], [DegreeID], [IsLock]) SELECT N'浙江大学', [ID], 3, 0 FROM [NT_Dict_Area] WHERE [ParentID] = 0 AND [Name] = N'浙江'
+INSERT INTO [NT_Dict_School] ([SchoolName], [AreaID], [DegreeID], [IsLock]) SELECT N'南京大学', [ID], 3, 0 FROM [NT_Dict_Area] WHERE [ParentID] = 0 AND [Name] = N'江苏'
 GO
 INSERT INTO [NT_Dict_Academy] ([SchoolID], [Name], [IsLock]) SELECT [ID], N'信息科学技术学院', 0 FROM [NT_Dict_School] WHERE [DegreeID] = 3
 INSERT INTO [NT_Dict_Academy] ([SchoolID], [Name], [IsLock]) SELECT [ID], N'经济学院', 0 FROM [NT_Dict_School] WHERE [DegreeID] = 3
