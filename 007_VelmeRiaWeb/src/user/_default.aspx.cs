@@ -132,13 +132,13 @@ namespace VelmeRia.Web.user
             else
             {
                 string back = string.Empty;
-                foreach (VisitInfo v in list[1])
+                foreach (VisitInfo v in list[0])
                 {
                     back = back + "<li><a href=\"/user/space/?r=" + v.UserID + "\"><img border=\"0\" src=\"" + base.GetSmallHeadPic(v.Portrait, 1, v.UserID) + "\" alt=\"" + Encode(v.UserName) + "\" /><span>" + Encode(v.UserName) + "</span></a>" + Public.getTimeEXSpan(v.VisitTime) + "</li>\r\n";
                 }
                 this.visitor_show.InnerHtml = back;
                 string s2 = string.Empty;
-                foreach (VisitInfo vv in list[0])
+                foreach (VisitInfo vv in list[1])
                 {
                     s2 = s2 + "<li><a href=\"/user/space/?r=" + vv.UserID + "\"><img border=\"0\" src=\"" + base.GetSmallHeadPic(vv.Portrait, 1, vv.UserID) + "\" alt=\"" + Encode(vv.UserName) + "\" /><span>" + Encode(vv.UserName) + "</span></a>" + Public.getTimeEXSpan(vv.VisitTime) + "</li>\r\n";
                 }
