@@ -487,7 +487,7 @@ namespace VelmeRia.Web.user.Space
                         {
                             UserAction += "<div class=\"feed feed-friend\"><a href=\"/user/Space/FeedType.aspx?ActionType=10\" class=\"type\">好友</a>";
                             #region '系统跟踪生产1.0.1
-                            UserAction = UserAction + "<div class=\"brief\">" + userName + " 和 <a href=\"/user/space/?r=" + myid + "\">" + dt.Rows[0]["UserName"].ToString() + "</a> 成为好友了。";
+                            UserAction = UserAction + "<div class=\"brief\">" + userName + " 和 <a href=\"/user/space/?r=" + CorrespondInfoID + "\">" + dt.Rows[0]["UserName"].ToString() + "</a> 成为好友了。";
                             UserAction = UserAction + "<span class=\"time\">" + Time + "</span></div></div>";
                             #endregion
                         }

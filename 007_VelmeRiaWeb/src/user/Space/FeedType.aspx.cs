@@ -468,7 +468,7 @@ namespace VelmeRia.Web.user.Space
                                 if (drc != null && drc.Rows.Count > 0)
                                 {
                                     SaveAction += "<div class=\"feed feed-friend\"><a href=\"/user/Space/FeedType.aspx?ActionType=10\" class=\"type\">好友</a>";
-                                    SaveAction += "<div class=\"brief\">" + userName + " 和 <a href=\"/user/space/?r=" + myid + "\">" + drc.Rows[0]["UserName"].ToString() + "</a> 成为好友了。";
+                                    SaveAction += "<div class=\"brief\">" + userName + " 和 <a href=\"/user/space/?r=" + FirendId + "\">" + drc.Rows[0]["UserName"].ToString() + "</a> 成为好友了。";
                                     SaveAction += "<span class=\"time\">" + LogTime1 + "</span></div></div>";
                                 }
                             }
