@@ -74,6 +74,8 @@ namespace VelmeRia.Web.user.Props
                 }
 
                 strResult = strBuilder.ToString();
+                sr.Close();
+                HttpWResp.Close();
             }
             catch (Exception exp)
             {

@@ -54,7 +54,7 @@ namespace VelmeRia.Web.user.Props
                     if (bll.UpdateOrders(UserID, v_oid) == 1)
                     {
                         Response.Write("支付成功！");
-                        Response.Redirect("/user/Props/Send.aspx?Type=OK");
+                        Response.Redirect("/user/Props/Send.aspx?Type=Ok");
                         Response.End();
                     }
                 }

@@ -77,8 +77,8 @@ namespace VelmeRia.Web.user.Props
             string www = "www.alipay.com";
             string WIDseller_email = "seller@shop.example";
             string key = "YOUR_ALIPAY_KEY";
-            string notify_url = "http://www.shop.example/user/Props/Alipay_Return.aspx";
-            string return_url = "http://www.shop.example/user/Props/Alipay_Return.aspx";
+            string notify_url = System.Web.Configuration.WebConfigurationManager.AppSettings["AlipayReturn"];
+            string return_url = notify_url;
             string WIDcharset = "utf-8";
             string method = "POST";
             string agent = "0";

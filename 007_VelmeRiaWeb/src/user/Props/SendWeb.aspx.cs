@@ -60,7 +60,7 @@ namespace VelmeRia.Web.user.Props
             #region  订单处理
             v_mid = "YOUR_MERCHANT_ID";						//商家号
 
-            v_url = "http://www.shop.example/user/Props/Receive.aspx";	//支付成功后返回商户的连接地址,该地址用于将交易结果是否成功通知商户
+            v_url = System.Web.Configuration.WebConfigurationManager.AppSettings["BankReturn"];	//支付成功后返回商户的连接地址,该地址用于将交易结果是否成功通知商户
             string key = "YOUR_MERCHANT_KEY";	//key需要通过安全通道给商户
 
             v_amount = Request.QueryString["Value"]; //订单金额
