@@ -19,6 +19,22 @@
         function DeleteBlog(id) {
             if (confirm('确定删除该日志?')) postOption('DelBlog', id, function () { location.href = 'myblog.aspx'; });
         }
+        // 关键字广告: 日志里出现的广告关键字 (/AllKeywords.aspx, 逗号分隔), 在日志旁列出其广告 (adsbykeywords.aspx)
+        function getText(url, done) {
+            var x = new XMLHttpRequest();
+            x.open('GET', url, true);
+            x.onreadystatechange = function () { if (x.readyState == 4 && x.status == 200) done(x.responseText); };
+            x.send(null);
+        }
+        window.onload = function () {
+            var text = document.getElementById('blog-content').innerText;
+            getText('/AllKeywords.aspx', function (t) {
+                var keys = t.split(',');
+                for (var i = 0; i < keys.length; i++)
+                    if (keys[i] != '' && text.indexOf(keys[i]) > -1)
+                        getText('/Inc/Ajax/adsbykeywords.aspx?keyword=' + encodeURIComponent(keys[i]), function (ads) { document.getElementById('blog-ads').innerHTML += ads; });
+            });
+        };
     </script>
 </head>
 <body>
@@ -29,7 +45,8 @@
         <form id="form1" runat="server">
             <h3><asp:Literal ID="LtrTitle" runat="server"></asp:Literal></h3>
             <p><asp:Literal ID="LtrTime" runat="server"></asp:Literal></p>
-            <div class="content"><asp:Literal ID="LtrContent" runat="server"></asp:Literal></div>
+            <div class="content" id="blog-content"><asp:Literal ID="LtrContent" runat="server"></asp:Literal></div>
+            <div id="blog-ads"></div>
             <p><asp:Literal ID="LtrReads" runat="server"></asp:Literal> | <asp:Literal ID="LtrComments" runat="server"></asp:Literal></p>
             <div id="blog-cmtlist">
                 <asp:Repeater ID="RptComment" runat="server">
