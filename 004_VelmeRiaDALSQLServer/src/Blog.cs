@@ -66,7 +66,7 @@ namespace VelmeRia.DALSQLServer {
         }
 
         int IBlog.Edit(BlogInfo info, int draftSate) {
-            SqlParameter[] parameters = new SqlParameter[4];
+            SqlParameter[] parameters = new SqlParameter[5];
             parameters[0] = new SqlParameter("@Title", SqlDbType.NVarChar, 40);
             parameters[0].Value = info.Title;
             parameters[1] = new SqlParameter("@Content", SqlDbType.NText);
@@ -76,6 +76,7 @@ namespace VelmeRia.DALSQLServer {
                 parameters[2].Value = DBNull.Value;
             else parameters[2].Value = info.PicPath;
             parameters[3] = new SqlParameter("@PostIP", Public.GetClientIP() ?? string.Empty);
+            parameters[4] = new SqlParameter("@Privacy", (int)info.Privacy);
 
             SqlConnection CN = new SqlConnection(DBConfig.CnString);
             CN.Open();
@@ -89,7 +90,7 @@ namespace VelmeRia.DALSQLServer {
 
                 DateTime lastModTime = DateTime.Now;
                 if (draftSate == 1) {
-                    strSQL = "update NT_BlogDraft set Title=@Title,Content=@Content,PicPath=@PicPath,LastModTime='" + lastModTime + "' where ID=" + info.ID;
+                    strSQL = "update NT_BlogDraft set Title=@Title,Content=@Content,PicPath=@PicPath,Privacy=@Privacy,LastModTime='" + lastModTime + "' where ID=" + info.ID;
                     return DbHelper.ExecuteNonQuery(CN, CommandType.Text, strSQL, parameters);
                 }
 
@@ -97,7 +98,7 @@ namespace VelmeRia.DALSQLServer {
                 try {
                     int res2 = 0;
                     if (draftSate == 0) {
-                        strSQL = "update NT_Blog set Title=@Title,Content=@Content,PicPath=@PicPath,LastModTime='" + lastModTime + "' where ID=" + info.ID;
+                        strSQL = "update NT_Blog set Title=@Title,Content=@Content,PicPath=@PicPath,Privacy=@Privacy,LastModTime='" + lastModTime + "' where ID=" + info.ID;
                         res2 = DbHelper.ExecuteNonQuery(TX, CommandType.Text, strSQL, parameters);
                         if (res2 > 0)
                             res2 += UserLog(TX, EnumUserAction.EditBlog, info.UserID, null, info.ID);

@@ -63,8 +63,9 @@ namespace VelmeRia.Tests.Web
             Assert.Contains("标题和内容不能都为空", Owner.PostBack("/user/blog/edit.aspx", "TxtTitle", "", "TxtContent", "", "BtnSave", "发布"));
             Assert.Contains(t, NewBlog(Owner, t, "0"));
             int id = Convert.ToInt32(Sql("select ID from NT_Blog where Title=@p0", t));
-            Assert.Contains(t + "改", Owner.PostBack("/user/blog/edit.aspx?r=" + id, "TxtTitle", t + "改", "TxtContent", "新", "DdlPrvcy", "0", "BtnSave", "发布"));
+            Assert.Contains(t + "改", Owner.PostBack("/user/blog/edit.aspx?r=" + id, "TxtTitle", t + "改", "TxtContent", "新", "DdlPrvcy", "2", "BtnSave", "发布"));
             Assert.Contains(t + "改", Owner.Get("/user/blog/myblog.aspx"));
+            Assert.Contains("没有查看该日志的权限", Stranger.Get("/user/blog/article.aspx?r=" + id));
             Assert.DoesNotContain(t, Owner.PostBack("/user/blog/edit.aspx?r=" + id, "BtnDel", "删除"));
         }
 
