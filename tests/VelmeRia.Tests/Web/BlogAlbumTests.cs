@@ -140,6 +140,7 @@ namespace VelmeRia.Tests.Web
             string t = "相册" + Stamp();
             NewAlbum(Owner, t, "0");
             Assert.Contains(t, Owner.Get("/user/Album/photos.aspx"));
+            Assert.Contains("相册的名称不能为空", Owner.Post("/user/Album/AlbumNew.aspx", "title", "", "desc", "", "attr", "0"));
             Owner.Post("/user/Album/AlbumAdd.aspx", "title", t + "b", "desc", "", "attr", "0");
             Assert.Contains("<option value=\"" + Sql("select AlbumID from NT_Album where Title=@p0", t + "b") + "\">" + t + "b", Owner.Get("/user/Album/AlbumAdd.aspx"));
         }

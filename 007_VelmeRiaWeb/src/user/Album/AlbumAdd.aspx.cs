@@ -47,7 +47,8 @@ namespace VelmeRia.Web.user.Album
             string groupid = Input.Filter(Request.Form["groupid"]);
             if (title == "")
 			{
-				Session["ErrMSG"] = "<li>相册的名称不能为空";
+				Session["ErrMSG"] = "<ul><li>相册的名称不能为空</ul>";
+				Response.Redirect("AlbumAdd.aspx");
 			}
 			string keyword = Public.CheckKey(desc, true);
 			if (keyword != "")

@@ -44,7 +44,8 @@ namespace VelmeRia.Web.user.Album
 
             if (title == "")
             {
-                Session["ErrMSG"] = "<li>相册的名称不能为空";
+                Session["ErrMSG"] = "<ul><li>相册的名称不能为空</ul>";
+                Response.Redirect("AlbumNew.aspx");
             }
 
             VelmeRia.BLL.User.Album bll = new VelmeRia.BLL.User.Album();

@@ -74,7 +74,8 @@ namespace VelmeRia.Web.user.Album
 
             if (title == "")
             {
-                Session["ErrMSG"] = "<li>相册的名称不能为空";
+                Session["ErrMSG"] = "<ul><li>相册的名称不能为空</ul>";
+                Response.Redirect("GroupAlbumNew.aspx?groupid=" + groupid);
             }
 
             string havaKeyStr = Public.CheckKey(desc, true);
@@ -124,7 +125,7 @@ namespace VelmeRia.Web.user.Album
             {
                 Session["ErrMSG"] = "<ul>" + Convert.ToString(Session["ErrMSG"]) + "</ul>";
             }
-            Response.Redirect("GroupAlbumNew.aspx");
+            Response.Redirect("GroupAlbumNew.aspx?groupid=" + groupid);
         }
     }
 }
