@@ -253,7 +253,7 @@ namespace VelmeRia.Web.user.Album
                 sb.Append("                                    <tr>\n");
                 sb.Append("                                        <td>\n");
                 sb.Append("                                            <a href=\"photoAdd.aspx?r=" + dt.Rows[i]["AlbumID"] + "&u=" + UserID + "\">上传照片</a><span class=\"pipe\">|</span><a href=\"AlbumEdit.aspx?r=" + dt.Rows[i]["AlbumID"] + "\">编辑相册</a><span\n");
-                sb.Append("                                                class=\"pipe\">|</span><a href=\"Albumview.aspx?r[0]=" + UserID + "&r[1]=" + dt.Rows[i]["AlbumID"] + "\">浏览相册</a></td>\n");
+                sb.Append("                                                class=\"pipe\">|</span><a href=\"Albumview.aspx?r[0]=" + dt.Rows[i]["UserID"] + "&r[1]=" + dt.Rows[i]["AlbumID"] + "\">浏览相册</a></td>\n");
                 sb.Append("                                    </tr>\n");
                 sb.Append("                                </table>\n");
                 sb.Append(photosOfAlbum((Int32)dt.Rows[i]["AlbumID"], (Int32)dt.Rows[i]["UserID"]));
