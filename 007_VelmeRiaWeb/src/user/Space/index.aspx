@@ -100,7 +100,7 @@
             </asp:Repeater>
             <h3>分享 (<%= ShareNum %>)</h3>
             <asp:Repeater ID="RptShare" runat="server">
-                <ItemTemplate><p class="<%# Eval("Css") %>"><a href="/user/share/Contentmore.aspx?r=<%# Eval("ID") %>"><%# Eval("Title") %></a> <%# Eval("Time") %></p></ItemTemplate>
+                <ItemTemplate><p class="<%# Eval("Css") %>"><a href="/user/share/LinkTo.aspx?Id=<%# Eval("ShareType").ToString() == "1" ? Eval("ID") : Eval("CaseID") %>&amp;type=<%# Eval("ShareType") %>&amp;userid=<%# Eval("UserID") %>"><%# Eval("Title") %></a> <%# Eval("Time") %></p></ItemTemplate>
             </asp:Repeater>
             <h3>喜欢的电影</h3>
             <asp:Repeater ID="RptMovie" runat="server">
