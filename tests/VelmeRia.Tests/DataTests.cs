@@ -64,5 +64,16 @@ namespace VelmeRia.Tests
             }
             Assert.Empty(DataAccess.CreateAds().List(key));
         }
+
+        [Fact]
+        public void RepeatCommentOnlyAnswerCountsMemberOnce()
+        {
+            int user = (int)(DateTime.Now.Ticks % 100000000) + 1000000;
+            object id = DbHelper.ExecuteScalar(CommandType.Text, "Insert Into [NT_Vote]([UserID],[Title]) Values(@u,'v');Select @@IDENTITY", new SqlParameter("@u", user + 1));
+            IToVote votes = DataAccess.CreateToVote();
+            votes.Add(new ToVoteInfo { UserID = user, VoteID = Convert.ToInt32(id), OptionID = "", Content = "一" });
+            votes.Add(new ToVoteInfo { UserID = user, VoteID = Convert.ToInt32(id), OptionID = "", Content = "二" });
+            Assert.Equal(1, Convert.ToInt32(DbHelper.ExecuteScalar(CommandType.Text, "Select [JCnt] From [NT_Vote] Where [ID]=@id", new SqlParameter("@id", id))));
+        }
     }
 }

@@ -128,6 +128,19 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
+        public void CashToPointsAndBackLeavesAssets()
+        {
+            Browser a = Site.NewMember("cp"), b = Site.NewMember("cp");
+            JoinAndBuy(a, b, "");
+            int assets = Prop(a, "Assets");
+            string op = "/Inc/Ajax/BuyFriend/op.aspx?action=";
+            Assert.Contains("转换 OK", a.Post(op + "CashToIntegral", "num", "100"));
+            Assert.Equal(assets - 100, Prop(a, "Assets"));
+            Assert.Contains("转换 OK", a.Post(op + "IntegralToCash", "num", "1000"));
+            Assert.Equal(assets, Prop(a, "Assets"));
+        }
+
+        [Fact]
         public void RankingsOfPlayers()
         {
             Browser a = Site.NewMember("rk"), b = Site.NewMember("rk");
