@@ -105,6 +105,8 @@ namespace VelmeRia.Tests.Web
             Assert.Contains("操作失败", a.PostBack("/manage/admin/adminEdit.aspx?Type=add", "txtloginName", name, "txtTrueName", "T", "txtPwd", "pw123", "Button1", "保存"));
             int id = Convert.ToInt32(Sql("select AdminID from NT_Admin where LoginName=@n", "@n", name));
             Assert.Contains("value=\"" + name + "\"", a.Get("/manage/admin/adminEdit.aspx?Type=edit&r=" + id));
+            string found = a.PostBack("/manage/admin/adminList.aspx", "Key", name, "Button1", "查询");
+            Assert.True(found.Contains("<td>" + name + "</td>") && !found.Contains("<td>" + a.Name + "</td>"));
             var other = new Browser();
             SetAdminCookie(other, id, Input.MD5("pw123", false));
             Assert.False(ToLogin(other.Get("/manage/main.aspx")));
@@ -135,7 +137,10 @@ namespace VelmeRia.Tests.Web
             a.PostBack("/manage/user/UserBase.aspx" + r, "txtUserID", r.Substring(3), "gender", "0", "txtBrith", "1990-05-06", "birthPrivacy", "1", "zodiac", "3",
                 "selVocation", "2", "homeprovince", "2", "SelCity", "10", "txtMSN", "", "txtGTalk", "", "txtQQ", "778899", "txtSkype", "", "txtMobile", "",
                 "txtTel", "", "txtAddress", "", "txtHttp", "", "Button1", "保存");
-            Assert.Contains("value=\"778899\"", a.Get("/manage/user/UserBase.aspx" + r));
+            string profile = a.Get("/manage/user/UserBase.aspx" + r);
+            Assert.Contains("value=\"778899\"", profile);
+            Assert.Contains("selected=\"selected\" value=\"3\"", Regex.Match(profile, "id=\"zodiac\">(.*?)</select>", RegexOptions.Singleline).Value);
+            Assert.Contains("selected=\"selected\" value=\"10\"", Regex.Match(profile, "id=\"SelCity\">(.*?)</select>", RegexOptions.Singleline).Value);
             a.PostBack("/manage/user/UserBasicPrivacy.aspx" + r, "txtUserID", r.Substring(3), "selMobile", "0", "selEmail", "0", "selMSN", "0", "selGTalk", "1",
                 "selQQ", "0", "selSkype", "3", "selTel", "0", "selAddress", "0", "selHttp", "0", "Button1", "保存");
             string privacy = a.Get("/manage/user/UserBasicPrivacy.aspx" + r);
@@ -153,6 +158,8 @@ namespace VelmeRia.Tests.Web
             int id = UserId(m);
             Assert.Contains("添加会员教育信息成功", a.Get("/manage/user/EducationAdd.aspx?Type=Add&r=" + id + "&DegreeID=3&SchoolID=1&AcademyID=8&MatriculationYear=2001"));
             Assert.Contains("北京大学", a.Get("/manage/user/EducationList.aspx?r=" + id));
+            Assert.Contains(",经济学院|", a.Post("/user/Space/EducationInfo.aspx", "Type", "Shool", "ShoolID", "1"));   // 院系列表, 无会员登录
+            Assert.Contains("北京大学", a.Post("/user/Space/ChooseShool.aspx", "Type", "Shool", "AreaID", Sql("select AreaID from NT_Dict_School where ID=1").ToString(), "DegreeID", "3"));
             string company = Uid("co");
             Assert.Contains("添加会员工作信息成功", a.Get("/manage/user/CareerAdd.aspx?Type=Add&r=" + id + "&companyName=" + company + "&FromYear=2003&FromMonth=4&ToYear=2005&ToMonth=6&CheckValue=0&companyDesc=d"));
             int cid = Convert.ToInt32(Sql("select ID from NT_UserCareer where Company=@c", "@c", company));
@@ -209,7 +216,7 @@ namespace VelmeRia.Tests.Web
             Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, name), "x");
             Assert.Contains(">" + name + "</a>", a.Get("/manage/Album/FileManage.aspx"));
-            a.Get("/manage/Album/FileManage.aspx?action=rename&type=file&name=" + Uri.EscapeDataString(Path.Combine(dir, name)) + "&newname=r" + name);
+            Assert.Contains(">r" + name + "</a>", a.Get("/manage/Album/FileManage.aspx?action=rename&type=file&name=" + Uri.EscapeDataString(Path.Combine(dir, name)) + "&newname=r" + name));
             Assert.True(File.Exists(Path.Combine(dir, "r" + name)));
             a.PostBack("/manage/Album/FileManage.aspx", "Files", Path.Combine(dir, "r" + name) + "|file", "delFile", "删除选中");
             Assert.False(File.Exists(Path.Combine(dir, "r" + name)));
@@ -264,6 +271,7 @@ namespace VelmeRia.Tests.Web
             Assert.Contains("添加电影成功", a.PostFile("/manage/Movie/movieadd.aspx", "upfile", "p.jpg", Jpeg, "Title", title, "Director", "d", "Billing", "b",
                 "YearOnShow", "2005", "MovieSort", "1", "zt_dy", "", "zt_url", "", "zt_dy1", "", "zt_url1", "", "Gut", "g", "Button1", "保存"));
             int id = Convert.ToInt32(Sql("select MovieID from NT_Movie where Title=@t", "@t", title));
+            Assert.Contains("文件类型不允许", a.PostFile("/manage/Movie/movieedit.aspx?ID=" + id, "upfile", "p.txt", Jpeg, "Title", title, "Director", "d", "Billing", "b", "YearOnShow", "2006", "MovieSort", "1", "Gut", "g", "Button1", "保存"));
             Assert.Contains("请选择电影类型", a.PostBack("/manage/Movie/movieedit.aspx?ID=" + id, "Title", title, "Director", "d", "Billing", "b", "YearOnShow", "2006", "Gut", "g", "Button1", "保存"));
             Assert.Contains("推荐电影成功", a.Get("/manage/Movie/list.aspx?action=rec&id=" + id));
             Assert.Matches(title + "</td>(.|\\n)*?<font color=red>推荐</font>", a.Get("/manage/Movie/list.aspx"));
@@ -319,6 +327,8 @@ namespace VelmeRia.Tests.Web
             string name = Uid("道具");
             Assert.Contains("添加道具成功", a.PostBack("/manage/Props/PropsAdd.aspx", "txtName", name, "txtRole", "r", "txtIntegral", "10", "txtCurrency", "5", "txtTotal", "100", "selType", "1", "Pvalue", "3", "Button1", "保存"));
             int id = Convert.ToInt32(Sql("select ID from NT_Props where PropsName=@n", "@n", name));
+            Assert.Single(Regex.Matches(a.Get("/manage/Props/PropsAdd.aspx"), "value=\"3\""));
+            Assert.Matches("(?s)" + name + "</td>((?!</tr>).)*<td>正常</td>", a.Get("/manage/Props/Propslist.aspx?f=1"));
             Assert.Contains("修改道具成功", a.PostBack("/manage/Props/PropsEdit.aspx?ID=" + id, "txtName", name + "2", "txtRole", "r", "txtIntegral", "10", "txtCurrency", "6", "txtTotal", "100", "selType", "2", "Pvalue", "3", "txtPath", "", "Button1", "保存"));
             a.Get("/manage/Props/Propslist.aspx?Type=Recommended&value=1&id=" + id);
             Assert.Matches(name + "2</td>(.|\\n)*?<td>锁定</td>", a.Get("/manage/Props/Propslist.aspx?f=1"));
@@ -336,6 +346,9 @@ namespace VelmeRia.Tests.Web
             int id = Convert.ToInt32(Sql("select ID from NT_FinancialType where Name=@n", "@n", name));
             Assert.Contains("修改成功", a.Get("/manage/Financial/EditFinancialType.aspx?Type=Edit&ID=" + id + "&name=" + name + "2&FType=0"));
             Assert.Contains(name + "2", a.Get("/manage/Financial/FinancialList.aspx?Type=Child&ID=1"));
+            a.Get("/manage/Financial/FinancialType.aspx?Type=Add&name=" + name + "子&FType=0&ParentID=" + id);
+            Assert.Contains("必须删除子类", a.Get("/manage/Financial/FinancialList.aspx?Type=del&id=" + id));
+            a.Get("/manage/Financial/FinancialList.aspx?Type=del&id=" + Sql("select ID from NT_FinancialType where Name=@n", "@n", name + "子"));
             Assert.Contains("删除类型成功", a.Get("/manage/Financial/FinancialList.aspx?Type=del&id=" + id));
         }
 
