@@ -162,6 +162,8 @@ namespace VelmeRia.Tests.Web
             string now = member.Get("/Inc/Ajax/DisCussInfoEdit.aspx?Action=getReplyContent&DisID=" + did);
             Assert.Contains("新的内容", now);
             Assert.DoesNotContain("别人改的", now);
+            owner.Get("/Inc/Ajax/DelGroupMemAjax.aspx?Type=DelTopTopic&groupid=" + did + "&userid=" + Site.Id(owner));
+            Assert.DoesNotContain("讨论一", outsider.Get(list));
         }
 
         [Fact]
