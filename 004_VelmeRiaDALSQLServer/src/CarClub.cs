@@ -24,9 +24,9 @@ namespace VelmeRia.DALSQLServer
         /// <returns>新建车会的ID</returns>
         public int Add(CarClubInfo Info)
         {
-            // Group, group member, album, club and club member are written in one transaction, so
-            // a SqlException at any step rolls back every earlier insert and no half-built club is
-            // left behind.
+            // Group, group type (0, 未分类), group member, album, club and club member are written in
+            // one transaction, so a SqlException at any step rolls back every earlier insert and no
+            // half-built club is left behind.
             using (SqlConnection Conn = new SqlConnection(DBConfig.CnString))
             {
                 Conn.Open();
@@ -71,6 +71,7 @@ namespace VelmeRia.DALSQLServer
                     // any from a trigger on NT_UserGroup, so GroupID is the new group's key only
                     // while no such trigger inserts into another identity table.
                     int GroupID = Convert.ToInt32(DbHelper.ExecuteScalar(Trans, CommandType.Text, sql1, prams1));
+                    DbHelper.ExecuteNonQuery(Trans, CommandType.Text, "Insert Into [Nt_GroupType]([GroupID],[Type]) Values(@GroupID,0)", new SqlParameter[] { new SqlParameter("@GroupID", GroupID) });
 
                     #endregion
 

@@ -21,9 +21,9 @@ namespace VelmeRia.DALSQLServer
 		/// <returns>int</returns>
 		public int Add(UserGroupInfo Info)
 		{
-			// Creating a group is a three-step write: the group row, the creator's membership row
-			// and the log entry. All three share one transaction so that a failure leaves none of
-			// them behind.
+			// Creating a group is a four-step write: the group row, its type row (Info.Type, 0 is
+			// 未分类), the creator's membership row and the log entry. All four share one transaction
+			// so that a failure leaves none of them behind.
 			SqlConnection Conn=new SqlConnection(DBConfig.CnString);
 			
 			Conn.Open();
@@ -40,6 +40,7 @@ namespace VelmeRia.DALSQLServer
 				// The returned ID is embedded in the membership insert below, so this insert has
 				// to run first.
 				int GroupID=Convert.ToInt32(DbHelper.ExecuteScalar(Trans,CommandType.Text,strSql,Pas));
+				DbHelper.ExecuteNonQuery(Trans,CommandType.Text,"Insert Into [Nt_GroupType]([GroupID],[Type]) Values(@ID,@Type)",new SqlParameter[]{new SqlParameter("@ID",GroupID),new SqlParameter("@Type",Info.Type)});
 
 
                 // The creator joins the group as its manager. The statement reuses the same
