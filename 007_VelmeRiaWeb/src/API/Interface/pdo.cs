@@ -92,7 +92,7 @@ namespace VelmeRia.API.Interface
                 case "updateuser":
                     int id = bll.GetIdByEmail(email);
                     if (id > 0)
-                        bll.ChangePassword(id, Input.MD5(password, false));
+                        bll.ChangePassword(id, password);
                     Result(id > 0 && CanLogin(bll, email, password), "修改成功", "所查询的用户不存在！");
                     break;
                 default:
