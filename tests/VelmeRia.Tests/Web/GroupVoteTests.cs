@@ -255,6 +255,7 @@ namespace VelmeRia.Tests.Web
             Assert.StartsWith("1|", member.Get(vote + "tovote&option=" + sea + "&comm=" + Uri.EscapeDataString("去海边")));
             member.Get(vote + "tovote&option=" + hill + "&comm=" + Uri.EscapeDataString("改去山里"));
             outsider.Get(vote + "tovote&option=" + hill + "&comm=");
+            Assert.StartsWith("0|", owner.Get(vote + "tovote&option=&comm="));
             string result = owner.Get("/user/vote/vote.aspx?r=" + vid);
             Assert.Contains("<span class=\"vcnt\">2</span>", result);
             Assert.Contains("山里</div><div class=\"voteplan\"><div class=\"plan\" style=\"width: 50%;\"></div></div><div class=\"number\">50% 1人", result);

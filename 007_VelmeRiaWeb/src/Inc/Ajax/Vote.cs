@@ -223,7 +223,7 @@ namespace VelmeRia.Web.Inc.Ajax
             _Pub.VoteID = ID;
             _Pub.Content = Comm;
 
-            _to.Add(_Pub);
+            if (StyleFlag) _to.Add(_Pub);
 
             string stress = "";
 
