@@ -71,7 +71,7 @@ namespace VelmeRia.DALSQLServer
                     {
                         // 对方已向我发过请求：视为同意那个请求
                         SetReply(trans, reverse, EnumReply.Agree, null);
-                        MakeFriends(trans, proposer, friend);
+                        MakeFriends(trans, friend, proposer);
                         result = 2;
                     }
                     else

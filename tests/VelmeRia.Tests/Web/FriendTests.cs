@@ -200,6 +200,16 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
+        public void RequestAskedBackIsNoticedToTheFirstAsker()
+        {
+            Browser a = Site.NewMember("ma"), b = Site.NewMember("mb");
+            a.Post("/user/friend/friendAjax.aspx", "Option", "ApplyFrd", "FriendID", Id(a, b));
+            b.Post("/user/friend/friendAjax.aspx", "Option", "ApplyFrd", "FriendID", Id(b, a));
+            Assert.Contains(">" + b.Name + "</a>同意与您成为好友", a.Get("/user/Letter/Notice.aspx"));
+            Assert.DoesNotContain("同意与您成为好友", b.Get("/user/Letter/Notice.aspx"));
+        }
+
+        [Fact]
         public void GuestbookPostReplyDialogueAndDelete()
         {
             Browser a = Site.NewMember("ga"), b = Site.NewMember("gb");
