@@ -89,3 +89,13 @@ GO
 -- 空间模板: 代码缺省使用的 gudian (logs/space/template/gudian)
 INSERT INTO [NT_SpaceTemplate] ([TName], [TPath], [TPicture], [IPoint], [GPoint]) VALUES (N'古典', N'gudian', N'', 0, 0)
 GO
+-- 游戏: 顶级分类 ParentID 0, 子分类指向其顶级分类; flashurl 是游戏的 flash 文件 (外部内容, upload/game 只放空白占位文件)
+INSERT INTO [NT_GameClass] ([ParentID], [Name]) VALUES (0, N'益智')
+INSERT INTO [NT_GameClass] ([ParentID], [Name]) VALUES (0, N'动作')
+GO
+INSERT INTO [NT_GameClass] ([ParentID], [Name]) SELECT [ID], N'棋牌' FROM [NT_GameClass] WHERE [ParentID] = 0 AND [Name] = N'益智'
+GO
+INSERT INTO [NT_Game] ([ClassID], [flashname], [flashurl], [body]) SELECT [ID], N'连连看', N'/upload/game/lianliankan.swf', N'找出两张相同的图案连起来消除。' FROM [NT_GameClass] WHERE [Name] = N'益智'
+INSERT INTO [NT_Game] ([ClassID], [flashname], [flashurl], [body]) SELECT [ID], N'五子棋', N'/upload/game/wuziqi.swf', N'先连成五子的一方获胜。' FROM [NT_GameClass] WHERE [Name] = N'棋牌'
+INSERT INTO [NT_Game] ([ClassID], [flashname], [flashurl], [body]) SELECT [ID], N'赛车', N'/upload/game/saiche.swf', N'方向键驾驶，最先到终点者胜。' FROM [NT_GameClass] WHERE [Name] = N'动作'
+GO

@@ -67,6 +67,36 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
+        public void WantCountsOnceAfterNewLogin()
+        {
+            Browser a = Site.NewMember("wm");
+            string id = Movie("想看" + Stamp(), "youku", "http://v.example/1");
+            a.Get("/Inc/MovieAjax.aspx?Action=Think&movieid=" + id);
+            var again = new Browser { Email = a.Email };
+            again.Login(a.Password);
+            Assert.Contains("movie-wannasee", again.Get("/user/Movie/Movie.aspx?ID=" + id));
+            // 已想看: 再点一次是取消, 不再计一次
+            Assert.EndsWith("|False", again.Get("/Inc/MovieAjax.aspx?Action=Think&movieid=" + id));
+            Assert.Equal(0, Convert.ToInt32(Sql("select Wanna from NT_Movie where MovieID=@p0", id)));
+        }
+
+        [Fact]
+        public void FlashGamesListFilterSearchAndPlay()
+        {
+            string sort = Sql("select ID from NT_GameClass where ParentID=0 and Name=N'益智'").ToString();
+            string game = Sql("select ID from NT_Game where flashname=N'五子棋'").ToString();
+            var guest = new Browser();
+            Assert.Contains("showchild('" + sort + "')\">益智", guest.Get("/user/game/index.aspx"));
+            string puzzles = guest.Get("/user/game/index.aspx?q=" + sort);
+            Assert.Contains("play(" + game + ")\">五子棋", puzzles);
+            Assert.DoesNotContain(">赛车<", puzzles);
+            Assert.Contains(">赛车<", guest.Get("/user/game/index.aspx?s=" + Uri.EscapeDataString("赛")));
+            Assert.Contains("<embed src='/upload/game/wuziqi.swf'", Site.NewMember("gm").Get("/Inc/Ajax/player.aspx?ID=" + game));
+            guest.Get("/upload/game/wuziqi.swf");
+            Assert.Equal(System.Net.HttpStatusCode.OK, guest.Status);
+        }
+
+        [Fact]
         public void PlayMovieOnlineFromItsServer()
         {
             Browser a = Site.NewMember("pm");

@@ -71,7 +71,7 @@ namespace VelmeRia.Web.Inc.Ajax
                 case "DelTopTopic":
                     gdi = gd.Info(GroupID);
                     ugi = ug.Info(gdi.GroupID);
-                    if (gm.IsGroupAdmin(UserID, gdi.GroupID) || ugi.UserID == UserID)
+                    if (gm.IsGroupAdmin(MemberID, gdi.GroupID) || ugi.UserID == UserID)
                     {
                         gd.Del(GroupID, gdi.UserID);
                         completeMessage = "GroupDiscuss.aspx?GroupID=" + gdi.GroupID;
