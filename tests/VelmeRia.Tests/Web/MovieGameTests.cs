@@ -158,6 +158,17 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
+        public void DiscountSaleKeepsOwnerAtEightyPercent()
+        {
+            Browser a = Site.NewMember("ds"), b = Site.NewMember("ds");
+            JoinAndBuy(a, b, "");
+            Assert.StartsWith("您已经把 " + b.Name + " 打折出售了", a.Post("/Inc/Ajax/BuyFriend/op.aspx?action=Discount", "r", Id(b).ToString(), "way", "0"));
+            // 打8折: 身价 1200 -> 960, 仍是 a 的奴隶 (直接处理才放手)
+            Assert.Equal(960, Prop(b, "Worth"));
+            Assert.Equal(Id(a), Prop(b, "Whos"));
+        }
+
+        [Fact]
         public void CashToPointsAndBackLeavesAssets()
         {
             Browser a = Site.NewMember("cp"), b = Site.NewMember("cp");
