@@ -223,12 +223,11 @@ namespace VelmeRia.Web.Inc.Ajax
             _Pub.VoteID = ID;
             _Pub.Content = Comm;
 
-            if (StyleFlag) _to.Add(_Pub);
-
             string stress = "";
 
             if (StyleFlag)
             {
+                _to.Add(_Pub);
                 // The reply starts with "1|" or "0|" so the client can split off a success flag
                 // before inserting the HTML.
                 stress = "1|<p><a href=\"vote.aspx?r=" + ID + "\">" + Input.HtmlEncode(_info.Title) + "</a></p><p>投票成功 。<a href=\"vote.aspx?r=" + ID + "\">点击查看结果</a></p>";
