@@ -129,9 +129,9 @@ namespace VelmeRia.BLL.User.PicService
             service.SaveFile(bytes, fileName, true);
             service.MakeRectImage(bytes, fileName, x, y, w, h);
 
-            // The Bitmap is built from the stream that was already read, and its size goes into
+            // The Bitmap is built from the bytes that were read, and its size goes into
             // the database.
-            Bitmap bmp = new Bitmap(stream);
+            Bitmap bmp = new Bitmap(new MemoryStream(bytes));
             this.UpdateSQL(fileName, bmp, bytes.Length);
 
             return errmsg;
