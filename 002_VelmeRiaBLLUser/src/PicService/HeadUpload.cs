@@ -153,9 +153,8 @@ namespace VelmeRia.BLL.User.PicService
                 // the same x, y, w and h as the local path.
                 svc.MakeRectImage(FileByteArray, realfilename, x, y, w, h);
 
-                // The bitmap is read from the stream after the earlier Read has already advanced
-                // its position.
-                Bitmap bmp = new Bitmap(hfc[i].InputStream);
+                // The bitmap is read from the bytes already taken from the stream.
+                Bitmap bmp = new Bitmap(new MemoryStream(FileByteArray));
                 UpdateSQL(realfilename, bmp, i);
             }
             if (j != 0)
