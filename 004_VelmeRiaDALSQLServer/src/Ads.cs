@@ -134,6 +134,7 @@ namespace VelmeRia.DALSQLServer
                 str.Append(dr.GetString(0));
                 str.Append(",");
             }
+            dr.Close();
             string returnStr = str.ToString();
             if (!string.IsNullOrEmpty(returnStr))
                 returnStr = returnStr.Substring(0, returnStr.Length - 1);
