@@ -94,7 +94,7 @@ namespace VelmeRia.DALSQLServer
             SqlParameter parms = new SqlParameter("@ID", SqlDbType.Int, 4);
             parms.Value = ID;
             string strsql = "select ID,CName,CDesc,CSleep,Cfood,CTr,CTrs,LogIDS,AlbumID,MapParam,HID,CID from NT_CarATCCal where ID=@ID";
-            IDataReader dr = DbHelper.ExecuteReader(CommandType.Text, strsql, parms);
+            using (IDataReader dr = DbHelper.ExecuteReader(CommandType.Text, strsql, parms))
             if (dr.Read())
             {
                 info.ID = dr.GetInt32(0);
@@ -124,7 +124,7 @@ namespace VelmeRia.DALSQLServer
             SqlParameter parms = new SqlParameter("@CName", SqlDbType.NVarChar,200);
             parms.Value = CName;
             string strsql = "select ID,CName,CDesc,CSleep,Cfood,CTr,CTrs,LogIDS,AlbumID,MapParam,HID,CID from NT_CarATCCal where CName=@CName";
-            IDataReader reader = DbHelper.ExecuteReader(CommandType.Text, strsql, parms);
+            using (IDataReader reader = DbHelper.ExecuteReader(CommandType.Text, strsql, parms))
             if (reader.Read())
             {
                 Info.ID = reader.GetInt32(0);
@@ -192,7 +192,7 @@ namespace VelmeRia.DALSQLServer
             SqlParameter parms = new SqlParameter("@HID", SqlDbType.Int, 4);
             parms.Value = Hid;
             string strsql = "select ID,CName,CDesc,CSleep,Cfood,CTr,CTrs,LogIDS,AlbumID,MapParam,HID,CID from NT_CarATCCal where HID=@HID";
-            IDataReader reader = DbHelper.ExecuteReader(CommandType.Text, strsql, parms);
+            using (IDataReader reader = DbHelper.ExecuteReader(CommandType.Text, strsql, parms))
             while (reader.Read())
             {
                 CarATCCalInfo Info = new CarATCCalInfo();
@@ -227,7 +227,7 @@ namespace VelmeRia.DALSQLServer
                 num_copy = " top " + num + " ";
             }
             string strSql = "select " + num_copy + " logIDS from NT_CarATCCal order by id desc";
-            IDataReader reader = DbHelper.ExecuteReader(CommandType.Text, strSql, null);
+            using (IDataReader reader = DbHelper.ExecuteReader(CommandType.Text, strSql, null))
             while (reader.Read())
             {
                 if (!reader.IsDBNull(0))
