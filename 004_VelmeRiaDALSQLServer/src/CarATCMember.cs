@@ -28,6 +28,8 @@ namespace VelmeRia.DALSQLServer
             string sql = "select ID,HID,UserID,Islock,HDesc,PNum,TEL,Mobile,LinkMEN,CarType,CarPro from NT_CarATCMember where ID=@ID";
 			
 			IDataReader dr =DALProfile.DbHelper.ExecuteReader(CommandType.Text,sql,para_1);
+			try
+			{
 			if(dr.Read())
 			{			
 				// Columns are read by position, so these indexes must keep matching the select
@@ -54,7 +56,11 @@ namespace VelmeRia.DALSQLServer
 				// for null.
 				model=null;
 			}
-			dr.Close();
+			}
+			finally
+			{
+				dr.Close();
+			}
 			return model;
 		}
 		/// <summary>
@@ -69,6 +75,8 @@ namespace VelmeRia.DALSQLServer
             string sql = "select ID,HID,UserID,Islock,HDesc,PNum,TEL,Mobile,LinkMEN,CarType,CarPro from NT_CarATCMember where HID=@HID";
 			
 			IDataReader dr =DALProfile.DbHelper.ExecuteReader(CommandType.Text,sql,para_1);
+			try
+			{
 			while(dr.Read())
 			{			
 				VelmeRia.Model.CarATCMemberInfo model=new VelmeRia.Model.CarATCMemberInfo();
@@ -85,7 +93,11 @@ namespace VelmeRia.DALSQLServer
 				model.CarPro = dr.GetString(10);
 				cm.Add(model);
 			}
-			dr.Close();
+			}
+			finally
+			{
+				dr.Close();
+			}
 			return cm;
 		}
 		/// <summary>
