@@ -40,11 +40,11 @@ namespace VelmeRia.DALSQLServer
             string CommText = string.Empty;//sql语句
             if (bl)
             {
-                CommText = "select Name from NT_Family where Name=@Name";
+                CommText = "select Name from NT_Family where Name=@Name and UserID=@UserID";
             }
             else
             {
-                CommText = "select Name from NT_Family where Name=@Name and ID<>@ID";
+                CommText = "select Name from NT_Family where Name=@Name and ID<>@ID and UserID=@UserID";
             }
             object obj = DbHelper.ExecuteScalar(CommandType.Text, CommText, Parameters);
             if (!Convert.IsDBNull(obj) && obj != null)
