@@ -53,24 +53,25 @@ namespace VelmeRia.DALSQLServer
             SqlParameter cmdUserID = new SqlParameter("@UserID", SqlDbType.Int, 4);
             cmdUserID.Value = UserID;
             string sql = "select ID,X,Y,Name,Content,ArrivedTime,AddTime,Zoom,UserID from NT_FootPrint where UserID=@UserID";
-            // The reader is never closed in this method, so its release depends on how DbHelper
-            // opens it.
-            IDataReader dr = DbHelper.ExecuteReader(CommandType.Text, sql, cmdUserID);
-            while (dr.Read())
+            // The reader is disposed when this block ends, even if reading throws.
+            using (IDataReader dr = DbHelper.ExecuteReader(CommandType.Text, sql, cmdUserID))
             {
-                PrintFootInfo info = new PrintFootInfo();
-                // ID, ArrivedTime and AddTime are read without a null check, so a NULL in those
-                // columns throws; the other columns fall back to "" or 0.
-                info.ID = dr.GetInt32(0);
-                info.X = dr.IsDBNull(1) ? "" : dr.GetString(1);
-                info.Y = dr.IsDBNull(2) ? "" : dr.GetString(2);
-                info.Name = dr.IsDBNull(3) ? "" : dr.GetString(3);
-                info.Content = dr.IsDBNull(4) ? "" : dr.GetString(4);
-                info.ArrivedTime = dr.GetDateTime(5);
-                info.AddTime = dr.GetDateTime(6);
-                info.Zoom = dr.IsDBNull(7) ? 0 : dr.GetInt32(7);
-                info.UserID = dr.IsDBNull(8) ? 0 : dr.GetInt32(8);
-                list.Add(info);
+                while (dr.Read())
+                {
+                    PrintFootInfo info = new PrintFootInfo();
+                    // ID, ArrivedTime and AddTime are read without a null check, so a NULL in those
+                    // columns throws; the other columns fall back to "" or 0.
+                    info.ID = dr.GetInt32(0);
+                    info.X = dr.IsDBNull(1) ? "" : dr.GetString(1);
+                    info.Y = dr.IsDBNull(2) ? "" : dr.GetString(2);
+                    info.Name = dr.IsDBNull(3) ? "" : dr.GetString(3);
+                    info.Content = dr.IsDBNull(4) ? "" : dr.GetString(4);
+                    info.ArrivedTime = dr.GetDateTime(5);
+                    info.AddTime = dr.GetDateTime(6);
+                    info.Zoom = dr.IsDBNull(7) ? 0 : dr.GetInt32(7);
+                    info.UserID = dr.IsDBNull(8) ? 0 : dr.GetInt32(8);
+                    list.Add(info);
+                }
             }
             // An unknown user gives an empty list, not null.
             return list;
@@ -87,18 +88,20 @@ namespace VelmeRia.DALSQLServer
             // PrintFootInfo with ID 0 rather than null.
             PrintFootInfo info = new PrintFootInfo();
             string sql = "select ID,X,Y,Name,Content,ArrivedTime,AddTime,Zoom,UserID from NT_FootPrint where ID=@ID";
-            IDataReader dr = DbHelper.ExecuteReader(CommandType.Text, sql, cmdID);
-            if (dr.Read())
+            using (IDataReader dr = DbHelper.ExecuteReader(CommandType.Text, sql, cmdID))
             {
-                info.ID = dr.GetInt32(0);
-                info.X = dr.IsDBNull(1) ? "" : dr.GetString(1);
-                info.Y = dr.IsDBNull(2) ? "" : dr.GetString(2);
-                info.Name = dr.IsDBNull(3) ? "" : dr.GetString(3);
-                info.Content = dr.IsDBNull(4) ? "" : dr.GetString(4);
-                info.ArrivedTime = dr.GetDateTime(5);
-                info.AddTime = dr.GetDateTime(6);
-                info.Zoom = dr.IsDBNull(7) ? 0 : dr.GetInt32(7);
-                info.UserID = dr.IsDBNull(8) ? 0 : dr.GetInt32(8);
+                if (dr.Read())
+                {
+                    info.ID = dr.GetInt32(0);
+                    info.X = dr.IsDBNull(1) ? "" : dr.GetString(1);
+                    info.Y = dr.IsDBNull(2) ? "" : dr.GetString(2);
+                    info.Name = dr.IsDBNull(3) ? "" : dr.GetString(3);
+                    info.Content = dr.IsDBNull(4) ? "" : dr.GetString(4);
+                    info.ArrivedTime = dr.GetDateTime(5);
+                    info.AddTime = dr.GetDateTime(6);
+                    info.Zoom = dr.IsDBNull(7) ? 0 : dr.GetInt32(7);
+                    info.UserID = dr.IsDBNull(8) ? 0 : dr.GetInt32(8);
+                }
             }
             return info;
         }
