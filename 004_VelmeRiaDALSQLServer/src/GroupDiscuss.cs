@@ -291,9 +291,9 @@ namespace VelmeRia.DALSQLServer
         /// </summary>
         public int Lock(int ID)
         {
-            // Matches by BelongTopic, so a reply row (whose BelongTopic is the topic ID) changes
-            // State; the topic row itself changes only if its BelongTopic equals its own ID.
-            string strSql = "Update [NT_GroupDiscuss] Set [State]=" + (int)EnumIsLock.Yes + " Where [BelongTopic]=" + ID;
+            // Matches the topic row by ID and its reply rows by BelongTopic; rows marked deleted
+            // (State 3) keep their state.
+            string strSql = "Update [NT_GroupDiscuss] Set [State]=" + (int)EnumIsLock.Yes + " Where ([BelongTopic]=" + ID + " Or [ID]=" + ID + ") And [State]<>3";
             return DbHelper.ExecuteNonQuery(CommandType.Text, strSql);
         }
 
@@ -305,7 +305,7 @@ namespace VelmeRia.DALSQLServer
         /// </summary>
         public int UnLock(int ID)
         {
-            string strSql = "Update [NT_GroupDiscuss] Set [State]=" + (int)EnumIsLock.No + " Where [BelongTopic]=" + ID;
+            string strSql = "Update [NT_GroupDiscuss] Set [State]=" + (int)EnumIsLock.No + " Where ([BelongTopic]=" + ID + " Or [ID]=" + ID + ") And [State]<>3";
             return DbHelper.ExecuteNonQuery(CommandType.Text, strSql);
         }
 
