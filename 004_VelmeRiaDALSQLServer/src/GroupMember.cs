@@ -305,7 +305,7 @@ namespace VelmeRia.DALSQLServer
         public GroupMemberInfo Info(int ID)
         {
             GroupMemberInfo Info = new GroupMemberInfo();
-            string Sql = "Select [ID],[GroupID],[UserID],[JoinTime],[Grade] From [NT_UserGroup] Where [ID]=" + ID;
+            string Sql = "Select [ID],[GroupID],[UserID],[JoinTime],[Grade] From [NT_GroupMember] Where [ID]=" + ID;
             // If no row matches, the returned object keeps its default field values.
             IDataReader IR = DbHelper.ExecuteReader(CommandType.Text, Sql);
             if (IR.Read())
