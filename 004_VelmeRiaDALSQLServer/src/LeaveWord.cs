@@ -17,10 +17,10 @@ namespace VelmeRia.DALSQLServer
         int ILeaveWord.Edit(int id, int senderId, int receiverId, string content)
         {
             var cmdText = "insert into NT_LeaveWord (Sender,Receiver,Content,PostTime,PostIP,IsLock)";
-            cmdText += " values (" + senderId + "," + receiverId + ",@Content,'" + DateTime.Now + "',@PostIP,0)";
+            cmdText += " values (" + senderId + "," + receiverId + ",@Content,@PostTime,@PostIP,0)";
             if (id > 0)
             {
-                cmdText = "update NT_LeaveWord set Sender=" + senderId + ",Receiver=" + receiverId + ",Content=@Content,PostTime='" + DateTime.Now + "',PostIP=@PostIP where ID=" + id;
+                cmdText = "update NT_LeaveWord set Sender=" + senderId + ",Receiver=" + receiverId + ",Content=@Content,PostTime=@PostTime,PostIP=@PostIP where ID=" + id;
             }
             var parameter = new SqlParameter("@Content", SqlDbType.NVarChar, 200)
             {
@@ -30,7 +30,11 @@ namespace VelmeRia.DALSQLServer
             {
                 Value = Public.GetClientIP()
             };
-            return DbHelper.ExecuteNonQuery(CommandType.Text, cmdText, new SqlParameter[] { parameter, ipParameter });
+            var timeParameter = new SqlParameter("@PostTime", SqlDbType.DateTime)
+            {
+                Value = DateTime.Now
+            };
+            return DbHelper.ExecuteNonQuery(CommandType.Text, cmdText, new SqlParameter[] { parameter, ipParameter, timeParameter });
         }
 
         /// <summary>
