@@ -70,6 +70,7 @@ namespace VelmeRia.DALSQLServer
                 #endregion
 
                 if (!userExist || UserMd5Pwd == string.Empty || UserMd5Pwd != md5Password) return EnumLoginState.Error;
+                if (userState == EnumUserState.Disabled) return EnumLoginState.Disabled;
                 if (userState == EnumUserState.Lock) return EnumLoginState.Lock;
 
                 sql = "update NT_Admin set LastLoginTime=@LastLoginTime,LastLoginIP=@LastLoginIP,LoginTimes=LoginTimes+1 where AdminID=" + adminId;
