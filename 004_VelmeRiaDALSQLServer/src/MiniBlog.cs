@@ -274,9 +274,18 @@ namespace VelmeRia.DALSQLServer
             SqlConnection cn=new SqlConnection(DBConfig.CnString);
             cn.Open();
             string strsql = "select MiniBlogID from NT_MiniBlogComment where ID="+bid;
-            int midID = (int)(DbHelper.ExecuteScalar(cn, CommandType.Text, strsql));
-            strsql = "select Commentator from NT_MiniBlogComment where ID="+bid;
-            int CommentUserID = (int)(DbHelper.ExecuteScalar(cn, CommandType.Text, strsql));
+            int midID, CommentUserID;
+            try
+            {
+                midID = (int)(DbHelper.ExecuteScalar(cn, CommandType.Text, strsql));
+                strsql = "select Commentator from NT_MiniBlogComment where ID="+bid;
+                CommentUserID = (int)(DbHelper.ExecuteScalar(cn, CommandType.Text, strsql));
+            }
+            catch
+            {
+                cn.Close();
+                throw;
+            }
             SqlTransaction sqlTran = cn.BeginTransaction();
            {
             try
