@@ -41,7 +41,7 @@ namespace VelmeRia.DALSQLServer
                 }
                 else
                 {
-                    String cmdText = "insert into NT_NotePad (UserID,Content,LastPostTime,LastPostIP,IsLock) values (@UserID,@Content,'" + System.DateTime.Now.ToString() + "',@LastPostIP,0)";
+                    String cmdText = "insert into NT_NotePad (UserID,Content,LastPostTime,LastPostIP,IsLock) values (@UserID,@Content,'" + System.DateTime.Now.ToString("s") + "',@LastPostIP,0)";
                     return DbHelper.ExecuteNonQuery(conn, CommandType.Text, cmdText, parameters);
                 }
             }
