@@ -167,7 +167,7 @@ namespace VelmeRia.DALSQLServer
         /// <returns></returns>
         public int CommCount(int PhotoID)
         {
-            string strSql = "Select Count([PhotoID]) From [NT_Photo] Where [PhotoID]=" + PhotoID;
+            string strSql = "Select [Comments] From [NT_Photo] Where [PhotoID]=" + PhotoID;
             return Convert.ToInt32(DbHelper.ExecuteScalar(CommandType.Text, strSql, null));
         }
 
@@ -280,10 +280,12 @@ namespace VelmeRia.DALSQLServer
                     
                 }
                 tran.Commit();
-                // The points update runs after Commit and regardless of res, so it is called even
-                // when nothing was deleted.
-                User user = new User();
-                user.updateinte(UploadUser, 2, 0, 1, "删除照片");
+                // The points update runs after Commit, and only when a photo row was deleted.
+                if (res > 0)
+                {
+                    User user = new User();
+                    user.updateinte(UploadUser, 2, 0, 1, "删除照片");
+                }
                 // Returns the number of photo rows deleted, 0 or 1, unlike Del(int), which returns
                 // a log ID.
                 return res;
