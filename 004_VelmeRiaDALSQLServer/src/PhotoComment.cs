@@ -138,7 +138,12 @@ namespace VelmeRia.DALSQLServer
                 // other users survive, and a caller who is not the author deletes nothing.
                 cmdText = "Delete From [NT_PhotoComment] Where ([ID]=" + ID + " or CommentID=" + ID + ") And [UserID]=" + UserID;
                 int a = DbHelper.ExecuteNonQuery(tran, CommandType.Text, cmdText, null);
-                // Lowers the count by one even when several rows or none were deleted.
+                if (a == 0)
+                {
+                    tran.Rollback();
+                    return 0;
+                }
+                // Lowers the count by one even when several rows were deleted.
                 cmdText = "Update [NT_Photo] Set [Comments]=[Comments]-1 Where [PhotoID]=" + PhotoID;
                 DbHelper.ExecuteNonQuery(tran, CommandType.Text, cmdText, null);
                 tran.Commit();
