@@ -196,6 +196,7 @@ namespace VelmeRia.DALSQLServer
                         i = int.Parse(reader["inteyb"].ToString());
                     }
                 }
+                reader.Dispose();
                 if (i >= (integral * num))
                 {
                     int a = i - (integral * num);
@@ -206,9 +207,11 @@ namespace VelmeRia.DALSQLServer
                         if (int.Parse(reader1["Total"].ToString()) < num)
                         {
                             flag = 3;
+                            reader1.Dispose();
                             return flag;
                         }
                     }
+                    reader1.Dispose();
                     strSql1 = "select count(ID) from NT_UserProps where UserID=@userID and PropsID=@PropsID";
                     if (Convert.ToInt32(DbHelper.ExecuteScalar(CommandType.Text, strSql1, param)) > 0)
                     {
@@ -286,16 +289,18 @@ namespace VelmeRia.DALSQLServer
                 while (!reader.Read())
                 {
                     flag = 2;
+                    reader.Dispose();
                     return flag;
                 }
+                reader.Dispose();
                 strSql = "update NT_UserProps set Total=Total-1 where UserID=@UserID and PropsID=@PropsID";
                 flag = DbHelper.ExecuteNonQuery(trans, CommandType.Text, strSql, param);
                 if (flag == 1)
                 {
                     strSql = "delete from NT_UserProps where UserID=@userID and PropsID=@PropsID and Total=0";
-                    flag = DbHelper.ExecuteNonQuery(trans, CommandType.Text, strSql, param);
+                    DbHelper.ExecuteNonQuery(trans, CommandType.Text, strSql, param);
                 }
-                if (type == 0)
+                if (type == 0 && flag == 1)
                 {
                     Random rd = new Random();
                     strSql = "update NT_User set integral=integral+" + rd.Next(500, 1000) + " where UserID=" + account;
@@ -350,9 +355,11 @@ namespace VelmeRia.DALSQLServer
                 while (!reader.Read())
                 {
                     flag = 2;
+                    reader.Dispose();
                     return flag;
                 }
                 int account = int.Parse(reader["UserID"].ToString());
+                reader.Dispose();
                 strSql = "select count(ID) from NT_UserProps where UserID=" + account + " and PropsID=@PropsID";
                 if (Convert.ToInt32(DbHelper.ExecuteScalar(CommandType.Text, strSql, param)) > 0)
                 {
@@ -364,7 +371,7 @@ namespace VelmeRia.DALSQLServer
                 }
                 if (DbHelper.ExecuteNonQuery(trans, CommandType.Text, strSql, param) == 1)
                 {
-                    strSql = "update NT_UserProps set Total=Total-@num where UserID=@userID and PropsID=@PropsID";
+                    strSql = "update NT_UserProps set Total=Total-@num where UserID=@userID and PropsID=@PropsID and Total>=@num";
                     if (DbHelper.ExecuteNonQuery(trans, CommandType.Text, strSql, param) == 1)
                     {
                         strSql = "delete from NT_UserProps where UserID=@userID and PropsID=@PropsID and Total=0";
@@ -373,6 +380,11 @@ namespace VelmeRia.DALSQLServer
 
                         flag = 1;
                     }
+                }
+                if (flag != 1)
+                {
+                    trans.Rollback();
+                    return flag;
                 }
                 trans.Commit();
                 return flag;
