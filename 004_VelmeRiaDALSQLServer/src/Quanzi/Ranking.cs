@@ -513,10 +513,9 @@ namespace VelmeRia.DALSQLServer.Quanzi
                 top = " top " + num + "";
             }
             SqlParameter parameter = new SqlParameter("@GroupID", GroupID);
-            // DISTINCT is applied before TOP, so TOP counts distinct users. There is no ORDER BY,
-            // so the order of the rows returned, and which users survive the TOP cut, is not set
-            // by this query.
-            string Sql = "Select distinct " + top + " UserID from Nt_GroupVisit where GroupID=@GroupID";
+            // Visits are grouped per user, so TOP counts distinct users, ordered by each user's
+            // latest visit, most recent first.
+            string Sql = "Select " + top + " UserID from Nt_GroupVisit where GroupID=@GroupID group by UserID order by Max(VisitTime) desc";
             IDataReader dr = DbHelper.ExecuteReader(CommandType.Text, Sql, parameter);
             while (dr.Read())
             {
