@@ -262,7 +262,7 @@ namespace VelmeRia.DALSQLServer
             int i = Convert.ToInt32(DbHelper.ExecuteScalar(CommandType.Text, strSql, p));
             if (i > 0)
             {
-                strSql = "select top 1 FilePath from [NT_Photo] where AlbumID=@ID order by PhotoID desc";
+                strSql = "select top 1 FilePath from [NT_Photo] where AlbumID=@ID and isLock=0 order by PhotoID desc";
                 indexPic = Convert.ToString(DbHelper.ExecuteScalar(CommandType.Text, strSql, p));
             }
             return indexPic;
@@ -309,7 +309,7 @@ namespace VelmeRia.DALSQLServer
                     trans.Commit();
                 }
             }
-            catch (SqlException) { trans.Rollback(); }
+            catch (SqlException) { trans.Rollback(); throw; }
             finally
             {
                 if (conn.State == ConnectionState.Open) conn.Close();
