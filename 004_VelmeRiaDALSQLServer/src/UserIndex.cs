@@ -82,7 +82,7 @@ namespace VelmeRia.DALSQLServer
                                     infos = GetIdName(cn, corId, 2);
                                     break;
                                 case EnumUserAction.DeleteFriend:
-                                    infos = GetIdName(cn, corId, 3);
+                                    infos = GetIdName(cn, corId, 2);
                                     break;
                                 #endregion
                                 #region 相册类
@@ -447,10 +447,10 @@ namespace VelmeRia.DALSQLServer
         public IDataReader FriendBirthday(int UserID)
         {
             // One row per user who lists UserID as a friend. gBirthday is null unless that user's
-            // birthday, moved into the current year, falls between now and seven days ahead. The
+            // birthday, moved into the current year, falls between the start of today and seven days ahead. The
             // month and day come from the first six characters of the birthday's default varchar
             // form, so this depends on the server's date format.
-            string strSql = "select NT_Friend.UserID,(select NT_User.UserName from NT_User where NT_Friend.UserID=NT_User.UserID) as UserName,(select NT_UserInfo.Birthday from NT_UserInfo where NT_UserInfo.UserID=NT_Friend.UserID and (convert(Datetime,SUBSTRING(convert(varchar,Birthday),1,6)+ convert(varchar,year(getdate()))) BETWEEN getdate() AND (getdate()+7))) as gBirthday from NT_Friend " + " where NT_Friend.FriendID=" + UserID + "";
+            string strSql = "select NT_Friend.UserID,(select NT_User.UserName from NT_User where NT_Friend.UserID=NT_User.UserID) as UserName,(select NT_UserInfo.Birthday from NT_UserInfo where NT_UserInfo.UserID=NT_Friend.UserID and (convert(Datetime,SUBSTRING(convert(varchar,Birthday),1,6)+ convert(varchar,year(getdate()))) BETWEEN dateadd(dd,datediff(dd,0,getdate()),0) AND (getdate()+7))) as gBirthday from NT_Friend " + " where NT_Friend.FriendID=" + UserID + "";
             return DbHelper.ExecuteReader(CommandType.Text, strSql);
 
         }
