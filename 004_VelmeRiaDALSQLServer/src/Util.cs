@@ -22,8 +22,8 @@ namespace VelmeRia.DALSQLServer
             {
                 case TypeCode.DateTime: r = "'" + Convert.ToDateTime(info.ParamValue).ToString("yyyy-MM-dd'T'HH:mm:ss.fff", CultureInfo.InvariantCulture) + "'"; break;
                 case TypeCode.String: r = "'" + Input.Filter((string)info.ParamValue) + "'"; break;
-                case TypeCode.Char: r = "'" + Input.Filter((string)info.ParamValue) + "'"; break;
-                case TypeCode.Boolean:
+                case TypeCode.Char: r = "'" + Input.Filter(Convert.ToString(info.ParamValue, CultureInfo.InvariantCulture)) + "'"; break;
+                case TypeCode.Boolean: r = Convert.ToBoolean(info.ParamValue, CultureInfo.InvariantCulture) ? "1" : "0"; break;
                 case TypeCode.SByte:
                 case TypeCode.Byte:
                 case TypeCode.Int16:
