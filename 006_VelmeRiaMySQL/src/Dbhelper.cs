@@ -66,8 +66,8 @@ namespace VelmeRia.MySQL
         /// <param name="commandParameters">待解释参数自动填充到SQL语句相应位置</param>
         public DataSet ExecuteDataset(string commandText, params MySqlParameter[] commandParameters)
         {
-            // This runs on the shared static connection, not on a connection string passed in.
-            return MySqlHelper.ExecuteDataset(connection, commandText, commandParameters);
+            // This runs on its own connection built from connStr, not on a connection string passed in.
+            return MySqlHelper.ExecuteDataset(connStr, commandText, commandParameters);
         }
         /// <summary>
         /// 执行查询并返回reader
