@@ -7,10 +7,13 @@ namespace VelmeRia.MySQL
     class Fetch
     {
         /// <summary>
-        /// Set only once, when the class is first used, so it holds the session of the request
+        /// Read on each access, so it holds the session of the request
         /// current at that moment.
         /// </summary>
-        public static HttpSessionState Session = HttpContext.Current.Session;
+        public static HttpSessionState Session
+        {
+            get { return HttpContext.Current.Session; }
+        }
         public static string TablePrefix = "NT_";
        
         public static string MapPath(string url)
