@@ -170,7 +170,7 @@ namespace VelmeRia.Web.Inc.Ajax.BuyFriend
                 }
             }
             str = str.Replace("[操作者]", "你");
-            str = str.Replace("[被操作者]", "<span class=\"reshow\">" + UserName + "</span>");
+            str = str.Replace("[被操作者]", "<span class=\"reshow\">" + HttpUtility.HtmlEncode(UserName) + "</span>");
             if (Point > 0)
             {
                 if (aType == 0)
@@ -189,7 +189,7 @@ namespace VelmeRia.Web.Inc.Ajax.BuyFriend
 
             if (!string.IsNullOrEmpty(Content))
             {
-                str = str.Replace("[附属内容]", "同时你还对" + UserName + "说：<span class=\"reshow\">" + HttpUtility.HtmlEncode(Content) + "</span>");
+                str = str.Replace("[附属内容]", "同时你还对" + HttpUtility.HtmlEncode(UserName) + "说：<span class=\"reshow\">" + HttpUtility.HtmlEncode(Content) + "</span>");
             }
             else
             {
