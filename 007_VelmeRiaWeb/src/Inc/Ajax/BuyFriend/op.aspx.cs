@@ -154,10 +154,10 @@ namespace VelmeRia.Web.Inc.Ajax.BuyFriend
             SellPropertyInfo slpi = sellfriend.GetUserProperty(r);
             if (slpi.Worth <= SellFriendConfig.MinWorth)
             {
-                Response.Write(getUsername(r) + "身价已经小于<span class=\"green\">" + SellFriendConfig.MinWorth + "再也不能打折了！");
+                Response.Write(HttpUtility.HtmlEncode(getUsername(r)) + "身价已经小于<span class=\"green\">" + SellFriendConfig.MinWorth + "再也不能打折了！");
                 return;
             }
-            string discount = "将"+getUsername(r)+"打"+SellFriendConfig.Discount*10+"折处理";
+            string discount = "将"+HttpUtility.HtmlEncode(getUsername(r))+"打"+SellFriendConfig.Discount*10+"折处理";
             string direct = "直接处理，打"+(SellFriendConfig.Direct*10).ToString()+"折，立即拿钱";
             int oldWorth = slpi.Worth;
             int discountWorth = (int)(slpi.Worth * SellFriendConfig.Discount);
@@ -218,7 +218,7 @@ namespace VelmeRia.Web.Inc.Ajax.BuyFriend
                 result = sellfriend.DiscountSellFriend(UserID,r);
                 if (result > 0)
                 {
-                    Response.Write("您已经把 "+getUsername(r)+" 打折出售了。");
+                    Response.Write("您已经把 "+HttpUtility.HtmlEncode(getUsername(r))+" 打折出售了。");
                 }
                 else
                 {
@@ -230,7 +230,7 @@ namespace VelmeRia.Web.Inc.Ajax.BuyFriend
                 result = sellfriend.DirectSellFriend(UserID,r);
                 if (result > 0)
                 {
-                    Response.Write("您已经把 " + getUsername(r) + " 半价处理了。");
+                    Response.Write("您已经把 " + HttpUtility.HtmlEncode(getUsername(r)) + " 半价处理了。");
                 }
                 else
                 {
@@ -255,7 +255,7 @@ namespace VelmeRia.Web.Inc.Ajax.BuyFriend
             result = sellfriend.ToFree(UserID, r);
             if (result > 0)
             {
-                Response.Write("您已经把 " + getUsername(r) + " 释放为自由身了。");
+                Response.Write("您已经把 " + HttpUtility.HtmlEncode(getUsername(r)) + " 释放为自由身了。");
             }
             else
             {
@@ -289,8 +289,8 @@ namespace VelmeRia.Web.Inc.Ajax.BuyFriend
             sb.Append(" <div class=\"r_info\">");
             sb.Append("     <p>");
             sb.Append("         <span class=\"red boldfont\">");
-            sb.Append("             " + getUsername(slpi.UserID) + "");
-            sb.Append("             </span>(" + ParseSlave(slpi.Whos) + ")</p>");
+            sb.Append("             " + HttpUtility.HtmlEncode(getUsername(slpi.UserID)) + "");
+            sb.Append("             </span>(" + HttpUtility.HtmlEncode(ParseSlave(slpi.Whos)) + ")</p>");
             sb.Append("     <p>");
             sb.Append("     身价： <span class=\"green\">");
             sb.Append("            " + Public.ParseMoney(slpi.Worth) + "");
@@ -309,7 +309,7 @@ namespace VelmeRia.Web.Inc.Ajax.BuyFriend
             sb.Append("     <p>");
             if (UserID == slpi.Whos)
             {
-                sb.Append("<a href=\"javascript:void(0)\" class=\"buybtn\" rel=\"op\" rev=\"ToFree\" param=\""+slpi.UserID+","+getUsername(slpi.UserID)+"\">释放</a>&nbsp;&nbsp;");
+                sb.Append("<a href=\"javascript:void(0)\" class=\"buybtn\" rel=\"op\" rev=\"ToFree\" param=\""+slpi.UserID+","+HttpUtility.HtmlEncode(getUsername(slpi.UserID))+"\">释放</a>&nbsp;&nbsp;");
                 sb.Append("<a href=\"javascript:void(0)\" class=\"buybtn\" rel=\"op\" rev=\"Discount\" param=\"" + slpi.UserID + "\">打折处理</a>");
                 sb.Append("<div style=\"margin-top:3px\"><a href=\"javascript:void(0)\" class=\"buybtn\" rel=\"op\" param=\"" + slpi.UserID + "\"  rev=\"GetRandomFriend\">换一个</a></div>");
             }
@@ -360,7 +360,7 @@ namespace VelmeRia.Web.Inc.Ajax.BuyFriend
             sb.Append("<hr />");
             sb.Append("税后价:<span class=\"green\">" + Public.ParseMoney(newworth) + "</span>");
             sb.Append("<BR style=\"width:60%;height:1px;color:#dddddd;\" />");
-            sb.Append("你目前的现金为 <span class=\"green\">" + Public.ParseMoney(selfinfo.Cash) + "</span>，确定要买下" + getUsername(r) + "做奴隶吗？");
+            sb.Append("你目前的现金为 <span class=\"green\">" + Public.ParseMoney(selfinfo.Cash) + "</span>，确定要买下" + HttpUtility.HtmlEncode(getUsername(r)) + "做奴隶吗？");
             sb.Append("<BR />");
             string nick = info.NickName;
             if (string.IsNullOrEmpty(nick))
@@ -472,7 +472,7 @@ namespace VelmeRia.Web.Inc.Ajax.BuyFriend
             int okPacket = 0;
             if (sellfriend.BuyFriend(UserID, r, nickname, out okPacket) > 0)
             {
-                string buyname = getUsername(sinfo.UserID);
+                string buyname = HttpUtility.HtmlEncode(getUsername(sinfo.UserID));
                 sbHtml.Append("买入");
                 sbHtml.Append(buyname);
                 sbHtml.Append("成功");
