@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 using VelmeRia.BLL.User;
 using VelmeRia.Model;
 
@@ -35,7 +36,7 @@ namespace VelmeRia.Web.Inc.Ajax
                         cub.DelAdmin(uid, cid);
                         ui = user.GetUserInfo(uid);
 
-                        strHtml = "<a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>确定要删除 " + ui.Username + " 吗？</li></ul>','确定',function(){CarStartOp('DelCarMem'," + cid + "," + uid + ")})\">删除</a> | <a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>升级 " + ui.Username + " 为管理员吗？</li></ul>','确定',function(){CarStartOp('SetCarAdmin'," + cid + "," + uid + ")})\">设为管理员</a>";
+                        strHtml = "<a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>确定要删除 " + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(ui.Username))) + " 吗？</li></ul>','确定',function(){CarStartOp('DelCarMem'," + cid + "," + uid + ")})\">删除</a> | <a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>升级 " + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(ui.Username))) + " 为管理员吗？</li></ul>','确定',function(){CarStartOp('SetCarAdmin'," + cid + "," + uid + ")})\">设为管理员</a>";
 
                         break;
 
@@ -43,7 +44,7 @@ namespace VelmeRia.Web.Inc.Ajax
                         cub.SetAdmin(uid, cid);
 
                         ui = user.GetUserInfo(uid);
-                        strHtml = "<a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>确定要删除 " + ui.Username + " 吗？</li></ul>','确定',function(){CarStartOp('DelCarMem'," + cid + "," + uid + ")})\">删除</a> | <a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>取消 " + ui.Username + " 的管理员身份吗？</li></ul>','确定',function(){CarStartOp('DelCarAdmin'," + cid + "," + uid + ")})\">删除管理员</a>";
+                        strHtml = "<a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>确定要删除 " + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(ui.Username))) + " 吗？</li></ul>','确定',function(){CarStartOp('DelCarMem'," + cid + "," + uid + ")})\">删除</a> | <a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>取消 " + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(ui.Username))) + " 的管理员身份吗？</li></ul>','确定',function(){CarStartOp('DelCarAdmin'," + cid + "," + uid + ")})\">删除管理员</a>";
                         break;
 
                     case "AdoptMem":
