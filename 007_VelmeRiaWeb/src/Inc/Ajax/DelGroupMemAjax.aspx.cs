@@ -44,16 +44,20 @@ namespace VelmeRia.Web.Inc.Ajax
                     completeMessage = ret.ToString();
                     break;
                 case "DelGroupMem":
-                    ret = gm.Out(MemberID, GroupID);
-                    completeMessage = ret.ToString();
+                    ugi = ug.Info(GroupID);
+                    if (gm.IsGroupAdmin(UserID, GroupID) || ugi.UserID == UserID)
+                    {
+                        ret = gm.Out(MemberID, GroupID);
+                        completeMessage = ret.ToString();
+                    }
                     break;
                 case "QuitGroup":
-                    gm.QuitGroup(MemberID, GroupID);
+                    gm.QuitGroup(UserID, GroupID);
                     break;
                 case "TopTopic":
                     gdi = gd.Info(GroupID);
                     ugi = ug.Info(gdi.GroupID);
-                    if (gm.IsGroupAdmin(MemberID, gdi.GroupID) || ugi.UserID == UserID)
+                    if (gm.IsGroupAdmin(UserID, gdi.GroupID) || ugi.UserID == UserID)
                     {
                         gd.Top(GroupID);
                         completeMessage = "置顶：" + gdi.Topic;
@@ -62,7 +66,7 @@ namespace VelmeRia.Web.Inc.Ajax
                 case "UnTopTopic":
                     gdi = gd.Info(GroupID);
                     ugi = ug.Info(gdi.GroupID);
-                    if (gm.IsGroupAdmin(MemberID, gdi.GroupID) || ugi.UserID == UserID)
+                    if (gm.IsGroupAdmin(UserID, gdi.GroupID) || ugi.UserID == UserID)
                     {
                         gd.UnTop(GroupID);
                         completeMessage = gdi.Topic;
@@ -71,7 +75,7 @@ namespace VelmeRia.Web.Inc.Ajax
                 case "DelTopTopic":
                     gdi = gd.Info(GroupID);
                     ugi = ug.Info(gdi.GroupID);
-                    if (gm.IsGroupAdmin(MemberID, gdi.GroupID) || ugi.UserID == UserID)
+                    if (gm.IsGroupAdmin(UserID, gdi.GroupID) || ugi.UserID == UserID)
                     {
                         gd.Del(GroupID, gdi.UserID);
                         completeMessage = "GroupDiscuss.aspx?GroupID=" + gdi.GroupID;
@@ -80,10 +84,10 @@ namespace VelmeRia.Web.Inc.Ajax
                 case "DelReplys":
                     gdi = gd.Info(GroupID);
                     ugi = ug.Info(gdi.GroupID);
-                    if (gm.IsGroupAdmin(MemberID, gdi.GroupID) || ugi.UserID == UserID)
+                    if (gm.IsGroupAdmin(UserID, gdi.GroupID) || ugi.UserID == UserID)
                         gd.Del(GroupID);
                     else
-                        gd.Del(GroupID, MemberID);
+                        gd.Del(GroupID, UserID);
                     completeMessage = (gdi.SeriesNum + 1) + " 楼的回复已被删除";
                     break;
                 case "AcceptGroup":
