@@ -45,7 +45,7 @@ namespace VelmeRia.Web.Inc.Ajax
                     result =
                         "<div><textarea id=\"Content" + DisID
                         + "\" rows=\"6\" cols=\"55\" class=\"f-text\" maxlength=\"4000\" style=\"display: none\" name=\"Content"
-                        + DisID + "\">" + Input.HtmlDecode(gdi.Content) + "</textarea>"
+                        + DisID + "\">" + Input.HtmlEncode(Input.HtmlDecode(gdi.Content)) + "</textarea>"
                         + "<p class=\"act\"><input type=\"button\" value=\"编辑\" class=\"f-button\" onclick='javascript:SaveEditDis("
                         + DisID + ")'><input type=\"button\" class=\"f-button f-alt\" value=\"取消\"  onclick='HideDis(" + DisID + ");' />"
                         + "<span id=\"spanerr\"></span></p></div>";
