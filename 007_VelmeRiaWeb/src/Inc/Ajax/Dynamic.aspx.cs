@@ -52,11 +52,12 @@ namespace VelmeRia.Web.Inc.Ajax
 
 
         public static int id = 0;
+        [ThreadStatic]
         public static DateTime dtime = Convert.ToDateTime("1900-01-01");
 
         private static string JsArg(string s)
         {
-            return HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlDecode(s));
+            return HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlDecode(s)).Replace("%", "\\u0025"));
         }
 
 
@@ -617,7 +618,7 @@ namespace VelmeRia.Web.Inc.Ajax
                         if (ds.Rows[k]["CorrespondInfo"].ToString() != "")
                         {
                             int fcID = Convert.ToInt32(ds.Rows[k]["CorrespondInfo"].ToString());
-                            IDataReader odr = fc.getFinancialDByID(fcID);
+                            using (IDataReader odr = fc.getFinancialDByID(fcID))
                             while (odr.Read())
                             {
                                 strStr += "<div class=\"feed feed-licai\">";
@@ -1077,7 +1078,7 @@ namespace VelmeRia.Web.Inc.Ajax
                         if (ds.Rows[k]["CorrespondInfo"].ToString() != "")
                         {
                             int fcID = Convert.ToInt32(ds.Rows[k]["CorrespondInfo"].ToString());
-                            IDataReader odr = fc.getFinancialDByID(fcID);
+                            using (IDataReader odr = fc.getFinancialDByID(fcID))
                             while (odr.Read())
                             {
                                 strStr += "<div class=\"info licai_icon\">" + DelLo;
