@@ -142,10 +142,10 @@ namespace VelmeRia.Web.Inc.Ajax
                 //当登陆者的userid 和请求userid 不相同 的话，不返回 pointid
                 if (UserID != userid)
                 {
-                    sb.Append("new Array('" + info.X + "','" + info.Y + "','" + info.Zoom + "','" + info.Name + "','" + info.Content + "','" + info.ArrivedTime + "')");
+                    sb.Append("new Array('" + HttpUtility.JavaScriptStringEncode(info.X) + "','" + HttpUtility.JavaScriptStringEncode(info.Y) + "','" + info.Zoom + "','" + HttpUtility.JavaScriptStringEncode(info.Name) + "','" + HttpUtility.JavaScriptStringEncode(info.Content) + "','" + info.ArrivedTime + "')");
                 }
                 else {
-                    sb.Append("new Array('" + info.X + "','" + info.Y + "','" + info.Zoom + "','" + info.Name + "','" + info.Content + "','" + info.ArrivedTime + "','" + info.ID + "')");
+                    sb.Append("new Array('" + HttpUtility.JavaScriptStringEncode(info.X) + "','" + HttpUtility.JavaScriptStringEncode(info.Y) + "','" + info.Zoom + "','" + HttpUtility.JavaScriptStringEncode(info.Name) + "','" + HttpUtility.JavaScriptStringEncode(info.Content) + "','" + info.ArrivedTime + "','" + info.ID + "')");
                 }
                 
             }
@@ -198,6 +198,12 @@ namespace VelmeRia.Web.Inc.Ajax
             }
 
             VelmeRia.BLL.User.FootPrint dll = new FootPrint();
+            if (!dll.List(UserID).Exists(delegate(PrintFootInfo p) { return p.ID == id; }))
+            {
+                Response.Write("1");
+                Response.End();
+                return;
+            }
             int a = dll.Delete(id);
             if (a > 0)
             {
