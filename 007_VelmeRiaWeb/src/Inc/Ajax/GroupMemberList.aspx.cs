@@ -20,6 +20,11 @@ namespace VelmeRia.Web.Inc.Ajax
             Response.CacheControl = "no-cache";
             getFriendList();
         }
+        private static string JsHtmlText(string s)
+        {
+            string h = HttpUtility.HtmlEncode(s).Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n");
+            return HttpUtility.HtmlEncode(h);
+        }
         protected void getFriendList()
         {
             string GroupID = Request.QueryString["GroupID"];
@@ -90,18 +95,18 @@ namespace VelmeRia.Web.Inc.Ajax
                         ///群主可以操作的
                         if (IsMyGroup)
                         {
-                            LinkList = "<a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>确定从这个群组里删除 " + dtMemberList.Rows[counter]["UserName"].ToString() + " 吗？</li></ul>','确定',function(){GroupStartOp('DelGroupMem'," + GroupID + "," + dtMemberList.Rows[counter]["UserID"].ToString() + ")})\">删除</a> | <a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>将 " + dtMemberList.Rows[counter]["UserName"].ToString() + " 升级为管理员吗？</li></ul>','确定',function(){GroupStartOp('SetGroupAdmin'," + GroupID + "," + dtMemberList.Rows[counter]["UserID"].ToString() + ")})\">设为管理员</a>";
+                            LinkList = "<a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>确定从这个群组里删除 " + JsHtmlText(dtMemberList.Rows[counter]["UserName"].ToString()) + " 吗？</li></ul>','确定',function(){GroupStartOp('DelGroupMem'," + GroupID + "," + dtMemberList.Rows[counter]["UserID"].ToString() + ")})\">删除</a> | <a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>将 " + JsHtmlText(dtMemberList.Rows[counter]["UserName"].ToString()) + " 升级为管理员吗？</li></ul>','确定',function(){GroupStartOp('SetGroupAdmin'," + GroupID + "," + dtMemberList.Rows[counter]["UserID"].ToString() + ")})\">设为管理员</a>";
                             if (dtMemberList.Rows[counter]["Grade"].ToString() == "0")
                                 LinkList = "群主";
                             if (dtMemberList.Rows[counter]["Grade"].ToString() == "1")
                             {
-                                LinkList = "<a href=\"javascript:void(0)\" onclick=\"Confirm(this,'<ul><li>确定从这个群组里删除 " + dtMemberList.Rows[counter]["UserName"].ToString() + " 吗？</li></ul>','确定',function(){GroupStartOp('DelGroupMem'," + GroupID + "," + dtMemberList.Rows[counter]["UserID"].ToString() + ")})\">删除</a> | <a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>取消 " + dtMemberList.Rows[counter]["UserName"].ToString() + " 的管理员身份吗？</li></ul>','确定',function(){GroupStartOp('DelGroupAdmin'," + GroupID + "," + dtMemberList.Rows[counter]["UserID"].ToString() + ")})\">删除管理员</a>";
+                                LinkList = "<a href=\"javascript:void(0)\" onclick=\"Confirm(this,'<ul><li>确定从这个群组里删除 " + JsHtmlText(dtMemberList.Rows[counter]["UserName"].ToString()) + " 吗？</li></ul>','确定',function(){GroupStartOp('DelGroupMem'," + GroupID + "," + dtMemberList.Rows[counter]["UserID"].ToString() + ")})\">删除</a> | <a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>取消 " + JsHtmlText(dtMemberList.Rows[counter]["UserName"].ToString()) + " 的管理员身份吗？</li></ul>','确定',function(){GroupStartOp('DelGroupAdmin'," + GroupID + "," + dtMemberList.Rows[counter]["UserID"].ToString() + ")})\">删除管理员</a>";
                             }
                         }
                         ///管理员可以操作的
                         if (IsAdmin)
                         {
-                            LinkList = "<a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>确定从这个群组里删除 " + dtMemberList.Rows[counter]["UserName"].ToString() + " 吗？</li></ul>','确定',function(){GroupStartOp('DelGroupMem'," + GroupID + "," + dtMemberList.Rows[counter]["UserID"].ToString() + ")})\">删除</a>";
+                            LinkList = "<a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>确定从这个群组里删除 " + JsHtmlText(dtMemberList.Rows[counter]["UserName"].ToString()) + " 吗？</li></ul>','确定',function(){GroupStartOp('DelGroupMem'," + GroupID + "," + dtMemberList.Rows[counter]["UserID"].ToString() + ")})\">删除</a>";
                             if (dtMemberList.Rows[counter]["Grade"].ToString() == "0")
                                 LinkList = "群主";
                             if (dtMemberList.Rows[counter]["Grade"].ToString() == "1")
@@ -111,11 +116,11 @@ namespace VelmeRia.Web.Inc.Ajax
                                 LinkList = "<a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>确定辞职吗？</li></ul>','确定',function(){GroupStartOp('QuitGroup'," + GroupID + "," + dtMemberList.Rows[counter]["UserID"].ToString() + ")})\">辞职</a>";
                             }
                         }
-                        GridRows = GridRows + "<li><div style=\"float:left; width:260px; clear:left;\"><a href=\"/user/space/?r=" + dtMemberList.Rows[counter]["UserID"].ToString() + "\">" + dtMemberList.Rows[counter]["UserName"].ToString() + " </a>(" + dtMemberList.Rows[counter]["Name"].ToString() + ")</div><div style=\"float:left;\">" + LinkList + "</div></li>";
+                        GridRows = GridRows + "<li><div style=\"float:left; width:260px; clear:left;\"><a href=\"/user/space/?r=" + dtMemberList.Rows[counter]["UserID"].ToString() + "\">" + HttpUtility.HtmlEncode(dtMemberList.Rows[counter]["UserName"].ToString()) + " </a>(" + HttpUtility.HtmlEncode(dtMemberList.Rows[counter]["Name"].ToString()) + ")</div><div style=\"float:left;\">" + LinkList + "</div></li>";
                     }
                     else
                     {
-                        GridRows = GridRows + "<li><div style=\"float:left; width:260px;clear:left;\"><a href=\"/user/space/?r=" + dtMemberList.Rows[counter]["JoinUserID"].ToString() + "\">" + dtMemberList.Rows[counter]["UserName"].ToString() + " </a>(" + dtMemberList.Rows[counter]["Name"].ToString() + ")</div><div style=\"float:left;\"></div></li>";
+                        GridRows = GridRows + "<li><div style=\"float:left; width:260px;clear:left;\"><a href=\"/user/space/?r=" + dtMemberList.Rows[counter]["JoinUserID"].ToString() + "\">" + HttpUtility.HtmlEncode(dtMemberList.Rows[counter]["UserName"].ToString()) + " </a>(" + HttpUtility.HtmlEncode(dtMemberList.Rows[counter]["Name"].ToString()) + ")</div><div style=\"float:left;\"></div></li>";
                     }
                 }
                 //获取分页导航
