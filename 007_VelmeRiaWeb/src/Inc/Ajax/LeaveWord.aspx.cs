@@ -39,7 +39,9 @@ namespace VelmeRia.Web.Inc.Ajax
                     // 删除信息
                     if (type == "DelMsg")
                     {
-                        if (sp.DelInfo(int.Parse(Request.Form["ID"]), 2) == 1)
+                        int delId = int.Parse(Request.Form["ID"]);
+                        DataTable ownMsgs = sp.getUserInfo(this.UserID, 12);
+                        if (ownMsgs != null && ownMsgs.Select("ID = " + delId).Length > 0 && sp.DelInfo(delId, 2) == 1)
                         {
                             Response.Write(getLeaveWord(myid, UserID, int.Parse(Request.Form["IsFriend"]), Convert.ToBoolean(Request.Form["flag"])));
                             Response.End();
@@ -117,7 +119,7 @@ namespace VelmeRia.Web.Inc.Ajax
                             {
                                 str = str + "<a class=\"closer\" href=\"javascript:DelMsg(" + dtable.Rows[i]["ID"].ToString() + "," + loginUser + "," + IsFriend + ");\"><img src=\"/logs/space/template/images/closer.gif\" /></a>";
                             }
-                            str = str + "<a href=\"/user/space/" + outputName + "?r=" + dtable.Rows[i]["Sender"].ToString() + "\">" + HttpUtility.HtmlEncode(dtable.Rows[i]["UserName"].ToString()) + "</a> (" + dtable.Rows[i]["Province"] + ")<span class=\"time\"> " + VelmeRia.Common.Public.getTimeSpan(Convert.ToDateTime(dtable.Rows[i]["PostTime"].ToString())) + "</span>";
+                            str = str + "<a href=\"/user/space/" + outputName + "?r=" + dtable.Rows[i]["Sender"].ToString() + "\">" + HttpUtility.HtmlEncode(dtable.Rows[i]["UserName"].ToString()) + "</a> (" + HttpUtility.HtmlEncode(dtable.Rows[i]["Province"].ToString()) + ")<span class=\"time\"> " + VelmeRia.Common.Public.getTimeSpan(Convert.ToDateTime(dtable.Rows[i]["PostTime"].ToString())) + "</span>";
                             // 回复、对话录
                             if (userid == loginUser)
                             {
@@ -140,7 +142,7 @@ namespace VelmeRia.Web.Inc.Ajax
                         {
                             // 头像、用户名
                             str = str + "<li><div class=\"post\"><p class=\"image\"><a href=\"/user/space/" + outputName + "?r=" + dtable.Rows[i]["Sender"].ToString() + "\"><img src=\"" + base.GetHeadImage(int.Parse(dtable.Rows[i]["Sender"].ToString())) + "\" alt=\"" + HttpUtility.HtmlAttributeEncode(dtable.Rows[i]["UserName"].ToString()) + "\" height=\"50px;\" width=\"50px;\" /></a></p>";//获取头像
-                            str = str + "<div class=\"info\"><span class=\"author\"><a href=\"/user/space/" + outputName + "?r=" + dtable.Rows[i]["Sender"].ToString() + "\">" + HttpUtility.HtmlEncode(dtable.Rows[i]["UserName"].ToString()) + "</a> (" + dtable.Rows[i]["Province"] + ")</span>";
+                            str = str + "<div class=\"info\"><span class=\"author\"><a href=\"/user/space/" + outputName + "?r=" + dtable.Rows[i]["Sender"].ToString() + "\">" + HttpUtility.HtmlEncode(dtable.Rows[i]["UserName"].ToString()) + "</a> (" + HttpUtility.HtmlEncode(dtable.Rows[i]["Province"].ToString()) + ")</span>";
                             // 删除、留言时间
                             str = str + "<span class=\"time\"> " + VelmeRia.Common.Public.getTimeSpan(Convert.ToDateTime(dtable.Rows[i]["PostTime"].ToString())) + "</span>";
                             // 回复、对话录
