@@ -40,7 +40,10 @@ namespace VelmeRia.Web.Inc.Ajax
                     {
                         int bid = Convert.ToInt32(Request.QueryString["bid"]);
                         MiniBlog mini1 = new MiniBlog();
-                        mini1.DelMiniComent(bid);
+                        if (IsOwnComment(mini1, Convert.ToInt32(tmpmid), bid))
+                        {
+                            mini1.DelMiniComent(bid);
+                        }
                     }
                     break;
             }
@@ -67,6 +70,26 @@ namespace VelmeRia.Web.Inc.Ajax
             }
             dr.Close();
             return str;
+        }
+
+        private bool IsOwnComment(MiniBlog mini, int mID, int commentID)
+        {
+            System.Data.IDataReader dr = mini.GetMiniComment(mID);
+            try
+            {
+                while (dr.Read())
+                {
+                    if (dr["ID"].ToString() == commentID.ToString())
+                    {
+                        return dr["Commentator"].ToString() == UserID.ToString();
+                    }
+                }
+            }
+            finally
+            {
+                dr.Close();
+            }
+            return false;
         }
     }
 }
