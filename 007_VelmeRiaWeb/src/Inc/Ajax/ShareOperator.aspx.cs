@@ -47,7 +47,7 @@ namespace VelmeRia.Web.Inc.Ajax
                 { 
                     case "1":
                         _shareInfo.ShareType = EnumShareType.Pure;
-                        if (!ShareUrl.StartsWith("http://"))
+                        if (!ShareUrl.StartsWith("http://") && !ShareUrl.StartsWith("https://"))
                         {
                             ShareUrl = "http://" + ShareUrl;
                         }
