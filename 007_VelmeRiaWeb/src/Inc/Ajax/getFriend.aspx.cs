@@ -37,7 +37,7 @@ namespace VelmeRia.Web.Inc.Ajax
                     {
                         if (SendType == "radio")//单选类型-单人发送
                         {
-                            GridRows.Append("<span style=\"width:70px;\"><input type=\"checkbox\" value=\"" + list.Key.ToString() + "\" onclick=\"javascript:document.getElementById('Txt_Receiver').value='" + list.Value + "';document.getElementById('Hid_UserID').value='" + list.Key.ToString() + "';closediv($('movie_idwindow'));\" />" + list.Value + "</span>" + I_Style);
+                            GridRows.Append("<span style=\"width:70px;\"><input type=\"checkbox\" value=\"" + list.Key.ToString() + "\" onclick=\"javascript:document.getElementById('Txt_Receiver').value='" + Server.HtmlEncode((list.Value ?? "").Replace("\\", "\\\\").Replace("'", "\\'")) + "';document.getElementById('Hid_UserID').value='" + list.Key.ToString() + "';closediv($('movie_idwindow'));\" />" + Server.HtmlEncode(list.Value) + "</span>" + I_Style);
                         }
                     }
                 }
