@@ -121,7 +121,7 @@ namespace VelmeRia.Web.Inc.Ajax
         {
             string star = "<div style=\"text-align:left;height:20px;background-color:#ffffff;\" onmouseover=\"this.style.backgroundColor='#dddddd';\" onmouseout=\"this.style.backgroundColor='#ffffff';\">";
             string end = "</div>";
-            sb.Append(star + "<input type=\"checkbox\" name=\"quanren_friend\" onclick=\"Album.Photo.quanrenformSelect();\" key=\"" + kkey + "\" value=\"" + kvalue + "\">" + kvalue + end);
+            sb.Append(star + "<input type=\"checkbox\" name=\"quanren_friend\" onclick=\"Album.Photo.quanrenformSelect();\" key=\"" + HttpUtility.HtmlAttributeEncode(kkey) + "\" value=\"" + HttpUtility.HtmlAttributeEncode(kvalue) + "\">" + HttpUtility.HtmlEncode(kvalue) + end);
         }
 
 
@@ -275,7 +275,7 @@ namespace VelmeRia.Web.Inc.Ajax
                 sb.Append("<a href=\"/user/Space/?r=" + list[i].UserID + "\">");
                 sb.Append(("<img src=\"" + this.GetHeadImage(list[i].UserID)) + "\" /></a></p>");
                 sb.Append("<div class=\"info\">");
-                sb.Append("<span class=\"author\"><a href=\"/user?r=" + list[i].UserID + "\">" + cUserInfo.Username + "</a> (" + proName + ")</span>");
+                sb.Append("<span class=\"author\"><a href=\"/user?r=" + list[i].UserID + "\">" + HttpUtility.HtmlEncode(cUserInfo.Username) + "</a> (" + proName + ")</span>");
                 sb.Append("<span class=\"time\">" + Public.getTimeSpan(list[i].PostTime) + "</span>");
                 sb.Append("<span class=\"actions\"><a href=\"javascript:void(0)\" rev=\"ReComment\" rel=\"/Inc/Ajax/photooperator.aspx?action=recomment&commentid=" + list[i].ID + "\" class=\"thread-reply\">回复</a></span>");
 
@@ -285,7 +285,7 @@ namespace VelmeRia.Web.Inc.Ajax
                 }
                 sb.Append("</div>");
                 sb.Append("<div class=\"content\">");
-                sb.Append(list[i].Content);
+                sb.Append(HttpUtility.HtmlEncode(list[i].Content));
                 sb.Append("<script src=\"/Inc/Ajax/photooperator.aspx?action=commentlist&commentid=" + list[i].ID + "\" type=\"text/javascript\"></script>");
                 sb.Append("</div>");
                 sb.Append("</div>");

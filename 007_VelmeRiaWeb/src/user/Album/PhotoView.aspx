@@ -102,7 +102,7 @@
                         (<%# getArea(Eval("Province")) %>) <%# Eval("PostTime") %>
                         <a href="javascript:ReComment(<%# Eval("ID") %>);">回复</a>
                         <a href="javascript:void(0);" <%# Eval("availDel") %> rel="/Inc/Ajax/photooperator.aspx?action=delcomment&amp;commentid=<%# Eval("ID") %>" onclick="opLink(this);">删除</a>
-                        <div class="content"><%# Eval("Content") %>
+                        <div class="content"><%# Server.HtmlEncode(Convert.ToString(Eval("Content"))) %>
                             <script src="/Inc/Ajax/photooperator.aspx?action=commentlist&amp;commentid=<%# Eval("ID") %>" type="text/javascript"></script></div>
                     </div>
                 </ItemTemplate>
