@@ -25,7 +25,7 @@ namespace VelmeRia.Web.Inc.Ajax
             VelmeRia.Model.MovieInfo MoiveModel = new VelmeRia.Model.MovieInfo();
             string QUrl = HttpUtility.HtmlAttributeEncode(Request.QueryString["QURL"]);
             MoiveModel = MD.GetMovieInfo(Convert.ToInt32(Request.QueryString["ID"]));
-           str += "<div style=\"width:100%;text-align:right;font-weight:bold;float:left;clear:both;margin-top:3px;cursor:move;\" onmousedown=\"javascript:ajControl.dragObj(movie_idwindow);\" title=\"按住此处拖动\"><span style=\"padding-left:80px;height:30px;float:left;color:Red;font-size:14px;font-weight:bold;\">正在播放：" + MoiveModel.Title + "</span><span style=\"float:right;\"><a href=\"javascript://\" onclick=\"javascript:closediv($('movie_idwindow'));\">关闭</a></span></div>";
+           str += "<div style=\"width:100%;text-align:right;font-weight:bold;float:left;clear:both;margin-top:3px;cursor:move;\" onmousedown=\"javascript:ajControl.dragObj(movie_idwindow);\" title=\"按住此处拖动\"><span style=\"padding-left:80px;height:30px;float:left;color:Red;font-size:14px;font-weight:bold;\">正在播放：" + HttpUtility.HtmlEncode(MoiveModel.Title) + "</span><span style=\"float:right;\"><a href=\"javascript://\" onclick=\"javascript:closediv($('movie_idwindow'));\">关闭</a></span></div>";
             str += "<div class=\"moviecontent\">";
         
             if (Request.QueryString["p"] == "1")

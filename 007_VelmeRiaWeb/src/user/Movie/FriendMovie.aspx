@@ -19,7 +19,7 @@
                 <div class="movie" style="border-bottom:1px solid #ddd;padding:6px 0;">
                     <img src="<%# getHead(Eval("FilePath"), Eval("UserID")) %>" width="30" alt="" />
                     <a href="/user/Space/index.aspx?r=<%# Eval("UserID") %>"><%# Eval("UserName") %></a> 看过
-                    <a href="Movie.aspx?ID=<%# Eval("MovieID") %>"><b><%# Eval("Title") %></b></a> (<%# Eval("YearOnShow") %>)
+                    <a href="Movie.aspx?ID=<%# Eval("MovieID") %>"><b><%# Server.HtmlEncode(Convert.ToString(Eval("Title"))) %></b></a> (<%# Eval("YearOnShow") %>)
                     <span class="<%# getCSS(Eval("Score")) %>">评分 <%# Eval("Score") %></span> <%# Eval("PostTime") %>
                     <%# getContent(Eval("Comment")) %>
                 </div>
@@ -28,11 +28,11 @@
         <div id="DivPage" runat="server"></div>
         <h3>好友想看 (<span id="span_ThinkCnt" runat="server"></span>)</h3>
         <asp:Repeater ID="Rpt_ThinkLookMovie" runat="server">
-            <ItemTemplate><a href="Movie.aspx?ID=<%# Eval("MovieID") %>"><%# Eval("Title") %></a> </ItemTemplate>
+            <ItemTemplate><a href="Movie.aspx?ID=<%# Eval("MovieID") %>"><%# Server.HtmlEncode(Convert.ToString(Eval("Title"))) %></a> </ItemTemplate>
         </asp:Repeater>
         <h3>随便看看</h3>
         <asp:Repeater ID="Rpt_HotMovie" runat="server">
-            <ItemTemplate><a href="Movie.aspx?ID=<%# Eval("MovieID") %>"><%# Eval("Title") %></a> </ItemTemplate>
+            <ItemTemplate><a href="Movie.aspx?ID=<%# Eval("MovieID") %>"><%# Server.HtmlEncode(Convert.ToString(Eval("Title"))) %></a> </ItemTemplate>
         </asp:Repeater>
     </div>
 </body>

@@ -61,7 +61,7 @@
         </asp:Repeater>
         <h3>热门电影</h3>
         <asp:Repeater ID="Rpt_HotMovie" runat="server">
-            <ItemTemplate><a href="Movie.aspx?ID=<%# Eval("MovieID") %>"><%# Eval("Title") %></a> </ItemTemplate>
+            <ItemTemplate><a href="Movie.aspx?ID=<%# Eval("MovieID") %>"><%# Server.HtmlEncode(Convert.ToString(Eval("Title"))) %></a> </ItemTemplate>
         </asp:Repeater>
     </div>
 </body>

@@ -182,8 +182,8 @@ namespace VelmeRia.Web.user.Movie
             //绑定Model
             this.pagetitle.InnerText = model.Title + "," + model.Title + "免费观看,fengla电影";
 
-            this.em_Name.InnerHtml = model.Title;
-            this.span_Name.InnerHtml = model.Title;
+            this.em_Name.InnerText = model.Title;
+            this.span_Name.InnerText = model.Title;
             this.Img_Movie.Src = model.PosterFile;
             this.Img_Movie.Alt = model.Title;
             this.A_Upload.HRef = "Upload.aspx?ID=" + ID;

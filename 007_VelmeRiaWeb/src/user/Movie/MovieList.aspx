@@ -20,7 +20,7 @@
             <ItemTemplate>
                     <div class="movie" style="border-bottom:1px solid #ddd;padding:6px 0;">
                         <a href="Movie.aspx?ID=<%# Eval("MovieID") %>"><img src="<%# Eval("PosterFile") %>" width="60" alt="" style="float:left;margin-right:8px;" /></a>
-                        <p><a href="Movie.aspx?ID=<%# Eval("MovieID") %>"><b><%# Eval("Title") %></b></a> (<%# Eval("YearOnShow") %>)</p>
+                        <p><a href="Movie.aspx?ID=<%# Eval("MovieID") %>"><b><%# Server.HtmlEncode(Convert.ToString(Eval("Title"))) %></b></a> (<%# Eval("YearOnShow") %>)</p>
                         <p>导演：<%# Eval("Director").ToString().Replace("|", " / ") %>　主演：<%# Eval("Billing").ToString().Replace("|", " / ") %></p>
                         <p>评分 <%# Eval("Score") %>　<%# Eval("Seen") %> 人看过　<%# Eval("Wanna") %> 人想看　<%# Eval("Comments") %> 条评论</p>
                         <div style="clear:both;"></div>

@@ -17,7 +17,7 @@
         <asp:Repeater ID="Rpt_MyMovie" runat="server">
             <ItemTemplate>
                 <div class="movie" style="border-bottom:1px solid #ddd;padding:6px 0;">
-                    <a href="Movie.aspx?ID=<%# Eval("MovieID") %>"><b><%# Eval("Title") %></b></a> (<%# Eval("YearOnShow") %>)
+                    <a href="Movie.aspx?ID=<%# Eval("MovieID") %>"><b><%# Server.HtmlEncode(Convert.ToString(Eval("Title"))) %></b></a> (<%# Eval("YearOnShow") %>)
                     <%# getCSS(Eval("Score")) %> 评分 <%# Eval("Score") %>　<%# Eval("PostTime") %>
                     <%# getContent(Eval("Comment")) %>
                 </div>
@@ -26,7 +26,7 @@
         <div id="DivPage" runat="server"></div>
         <h3>我想看的 (<span id="span_ThinkCnt" runat="server"></span>)</h3>
         <asp:Repeater ID="Rpt_MyThinkLook" runat="server">
-            <ItemTemplate><a href="Movie.aspx?ID=<%# Eval("MovieID") %>"><%# Eval("Title") %></a> </ItemTemplate>
+            <ItemTemplate><a href="Movie.aspx?ID=<%# Eval("MovieID") %>"><%# Server.HtmlEncode(Convert.ToString(Eval("Title"))) %></a> </ItemTemplate>
         </asp:Repeater>
     </div>
 </body>

@@ -19,7 +19,7 @@
             <ItemTemplate>
                     <div class="movie" style="border-bottom:1px solid #ddd;padding:6px 0;">
                         <a href="Movie.aspx?ID=<%# Eval("MovieID") %>"><img src="<%# Eval("PosterFile") %>" width="60" alt="" style="float:left;margin-right:8px;" /></a>
-                        <p><a href="Movie.aspx?ID=<%# Eval("MovieID") %>"><b><%# Eval("Title") %></b></a> (<%# Eval("YearOnShow") %>) <%# getSort(Eval("MovieID")) %></p>
+                        <p><a href="Movie.aspx?ID=<%# Eval("MovieID") %>"><b><%# Server.HtmlEncode(Convert.ToString(Eval("Title"))) %></b></a> (<%# Eval("YearOnShow") %>) <%# getSort(Eval("MovieID")) %></p>
                         <p>导演：<%# getDirector(Eval("Director")) %>　主演：<%# getBilling(Eval("Billing")) %></p>
                         <p>评分 <%# Eval("Score") %>　<%# Eval("Wanna") %> 人想看</p>
                         <div style="clear:both;"></div>
