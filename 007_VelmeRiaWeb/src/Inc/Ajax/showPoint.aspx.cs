@@ -42,6 +42,7 @@ namespace VelmeRia.Web.Inc.Ajax
 
             if (this.Request.QueryString["type"] != string.Empty && Request.QueryString["type"] != null)
             {
+                _point.Close();
                 string PageIndexValue = this.Request.QueryString["page"];
                 int PageIndex = 0;
                 // A missing or unparsable page value falls back to page 1.
