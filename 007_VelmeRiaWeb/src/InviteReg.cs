@@ -156,10 +156,10 @@ namespace VelmeRia.Web
             Response.Write("<div id=\"container\">\r\n<div id=\"content\">\r\n<div class=\"block\">"); 
             Response.Write("<h3>\r\n验证你的 Email 地址</h3>\r\n<p>\r\n"); 
             Response.Write("谢谢你的注册！我们给你发送了一封验证邮件到 <strong>"); 
-            Response.Write(email); 
+            Response.Write(Server.HtmlEncode(email)); 
             Response.Write("</strong>，请查收该邮件完成注册。</p>\r\n"); 
             Response.Write("<p style=\"font-size: 14px;\">"); 
-            Response.Write("<button class=\"f-button\" onclick=\"window.open('" + EmailConfig.GetEmailLoginUrl(email) + "')\">"); 
+            Response.Write("<button class=\"f-button\" onclick=\"window.open('" + Server.HtmlEncode(System.Web.HttpUtility.JavaScriptStringEncode(EmailConfig.GetEmailLoginUrl(email))) + "')\">"); 
             Response.Write("点击这里登录你的邮箱</button></p>\r\n"); 
             Response.Write("<p style=\"color: #800;\">如果你长时间没有收到验证邮件，请看看是否在垃圾箱里</p><p style=\"margin-top:8px;\">如果确实没有收到验证邮件。请用你的注册邮箱给 service@mail.example 发一封标题为“验证”的邮件，管理员将协助你激活帐号。</p>\r\n"); 
             Response.Write("</div>\r\n</div>\r\n</div>\r\n"); 
