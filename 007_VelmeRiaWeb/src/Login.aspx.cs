@@ -53,7 +53,9 @@ public partial class manage_Login : BasePage
             LblError.Text = "验证码超时,请重新刷新本页面";
             return;
         }
-        if (Session["CheckCode"].ToString().ToLower() != verify.ToLower())
+        string checkCode = Session["CheckCode"].ToString();
+        Session.Remove("CheckCode");
+        if (checkCode.ToLower() != verify.ToLower())
         {
             LblError.Text = "验证码输入错误";
             return;
@@ -72,6 +74,7 @@ public partial class manage_Login : BasePage
             case EnumLoginState.NoUser:
                 LblError.Text = "用户名不存在或者密码错误";
                 break;
+            case EnumLoginState.Disabled:
             case EnumLoginState.Lock:
                 LblError.Text = "对不起，您的帐号已经被系统锁定";
                 break;
