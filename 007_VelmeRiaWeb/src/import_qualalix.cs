@@ -98,7 +98,6 @@ namespace VelmeRia.Web
                 ub.Birthday = DateTime.MinValue.AddYears(1899);
                 ub.GTalk = "";
                 ub.Mobile = "";
-                ub.MSN = "";
                 ub.Skype = "";
                 ub.Addr = "";
                 ub.WebSite = "";
