@@ -73,6 +73,7 @@ namespace VelmeRia.Web.manage.Album
         protected void delAlbum_Click(object sender, EventArgs e)
         {
             string strAlbumids = Request.Form["albumchkedid"];
+            if (string.IsNullOrEmpty(strAlbumids)) return;
             string[] ids = strAlbumids.Split(',');
             for (var i = 0; i < ids.Length; i++)
             {

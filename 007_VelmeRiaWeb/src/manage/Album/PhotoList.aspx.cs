@@ -74,6 +74,7 @@ namespace VelmeRia.Web.manage.Album
         protected void delPhoto_Click(object sender, EventArgs e)
         {
             string strAlbumids = Request.Form["albumchkedid"];
+            if (string.IsNullOrEmpty(strAlbumids)) return;
             string[] ids = strAlbumids.Split(',');
             for (var i = 0; i < ids.Length; i++)
             {
@@ -104,6 +105,7 @@ namespace VelmeRia.Web.manage.Album
         protected void lockPhoto_Click(object sender, EventArgs e)
         {
             string strAlbumids = Request.Form["albumchkedid"];
+            if (string.IsNullOrEmpty(strAlbumids)) return;
             string[] ids = strAlbumids.Split(',');
             Photo photo = new Photo();
             for (var i = 0; i < ids.Length; i++)
@@ -116,6 +118,7 @@ namespace VelmeRia.Web.manage.Album
         {
  
             string strAlbumids = Request.Form["albumchkedid"];
+            if (string.IsNullOrEmpty(strAlbumids)) return;
             string[] ids = strAlbumids.Split(',');
             Photo photo = new Photo();
             for (var i = 0; i < ids.Length; i++)
