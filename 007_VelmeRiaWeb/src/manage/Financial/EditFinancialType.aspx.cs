@@ -52,11 +52,13 @@ namespace VelmeRia.Web.manage.Financial
         /// </summary>
         public void LoadInfo()
         {
-            IDataReader dr = this.fc.getFinancialByID(int.Parse(Request.QueryString["ID"]));
-            while (dr.Read())
+            using (IDataReader dr = this.fc.getFinancialByID(int.Parse(Request.QueryString["ID"])))
             {
-                this.txtName.Value = dr["Name"].ToString();
-                this.selType1.Value = dr["Type"].ToString();
+                while (dr.Read())
+                {
+                    this.txtName.Value = dr["Name"].ToString();
+                    this.selType1.Value = dr["Type"].ToString();
+                }
             }
         }
 
