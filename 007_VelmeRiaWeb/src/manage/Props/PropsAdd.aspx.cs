@@ -97,8 +97,15 @@ namespace VelmeRia.Web.manage.Props
 
             if (filePath.PostedFile != null && filePath.Value != string.Empty)
             {
-                int len = filePath.Value.LastIndexOf("\\");
-                string ss = filePath.Value.Substring(len + 1);  //取得文件名 
+                string clientName = filePath.Value.Replace("/", "\\");
+                int len = clientName.LastIndexOf("\\");
+                string ss = clientName.Substring(len + 1);  //取得文件名 
+                string ext = Path.GetExtension(ss).ToLower();
+                if (ext != ".jpg" && ext != ".jpeg" && ext != ".gif" && ext != ".png" && ext != ".bmp")
+                {
+                    PageError("添加道具失败!", "Propslist.aspx");
+                    return;
+                }
                 string sPath = Server.MapPath("/images/" + ss);    //取得图片路径
                 filePath.PostedFile.SaveAs(sPath);
                 pinfo.Path = ss;    //文件保存在Path属性下的文件
