@@ -58,17 +58,19 @@ namespace VelmeRia.Web.manage.Props
                 // 不再 DataBind: 没有数据源时 Mono 的 HtmlSelect.DataBind 会清空刚加入的选项
             }
             
-            IDataReader dr = pr.getPropsbyId(int.Parse(Request.QueryString["ID"]));
-            while (dr.Read())
+            using (IDataReader dr = pr.getPropsbyId(int.Parse(Request.QueryString["ID"])))
             {
-                txtName.Text = dr["PropsName"].ToString();
-                txtRole.Value = dr["Role"].ToString();
-                txtCurrency.Text = dr["Currency"].ToString();
-                txtIntegral.Text = dr["Integral"].ToString();
-                txtTotal.Text = dr["Total"].ToString();
-                txtPath.Value = dr["Path"].ToString();
-                selType.Value = dr["Type"].ToString();
-                Pvalue.Value = dr["Pvalue"].ToString();
+                while (dr.Read())
+                {
+                    txtName.Text = dr["PropsName"].ToString();
+                    txtRole.Value = dr["Role"].ToString();
+                    txtCurrency.Text = dr["Currency"].ToString();
+                    txtIntegral.Text = dr["Integral"].ToString();
+                    txtTotal.Text = dr["Total"].ToString();
+                    txtPath.Value = dr["Path"].ToString();
+                    selType.Value = dr["Type"].ToString();
+                    Pvalue.Value = dr["Pvalue"].ToString();
+                }
             }
         }
         protected void Button1_Click(object sender, EventArgs e)
