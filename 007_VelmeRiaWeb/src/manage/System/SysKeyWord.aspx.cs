@@ -7,16 +7,16 @@ namespace VelmeRia.Web.manage.System
 {
     public partial class SysKeyWord : ManagePage
     {
-        public static string type = "";
+        public string type = "";
 
         public string title = "";
         protected void Page_Load(object sender, EventArgs e)
         {
+            type = Request.QueryString["type"];
             if (!IsPostBack)
             {
                 try
                 {
-                    type = Request.QueryString["type"];
                     // Any other type value leaves the fields and title empty.
                     if (type == "0")
                     {
