@@ -29,9 +29,17 @@ namespace VelmeRia.Web.manage.System
         Space sp = new Space();
     
         /// <summary>
-        /// Static and shared across requests. A request carrying "f" resets it.
+        /// Held in the current user's session. A request carrying "f" resets it.
         /// </summary>
-        public static string KeyValue = "";
+        public static string KeyValue
+        {
+            get
+            {
+                object v = HttpContext.Current.Session["VocationList_KeyValue"];
+                return v == null ? "" : (string)v;
+            }
+            set { HttpContext.Current.Session["VocationList_KeyValue"] = value; }
+        }
         protected void Page_Load(object sender, EventArgs e)
         {
             try
