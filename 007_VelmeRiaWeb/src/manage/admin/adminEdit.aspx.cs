@@ -43,12 +43,21 @@ namespace VelmeRia.Web.manage.admin
         }
         protected void getInfo()
         {
-            IDataReader dr = us.getAdmin(adminID);
-            while (dr.Read())
+            using (IDataReader dr = us.getAdmin(adminID))
             {
-                this.txtloginName.Text = dr["LoginName"].ToString();
-                this.txtTrueName.Text = dr["TrueName"].ToString();
-                txthidPwd.Value = dr["Password"].ToString();
+                while (dr.Read())
+                {
+                    this.txtloginName.Text = dr["LoginName"].ToString();
+                    this.txtTrueName.Text = dr["TrueName"].ToString();
+                    txthidPwd.Value = "";
+                }
+            }
+        }
+        private string getStoredPwd()
+        {
+            using (IDataReader dr = us.getAdmin(adminID))
+            {
+                return dr.Read() ? dr["Password"].ToString() : "";
             }
         }
         protected void Button1_Click(object sender, EventArgs e)
@@ -56,7 +65,7 @@ namespace VelmeRia.Web.manage.admin
             string NewPwd = "";
             if (txtPwd.Text == "")
             {
-                NewPwd = txthidPwd.Value;
+                NewPwd = fg == 1 ? getStoredPwd() : txthidPwd.Value;
             }
             else
             {

@@ -84,7 +84,6 @@ namespace VelmeRia.Web.manage.user {
 			spanLastLoginIP.InnerHtml	= usinfo.LastLoginIp;
 			spanRegTime.InnerHtml		= usinfo.RegTime.ToString();
 			spanRegIP.InnerHtml			= usinfo.RegIP;
-			txthidPwd.Value				= usinfo.Password;
 
 			// 选项值即 EnumUserState 的数值 (保存时 (EnumUserState)int.Parse 读回): 正常=5, 锁定=1, 未激活=0;
 			// 原先正常与未激活的值对调, 保存会把正常用户写成未激活
@@ -152,7 +151,7 @@ namespace VelmeRia.Web.manage.user {
 			usinfo.Province  = int.Parse(Request.Form["DrpProvince"]);
 			usinfo.City      = int.Parse(Request.Form["DrpCity"]);
 			if (txtPwd.Text == "") {
-				usinfo.Password = txthidPwd.Value;
+				usinfo.Password = us.GetUserInfo(int.Parse(txtUserID.Value)).Password;
 			}else {
 				usinfo.Password  = Input.MD5(txtPwd.Text.Trim(), false);
 			}
