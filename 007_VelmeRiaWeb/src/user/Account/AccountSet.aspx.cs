@@ -115,6 +115,7 @@ namespace VelmeRia.Web.user.Account
                         cookieToken = Context.Request.Cookies["SnsUserToken"];
                         
                         cookieToken["username"] = Input.URLEncode(Request.Form["newName"]);
+                        Context.Response.Cookies.Set(cookieToken);
                     }
                     catch { }
 
@@ -181,13 +182,13 @@ namespace VelmeRia.Web.user.Account
                     {
                         if (dt.Rows[i]["flag"].ToString() == "0")
                         {
-                            StrEmail = StrEmail + "<li><label class=\"f-check\"><input type=\"radio\" name=\"email\" checked=\"checked\" value=\"" + dt.Rows[i]["Email"].ToString() + "\" id=\"rad" + count + "\"/>" + dt.Rows[i]["Email"].ToString() + "</label></li>";
+                            StrEmail = StrEmail + "<li><label class=\"f-check\"><input type=\"radio\" name=\"email\" checked=\"checked\" value=\"" + HttpUtility.HtmlEncode(dt.Rows[i]["Email"].ToString()) + "\" id=\"rad" + count + "\"/>" + HttpUtility.HtmlEncode(dt.Rows[i]["Email"].ToString()) + "</label></li>";
                             txtOldEmail.Value = dt.Rows[i]["Email"].ToString();
                         }
                         else
                         {
-                            StrEmail = StrEmail + "<li><label class=\"f-check\"><input type=\"radio\" name=\"email\" value=\"" + dt.Rows[i]["Email"].ToString() + "\" id=\"rad" + count + "\"/>" + dt.Rows[i]["Email"].ToString() + "";
-                            StrEmail = StrEmail + "(<a href=\"javascript:DelEmail('" + dt.Rows[i]["Email"].ToString() + "')\" class=\"mail-del\">删除</a>)</label></li>";
+                            StrEmail = StrEmail + "<li><label class=\"f-check\"><input type=\"radio\" name=\"email\" value=\"" + HttpUtility.HtmlEncode(dt.Rows[i]["Email"].ToString()) + "\" id=\"rad" + count + "\"/>" + HttpUtility.HtmlEncode(dt.Rows[i]["Email"].ToString()) + "";
+                            StrEmail = StrEmail + "(<a href=\"javascript:DelEmail('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(dt.Rows[i]["Email"].ToString()).Replace("%", "\\u0025")) + "')\" class=\"mail-del\">删除</a>)</label></li>";
                         }
                         count++;
                     }
