@@ -238,7 +238,7 @@ namespace VelmeRia.Web.user.Album
             System.Collections.Generic.List<Model.PhotoLassoInfo> returnlist = new System.Collections.Generic.List<Model.PhotoLassoInfo>();
             for (int i = 0; i < infolist.Count; i++)
             {
-                if (!existUserIDinList(returnlist, infolist[i].UserID))
+                if (!existUserIDinList(returnlist, infolist[i].FriendID))
                     returnlist.Add(infolist[i]);
             }
             return returnlist;
@@ -248,7 +248,7 @@ namespace VelmeRia.Web.user.Album
         {
             for (int i = 0; i < infolist.Count; i++)
             {
-                if (userid == infolist[i].UserID)
+                if (userid == infolist[i].FriendID)
                 {
                     return true;
                 }
