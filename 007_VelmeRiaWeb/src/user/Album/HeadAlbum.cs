@@ -81,7 +81,7 @@ namespace VelmeRia.Web.user.Album
             {
                 sb.Append("<td>\n");
                 sb.Append("                <a class=\"photo\" href=\"PhotoView.aspx?r[0]=" + l[i].PhotoID + "&r[1]=" + l[i].AlbumID + "&r=" + l[i].UploadUser + "\">\n");
-                sb.Append("                    <img src=\"" + GetSmallHeadPic(l[i].FilePath,2, l[i].UploadUser) + "\" alt=\"" + l[i].Description + "\" /></a></td>\n");
+                sb.Append("                    <img src=\"" + GetSmallHeadPic(l[i].FilePath,2, l[i].UploadUser) + "\" alt=\"" + HttpUtility.HtmlEncode(l[i].Description) + "\" /></a></td>\n");
                 if ((i + 1) % 3 == 0)
                 {
                     sb.Append("</td></tr>");

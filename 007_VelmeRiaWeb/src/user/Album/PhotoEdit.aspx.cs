@@ -113,7 +113,7 @@ namespace VelmeRia.Web.user.Album
                 sb.Append("     </div>");
                 sb.Append("     <div class=\"pe-info\">\n");
                 sb.Append("         <p>描述：</p>\n");
-                sb.Append("         <p><textarea name=\"caption[" + dt.Rows[i]["PhotoID"] + "]\" maxlength=\"1000\" class=\"f-text\">" + dt.Rows[i]["Description"] + "</textarea></p>\n");
+                sb.Append("         <p><textarea name=\"caption[" + dt.Rows[i]["PhotoID"] + "]\" maxlength=\"1000\" class=\"f-text\">" + HttpUtility.HtmlEncode(Convert.ToString(dt.Rows[i]["Description"])) + "</textarea></p>\n");
                 sb.Append("     </div>\n");
                 sb.Append(" </li>\n");
                 dr["d1"] = sb.ToString();
@@ -155,7 +155,15 @@ namespace VelmeRia.Web.user.Album
                 string ck = Request.Form["delete[" + ps[i] + "]"];
                 if (ck == ps[i])
                 {
-                    bll.Del(Convert.ToInt32(ps[i]));
+                    VelmeRia.Model.PhotoInfo dmf = bll.Info(Convert.ToInt32(ps[i]));
+                    if (dmf.UploadUser == UserID || IsAdmin())
+                    {
+                        bll.Del(Convert.ToInt32(ps[i]));
+                    }
+                    else
+                    {
+                        this.PageError("不是你的相册，你没有权限修改", Request.RawUrl);
+                    }
                 }
                 else
                 {
