@@ -78,7 +78,7 @@ namespace VelmeRia.Web.user.Album
 
             sb.Append("     <div class=\"pe-info\">\n");
             sb.Append("         <p>描述：</p>\n");
-            sb.Append("         <p><textarea name=\"caption[" + Phi.PhotoID + "]\" maxlength=\"1000\">" + Phi.Description + "</textarea></p>\n");
+            sb.Append("         <p><textarea name=\"caption[" + Phi.PhotoID + "]\" maxlength=\"1000\">" + HttpUtility.HtmlEncode(Phi.Description) + "</textarea></p>\n");
             if (Phi.PhotoType == 1)
             {
                 sb.Append("         <p>相册：" + albumselect("ab[" + Phi.PhotoID + "]", Phi.AlbumID) + "</p>\n");
