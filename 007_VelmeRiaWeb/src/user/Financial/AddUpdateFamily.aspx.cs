@@ -16,8 +16,8 @@ namespace VelmeRia.Web.user.Financial
     public partial class AddUpdateFamily : UserPage
     {
         private VelmeRia.BLL.User.Financial fc = new VelmeRia.BLL.User.Financial();
-        public static string GetDivStr = string.Empty;
-        public static int ID = 0;
+        public string GetDivStr = string.Empty;
+        public int ID = 0;
         protected void Page_Load(object sender, EventArgs e)
         {
             try
@@ -53,19 +53,21 @@ namespace VelmeRia.Web.user.Financial
         public void getInfo()
         {
             txtID.Value = ID.ToString();
-            IDataReader dr = fc.getFamilyByID(ID);
-            while (dr.Read())
+            using (IDataReader dr = fc.getFamilyByID(ID))
             {
-                txtName.Value = dr["Name"].ToString();
-                if (dr["Sex"].ToString() == "True")
+                while (dr.Read())
                 {
-                    gender.Value = "1";
+                    txtName.Value = dr["Name"].ToString();
+                    if (dr["Sex"].ToString() == "True")
+                    {
+                        gender.Value = "1";
+                    }
+                    else
+                    {
+                        gender.Value = "0";
+                    }
+                    txtTime.Value = dr["Birthday"].ToString();
                 }
-                else
-                {
-                    gender.Value = "0";
-                }
-                txtTime.Value = dr["Birthday"].ToString();
             }
         }
         #endregion
