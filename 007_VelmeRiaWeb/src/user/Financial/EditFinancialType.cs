@@ -44,12 +44,14 @@ namespace VelmeRia.Web.user.Financial
         }
         public void LoadInfo()
         {
-            IDataReader idr = fc.getFinancialByID(int.Parse(Request.QueryString["Id"]));
-            while (idr.Read())
+            using (IDataReader idr = fc.getFinancialByID(int.Parse(Request.QueryString["Id"])))
             {
-                txtName.Value = idr["Name"].ToString();
-                selType1.Value = idr["Type"].ToString();
+                while (idr.Read())
+                {
+                    txtName.Value = idr["Name"].ToString();
+                    selType1.Value = idr["Type"].ToString();
 
+                }
             }
         }
         public void AddFinancialList()
