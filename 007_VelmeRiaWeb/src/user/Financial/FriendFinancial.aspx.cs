@@ -64,7 +64,7 @@ namespace VelmeRia.Web.user.Financial
             }
             if (totalCount > 20)
             {
-                DivPage.InnerHtml = PageNavigator.Pagination(curPage, totalPageCount, "AccountList.aspx");
+                DivPage.InnerHtml = PageNavigator.Pagination(curPage, totalPageCount, "FriendFinancial.aspx");
             }
         }
         public void DelF()
