@@ -25,9 +25,9 @@ namespace VelmeRia.Web.user.Financial
         protected System.Web.UI.HtmlControls.HtmlSelect selFamily;
         protected System.Web.UI.HtmlControls.HtmlTextArea txtNote;
 
-        public static string GetDivStr = string.Empty;
+        public string GetDivStr = string.Empty;
         VelmeRia.BLL.User.Financial fc = new VelmeRia.BLL.User.Financial();
-        public static int ID = 0;
+        public int ID = 0;
         protected void Page_Load(object sender, EventArgs e)
         {
             try
@@ -106,7 +106,7 @@ namespace VelmeRia.Web.user.Financial
         public void getInfo()
         {
             txtID.Value = ID.ToString();
-            IDataReader dr = fc.getFinancial(ID);
+            using (IDataReader dr = fc.getFinancial(ID))
             while (dr.Read())
             {
                 selType0.Value = dr["ExpenditureOne"].ToString();
