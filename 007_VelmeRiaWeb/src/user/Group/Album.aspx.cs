@@ -113,7 +113,7 @@ namespace VelmeRia.Web.user.Group
             this.DataList1.DataSource = dt2; ;
             this.DataList1.DataBind();
 
-            url += "?a=all";
+            url += "?a=all&GroupID=" + GroupID;
 
             if (Count > 20)
             {
