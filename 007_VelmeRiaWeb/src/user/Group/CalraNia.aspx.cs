@@ -58,7 +58,7 @@ namespace VelmeRia.Web.user.Group
                 VelmeRia.BLL.User.User Ubll = new BLL.User.User();
                 UserInfo model = new UserInfo();
                 model = Ubll.GetUserInfo(Convert.ToInt32(UserID));
-                Html = "<a href=\"/user/space/?r=" + UserID.ToString() + "\">" + model.Username + "</a>";
+                Html = "<a href=\"/user/space/?r=" + UserID.ToString() + "\">" + HttpUtility.HtmlEncode(model.Username) + "</a>";
             }
             return Html;
         }

@@ -122,7 +122,7 @@ namespace VelmeRia.Web.user.Group
                 User user = new User();
                 UserInfo info = new UserInfo();
                 info = user.GetUserInfo(Convert.ToInt32(UserID));
-                html = "<a href=\"/user/space/?r=" + UserID.ToString() + "\">" + info.Username + "</a>";
+                html = "<a href=\"/user/space/?r=" + UserID.ToString() + "\">" + HttpUtility.HtmlEncode(info.Username) + "</a>";
             }
             return html;
         }
