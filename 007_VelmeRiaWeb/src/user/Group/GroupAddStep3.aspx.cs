@@ -66,8 +66,8 @@ namespace VelmeRia.Web.user.Group
                             + "\"><input type=\"checkbox\" value=\""
                             + p.Key.ToString() + "\" onclick=\"GroupAddMber('"
                             + p.Key.ToString() + "','"
-                            + p.Value.ToString() + "');\" />"
-                            + p.Value.ToString()
+                            + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(p.Value.ToString())) + "');\" />"
+                            + HttpUtility.HtmlEncode(p.Value.ToString())
                           + "</div>";
                     }
                     FriendList.InnerHtml = li;
@@ -96,6 +96,14 @@ namespace VelmeRia.Web.user.Group
                 string f=Request.Form["Hid_FriendID"];
                 if (f != null && f != "")
                 {
+                    int groupID = Convert.ToInt32(Hid_GroupID.Value);
+                    VelmeRia.BLL.User.UserGroup UGB = new VelmeRia.BLL.User.UserGroup();
+                    VelmeRia.BLL.User.GroupMember GMB = new VelmeRia.BLL.User.GroupMember();
+                    if (!UGB.IsMyGroup(groupID, UserID) && !GMB.IsGroupAdmin(UserID, groupID))
+                    {
+                        PageError("参数错误!", "step1.aspx");
+                        return;
+                    }
                     f = f.TrimEnd('|');
                     string[] fs = f.Split('|');
                     for (int i = 0; i < fs.Length; i++)
