@@ -235,8 +235,8 @@ namespace VelmeRia.Web.user.Group
             {
                 string replyNav = "";
                 if (isre)
-                    replyNav = "<a href=\"#board-post\" onclick=\"javascript:ReplyDis(" + ID.ToString() + ",'" + UserName + "'," + getSeriesNum(SeriesNum) + ");\" class=\"b-reply\">回复</a>";
-                nav = "<li><div class=\"post\" id=\"Div_" + ID.ToString() + "\"><p class=\"image\"><a href=\"/user/space/?r=" + UID.ToString() + "\"><img src=\"" + getHead(FilePath, UID) + "\" alt=\"" + UserName + "\"/></a></p><div class=\"info\"><span class=\"author\"><a href=\"/user/space/?r=" + UID.ToString() + "\">" + UserName.ToString() + "</a>(" + Name.ToString() + ")</span> <span class=\"time\">" + getTime(PostTime) + "</span> <span class=\"floor\">" + getSeriesNum(SeriesNum) + " 楼</span><input id=\"HidID" + ID.ToString() + "\" type=\"hidden\" /><span class=\"actions\">" + replyNav + "" + getEdit(UID, ID) + "" + getDel(SeriesNum, ID, UID) + "</span></div><div class=\"content\">" + getReplay(ReplyTack) + "<div class=\"orig-content\" id=\"Div_Content" + ID.ToString() + "\"><div>" + Input.Htmls(Input.HtmlDecode(Content.ToString())) + "</div>" + getLastEditTime(LastModifyTime) + "</div></div></div> </li>";
+                    replyNav = "<a href=\"#board-post\" onclick=\"javascript:ReplyDis(" + ID.ToString() + ",'" + HttpUtility.HtmlEncode(UserName.ToString().Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n")) + "'," + getSeriesNum(SeriesNum) + ");\" class=\"b-reply\">回复</a>";
+                nav = "<li><div class=\"post\" id=\"Div_" + ID.ToString() + "\"><p class=\"image\"><a href=\"/user/space/?r=" + UID.ToString() + "\"><img src=\"" + getHead(FilePath, UID) + "\" alt=\"" + HttpUtility.HtmlEncode(UserName.ToString()) + "\"/></a></p><div class=\"info\"><span class=\"author\"><a href=\"/user/space/?r=" + UID.ToString() + "\">" + HttpUtility.HtmlEncode(UserName.ToString()) + "</a>(" + Name.ToString() + ")</span> <span class=\"time\">" + getTime(PostTime) + "</span> <span class=\"floor\">" + getSeriesNum(SeriesNum) + " 楼</span><input id=\"HidID" + ID.ToString() + "\" type=\"hidden\" /><span class=\"actions\">" + replyNav + "" + getEdit(UID, ID) + "" + getDel(SeriesNum, ID, UID) + "</span></div><div class=\"content\">" + getReplay(ReplyTack) + "<div class=\"orig-content\" id=\"Div_Content" + ID.ToString() + "\"><div>" + Input.Htmls(Input.HtmlDecode(Content.ToString())) + "</div>" + getLastEditTime(LastModifyTime) + "</div></div></div> </li>";
             }
             else
             {
@@ -292,7 +292,7 @@ namespace VelmeRia.Web.user.Group
                     diModel.ReplyID = 0;
                     string ISReplyID = Request.Form["IsReply"];
                     if (ISReplyID != "0")
-                        diModel.ReplyTack = "回复 " + ISReplyID + " 楼";
+                        diModel.ReplyTack = "回复 " + HttpUtility.HtmlEncode(ISReplyID) + " 楼";
                     else
                         diModel.ReplyTack = "";
                     diModel.SeriesNum = diModelOld.Replys + 1;
