@@ -115,7 +115,7 @@ namespace VelmeRia.Web.user.Group
         {
             string html = "";
             if (Bulletin != null && Bulletin.ToString() != "")
-                html = "<span class=\"notice-title\">公告：</span>" + Bulletin.ToString();
+                html = "<span class=\"notice-title\">公告：</span>" + HttpUtility.HtmlEncode(Bulletin.ToString());
             return html;
         }
         
