@@ -59,7 +59,7 @@ namespace VelmeRia.Web.user.Group
             bll.AddVisit(gid, UserID);
             bll.AddHot(gid);
 
-            H_GroupName.InnerHtml = mod.GroupName;
+            H_GroupName.InnerHtml = HttpUtility.HtmlEncode(mod.GroupName);
             A_GroupMember.HRef = "groupmember.aspx?GroupID=" + GroupID;
             A_ReturnGroup.HRef = "group.aspx?GroupID=" + GroupID;
             P_GroupMemCnt.InnerHtml = mod.Members.ToString() + " 个成员";
@@ -98,7 +98,7 @@ namespace VelmeRia.Web.user.Group
             string rest = "";
             VelmeRia.Model.MiniBlogInfo mininfo = blog.GetLastInfo(UserID, Convert.ToInt32(userId));
             if (mininfo.ID > 0)
-                return mininfo.Content + " <span class=\"time\">" + VelmeRia.Common.Public.getTimeSpan(mininfo.PostTime) + "</span>";
+                return HttpUtility.HtmlEncode(mininfo.Content) + " <span class=\"time\">" + VelmeRia.Common.Public.getTimeSpan(mininfo.PostTime) + "</span>";
             else
                 return string.Empty;
         }
@@ -177,7 +177,7 @@ namespace VelmeRia.Web.user.Group
                 switch (f)
                 {//相互删除，删除，无关系，有待确认，等待好友验证
                     case 0:
-                        value = "<li id=\"LI" + UID.ToString() + "\"><a href=\"javascript:void(0);\" onclick=\"javascript:AddFriend(" + UID.ToString() + ",'" + UserName + "','" + getHead(FilePath, UID) + "','LI" + UID.ToString() + "')\">加为好友</a></li>";
+                        value = "<li id=\"LI" + UID.ToString() + "\"><a href=\"javascript:void(0);\" onclick=\"javascript:AddFriend(" + UID.ToString() + ",'" + JsAttr(UserName) + "','" + getHead(FilePath, UID) + "','LI" + UID.ToString() + "')\">加为好友</a></li>";
                         break;
                     case 1:
                         break;
@@ -187,11 +187,11 @@ namespace VelmeRia.Web.user.Group
                         value = "<li>等待好友验证</li>";
                         break;
                     case 4:
-                        value = "<li id=\"LI" + UID.ToString() + "\"><a href=\"javascript:void(0);\" onclick=\"javascript:AddFriend(" + UID.ToString() + ",'" + UserName + "','" + getHead(FilePath, UID) + "','LI" + UID.ToString() + "')\">加为好友</a></li>";
+                        value = "<li id=\"LI" + UID.ToString() + "\"><a href=\"javascript:void(0);\" onclick=\"javascript:AddFriend(" + UID.ToString() + ",'" + JsAttr(UserName) + "','" + getHead(FilePath, UID) + "','LI" + UID.ToString() + "')\">加为好友</a></li>";
                         break;
                 }
                 rest = "<li><a href=\"/user/letter/writeletter.aspx?UserID=" + UID.ToString() + "\">发送私信</a></li>" +
-                "<li><a href=\"javascript:void(0);\" onclick=\"javascript:Greet(" + UID.ToString() + ",'" + UserName.ToString() + "','" + getHead(FilePath, UID) + "');\" class=\"complexlink poke-send\">打招呼</a></li>" +
+                "<li><a href=\"javascript:void(0);\" onclick=\"javascript:Greet(" + UID.ToString() + ",'" + JsAttr(UserName) + "','" + getHead(FilePath, UID) + "');\" class=\"complexlink poke-send\">打招呼</a></li>" +
             "<li><a href=\"/user/friend/List.aspx?r=" + UID.ToString() + "\">查看好友</a></li>" + value;
             }
             return rest;
@@ -201,6 +201,12 @@ namespace VelmeRia.Web.user.Group
         protected string getHead(object FilePath, object userid)
         {
             return GetSmallHeadPic(FilePath, 2, (int)userid);
+        }
+
+        private static string JsAttr(object s)
+        {
+            string v = Convert.ToString(s).Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n");
+            return HttpUtility.HtmlEncode(v);
         }
     }
 }
