@@ -36,7 +36,7 @@ namespace VelmeRia.Web.user.Group
         protected string getPostscript(object Postscript)
         {
 			string result = "";
-			if (Postscript != null && Postscript.ToString() != "") result = "附言：" + Input.HtmlDecode(Postscript.ToString());
+			if (Postscript != null && Postscript.ToString() != "") result = "附言：" + Server.HtmlEncode(Input.HtmlDecode(Postscript.ToString()));
 			return result;
         }
 
