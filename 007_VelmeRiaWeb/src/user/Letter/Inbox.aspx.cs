@@ -82,7 +82,7 @@ namespace VelmeRia.Web.user.Letter
         protected string getContent(object LetterID)
         {
             VelmeRia.BLL.User.Letter LB = new VelmeRia.BLL.User.Letter();
-            return VelmeRia.Common.Input.HtmlDecode(LB.getNewReContent(Convert.ToInt32(LetterID), false, 0));
+            return HttpUtility.HtmlEncode(VelmeRia.Common.Input.HtmlDecode(LB.getNewReContent(Convert.ToInt32(LetterID), false, 0)));
         }
 
         protected string getTime(object time)

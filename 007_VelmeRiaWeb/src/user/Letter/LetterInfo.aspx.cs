@@ -27,6 +27,11 @@ namespace VelmeRia.Web.user.Letter
             int PageCount = 0;
             int page = 0;
             int topicid = Convert.ToInt32(idstr);
+            VelmeRia.Model.LetterInfo TopicLI = new VelmeRia.BLL.User.Letter().Info(topicid);
+            if (TopicLI == null || (TopicLI.Sender != UserID && TopicLI.Receiver != UserID))
+            {
+                return;
+            }
             page = Convert.ToInt32(Request.QueryString["Page"]);
 
             VelmeRia.Model.SqlConditionInfo TopicIDSqlCondition = new VelmeRia.Model.SqlConditionInfo("@TopicID", topicid, TypeCode.Int32);
@@ -73,7 +78,7 @@ namespace VelmeRia.Web.user.Letter
 
         protected string getContent(object Content, object Sender)
         {
-            return VelmeRia.Common.Input.HtmlDecode(Content.ToString());
+            return HttpUtility.HtmlEncode(VelmeRia.Common.Input.HtmlDecode(Content.ToString()));
         }
 
 

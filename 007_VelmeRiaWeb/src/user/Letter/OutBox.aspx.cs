@@ -102,7 +102,7 @@ namespace VelmeRia.Web.user.Letter
         protected string getContent(object LetterID)
         {
             VelmeRia.BLL.User.Letter bll = new VelmeRia.BLL.User.Letter();
-            return Input.HtmlDecode(bll.getNewReContent(Convert.ToInt32(LetterID), true, UserID));
+            return HttpUtility.HtmlEncode(Input.HtmlDecode(bll.getNewReContent(Convert.ToInt32(LetterID), true, UserID)));
         }
 
         protected string getTime(object time)
