@@ -155,7 +155,7 @@ namespace VelmeRia.Web.user.Movie
         {
             string rv = "";
             if (Content != null && Content.ToString() != "")
-                rv = "<p class=\"review\"><q>" + Input.HtmlDecode(Content.ToString()) + "</q></p>";
+                rv = "<p class=\"review\"><q>" + HttpUtility.HtmlEncode(Input.HtmlDecode(Content.ToString())) + "</q></p>";
             return rv;
         }
     }
