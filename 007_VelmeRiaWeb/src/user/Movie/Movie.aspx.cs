@@ -369,7 +369,7 @@ namespace VelmeRia.Web.user.Movie
         {
             string Content1 = "";
             if (Content != DBNull.Value)
-                Content1 = Input.HtmlDecode(Content.ToString());
+                Content1 = Input.HtmlEncode(Input.HtmlDecode(Content.ToString()));
             return Content1;
 
         }
