@@ -49,7 +49,7 @@ namespace VelmeRia.Web.user.Movie
         {
             string value = "";
             if (Content != null && Content.ToString() != "")
-                value = "<p class=\"review\"><q>" + Input.HtmlDecode(Content.ToString()) + "</q></p>";
+                value = "<p class=\"review\"><q>" + HttpUtility.HtmlEncode(Input.HtmlDecode(Content.ToString())) + "</q></p>";
             return value;
         }
         protected string getCSS(object type)
