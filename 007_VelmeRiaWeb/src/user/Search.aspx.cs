@@ -28,12 +28,12 @@ namespace VelmeRia.Web.user
         protected string title = "";
         public int gUser = 0;//取得当前浏览空间的用户
 
-        protected string Pr = null;
-        protected string City = null;
-        protected string beginYear = null;
-        protected string YearEnd = null;
-        protected string Sex = null;
-        protected string IsTx = null;
+        protected string Pr = "0";
+        protected string City = "0";
+        protected string beginYear = "0";
+        protected string YearEnd = "0";
+        protected string Sex = "2";
+        protected string IsTx = "0";
 
         public string space = string.Empty;//跳转到哪个空间
         protected void Page_Load(object sender, EventArgs e)
@@ -225,7 +225,7 @@ namespace VelmeRia.Web.user
 
             if (totalrecord > pagerecord)
             {
-                DivPage.InnerHtml = PageNavigator.Pagination(currentpage, pr, "Search.aspx?Pr=" + Pr + "&City=" + City + "&Begin=" + beginYear + "&End=" + YearEnd + "&Sex=" + Sex + "&TX=" + IsTx + "&Us=" + txtUs.Value);
+                DivPage.InnerHtml = PageNavigator.Pagination(currentpage, pr, "Search.aspx?Pr=" + Pr + "&City=" + City + "&Begin=" + beginYear + "&End=" + YearEnd + "&Sex=" + Sex + "&TX=" + IsTx + "&Us=" + HttpUtility.UrlEncode(txtUs.Value));
 
             }
             else
