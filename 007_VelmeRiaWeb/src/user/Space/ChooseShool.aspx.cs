@@ -54,7 +54,7 @@ namespace VelmeRia.Web.user.Space
                 //加载学校列表
                 try
                 {
-                    // Each AJAX action ends the response only when it has results. With nothing
+                    // The city action ends the response only when it has results. With nothing
                     // written, the whole page renders and is returned instead.
                     string type = Request.Form["Type"];
                     if (type == "Shool")
@@ -220,12 +220,13 @@ namespace VelmeRia.Web.user.Space
                         // The school name is placed inside single quotes in the JavaScript call,
                         // so the client receives it as a string argument followed by the numeric
                         // SchoolID.
-                        str += "<li><a href=\"javascript:getShool('" + dt.Rows[i]["SchoolName"].ToString() + "'," + dt.Rows[i]["SchoolID"].ToString() + ");\">" + dt.Rows[i]["SchoolName"].ToString() + "</a></li>";
+                        str += "<li><a href=\"javascript:getShool('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(dt.Rows[i]["SchoolName"].ToString())) + "'," + dt.Rows[i]["SchoolID"].ToString() + ");\">" + HttpUtility.HtmlEncode(dt.Rows[i]["SchoolName"].ToString()) + "</a></li>";
                     }
                     Response.Write(str);
                     Response.End();
                 }
             }
+            Response.End();
         }
         #endregion
 
