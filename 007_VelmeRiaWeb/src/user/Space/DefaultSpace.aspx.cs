@@ -576,11 +576,11 @@ namespace VelmeRia.Web.user.Space
                 {
                     ReturnInfo = quanR();
                     ReturnInfo += " <li><a href=\"/user/letter/writeletter.aspx?userid=" + gUserID + "\">发送私信</a></li>";
-                    ReturnInfo += "<li><a href=\"javascript:Greet('" + gUserID + "','" + userName + "','" + Photo + "');\"  class=\"complexlink poke-send\">打招呼</a></li>";
+                    ReturnInfo += "<li><a href=\"javascript:Greet('" + gUserID + "','" + JsArg(userName) + "','" + Photo + "');\"  class=\"complexlink poke-send\">打招呼</a></li>";
                     switch (IsFriend)
                     {
                         case 0:
-                            ReturnInfo += "<li><a href=\"javascript:AddFrd(" + gUserID + ",'" + userName + "','" + Photo + "','addok(" + gUserID + ")');\"  class=\"complexlink friend-add\" id=\"add_as_friend\">加为好友</a></li>";
+                            ReturnInfo += "<li><a href=\"javascript:AddFrd(" + gUserID + ",'" + JsArg(userName) + "','" + Photo + "','addok(" + gUserID + ")');\"  class=\"complexlink friend-add\" id=\"add_as_friend\">加为好友</a></li>";
                             break;
                         case 3:
                             ReturnInfo += "<li>等待好友验证</li>";
@@ -670,8 +670,9 @@ namespace VelmeRia.Web.user.Space
                         Input.splitImgAndText(dtBlog.Rows[i]["Content"].ToString(),ref sImg,ref sText);
                         if (sText.Length > 20)
                         {
-                            dtBlog.Rows[i]["Content"] = sText.Substring(0, 20) + sImg;
+                            sText = sText.Substring(0, 20);
                         }
+                        dtBlog.Rows[i]["Content"] = HttpUtility.HtmlEncode(sText) + sImg;
                         dtBlog.Rows[i]["Content"] = "<q id=\"x_" + dtBlog.Rows[i]["ID"].ToString() + "\">" + dtBlog.Rows[i]["Content"].ToString() + "</q><script  language=\"javascript\" type=\"text/javascript\">ajControl.smallInnerImg(\"x_" + dtBlog.Rows[i]["ID"].ToString() + "\",24,24);</script>";
                         dtBlog.Rows[i]["Time"] = VelmeRia.Common.Public.getTimeSpan(Convert.ToDateTime(dtBlog.Rows[i]["PostTime"].ToString()));
                         Blog += "<li>" + dtBlog.Rows[i]["Content"].ToString() + "<a id=\"addcomment-343935\" class=\"flatcmt-get\" href=\"/user/miniblog/Recentmini.aspx?mid=" + dtBlog.Rows[i]["ID"].ToString() + "#re_" + dtBlog.Rows[i]["ID"].ToString() + "\">回复</a>  <span>" + dtBlog.Rows[i]["Time"].ToString() + "</span></li>";
@@ -793,9 +794,9 @@ namespace VelmeRia.Web.user.Space
                     for (int i = 0; i < iMovieNum; i++)
                     {
                         VelmeRia.Model.MovieInfo mInfo = ms.GetMovieInfo(int.Parse(dtMovie.Rows[i]["MovieID"].ToString()));
-                        movie = movie + "<li><dl><dt><a  href=\"/user/Movie/movie.aspx?ID=" + dtMovie.Rows[i]["MovieID"].ToString() + "\"><img src=\"" + mInfo.PosterFile + "\" alt=\"" + dtMovie.Rows[i]["Title"].ToString() + "\" align=\"left\"/></a></dt>";
-                        movie = movie + "<dd><p class=\"name\"><a href=\"/user/Movie/mymovie.aspx?ID=" + dtMovie.Rows[i]["MovieID"].ToString() + "\">" + dtMovie.Rows[i]["Title"].ToString() + "</a> " + getCSS(dtMovie.Rows[i]["Score"].ToString()) + "</p>";
-                        movie += "<p class=\"film_con\">" + dtMovie.Rows[i]["Comment"].ToString() + "</p></dd></dl></li>";
+                        movie = movie + "<li><dl><dt><a  href=\"/user/Movie/movie.aspx?ID=" + dtMovie.Rows[i]["MovieID"].ToString() + "\"><img src=\"" + mInfo.PosterFile + "\" alt=\"" + Server.HtmlEncode(dtMovie.Rows[i]["Title"].ToString()) + "\" align=\"left\"/></a></dt>";
+                        movie = movie + "<dd><p class=\"name\"><a href=\"/user/Movie/mymovie.aspx?ID=" + dtMovie.Rows[i]["MovieID"].ToString() + "\">" + Server.HtmlEncode(dtMovie.Rows[i]["Title"].ToString()) + "</a> " + getCSS(dtMovie.Rows[i]["Score"].ToString()) + "</p>";
+                        movie += "<p class=\"film_con\">" + Server.HtmlEncode(dtMovie.Rows[i]["Comment"].ToString()) + "</p></dd></dl></li>";
                     }
                 }
             }
@@ -1156,18 +1157,23 @@ namespace VelmeRia.Web.user.Space
                     string LXinfo = string.Empty;
                     string AIHinfo = string.Empty;
                     UserBasicInfo ub = us.GetUserBasic(int.Parse(gUserID));
-                    LXinfo += ChecPrivacy(ub.EmailPrivacy, dtContact.Rows[0]["Email"].ToString(), "Email", true, "");
-                    LXinfo += ChecPrivacy(ub.MSNPrivacy, dtContact.Rows[0]["MSN"].ToString(), "MSN", true, "");
-                    LXinfo += ChecPrivacy(ub.GTalkPrivacy, dtContact.Rows[0]["GTalk"].ToString(), "GTalk", true, "");
-                    LXinfo += ChecPrivacy(ub.QQPrivacy, dtContact.Rows[0]["QQ"].ToString(), "QQ", true, "");
-                    LXinfo += ChecPrivacy(ub.SkypePrivacy, dtContact.Rows[0]["Skype"].ToString(), "Skype", true, "");
-                    LXinfo += ChecPrivacy(ub.MobilePrivacy, dtContact.Rows[0]["Mobile"].ToString(), "手机", true, "");
-                    LXinfo += ChecPrivacy(ub.TelPrivacy, dtContact.Rows[0]["Tel"].ToString(), "电话", true, "");
-                    LXinfo += ChecPrivacy(ub.AddrPrivacy, dtContact.Rows[0]["Addr"].ToString(), "住址", true, "");
+                    LXinfo += ChecPrivacy(ub.EmailPrivacy, Server.HtmlEncode(dtContact.Rows[0]["Email"].ToString()), "Email", true, "");
+                    LXinfo += ChecPrivacy(ub.MSNPrivacy, Server.HtmlEncode(dtContact.Rows[0]["MSN"].ToString()), "MSN", true, "");
+                    LXinfo += ChecPrivacy(ub.GTalkPrivacy, Server.HtmlEncode(dtContact.Rows[0]["GTalk"].ToString()), "GTalk", true, "");
+                    LXinfo += ChecPrivacy(ub.QQPrivacy, Server.HtmlEncode(dtContact.Rows[0]["QQ"].ToString()), "QQ", true, "");
+                    LXinfo += ChecPrivacy(ub.SkypePrivacy, Server.HtmlEncode(dtContact.Rows[0]["Skype"].ToString()), "Skype", true, "");
+                    LXinfo += ChecPrivacy(ub.MobilePrivacy, Server.HtmlEncode(dtContact.Rows[0]["Mobile"].ToString()), "手机", true, "");
+                    LXinfo += ChecPrivacy(ub.TelPrivacy, Server.HtmlEncode(dtContact.Rows[0]["Tel"].ToString()), "电话", true, "");
+                    LXinfo += ChecPrivacy(ub.AddrPrivacy, Server.HtmlEncode(dtContact.Rows[0]["Addr"].ToString()), "住址", true, "");
                     if (dtContact.Rows[0]["WebSite"].ToString().Trim() != "")
                     {
-                        LXinfo += ChecPrivacy(ub.WebSitePrivacy, "<a href='" + dtContact.Rows[0]["WebSite"].ToString() + "' target='_blank'>"
-                            + dtContact.Rows[0]["WebSite"].ToString() + "</a>", "个人网址", true, "");
+                        string site = dtContact.Rows[0]["WebSite"].ToString().Trim();
+                        string siteHtml = Server.HtmlEncode(site);
+                        if (site.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || site.StartsWith("https://", StringComparison.OrdinalIgnoreCase) || site.IndexOf(':') < 0)
+                        {
+                            siteHtml = "<a href=\"" + siteHtml + "\" target=\"_blank\">" + siteHtml + "</a>";
+                        }
+                        LXinfo += ChecPrivacy(ub.WebSitePrivacy, siteHtml, "个人网址", true, "");
                     }
                     /*    以下为个人爱好              */
                     AIHinfo += ChecPrivacy(0, dtContact.Rows[0]["Favourite"].ToString(), "兴趣爱好", false, "Favourite"); //爱好
@@ -1211,6 +1217,10 @@ namespace VelmeRia.Web.user.Space
             return contact;
         }
 
+        private string JsArg(string s)
+        {
+            return Server.HtmlEncode(s.Replace("\\", "\\\\").Replace("'", "\\'").Replace("%", "%25"));
+        }
         /// <summary>
         /// 判断
         /// </summary>
@@ -1257,7 +1267,7 @@ namespace VelmeRia.Web.user.Space
                     ReturnStr = "";
                     if (title == "喜欢的格言" || title == "自述")
                     {
-                        ReturnStr = "<tr><td class=\"infoname\">" + title + "：</td><td>" + Content + "</td></tr>";
+                        ReturnStr = "<tr><td class=\"infoname\">" + title + "：</td><td>" + Server.HtmlEncode(Content) + "</td></tr>";
                     }
                     else
                     {
@@ -1269,7 +1279,7 @@ namespace VelmeRia.Web.user.Space
                             {
                                 contectStr = contectStr + "<a href=\"/user/Space/Search.aspx?r[0]="
                             + hrefTitle + "&r[1]=" + VelmeRia.Common.Input.URLEncode(temstr[i].ToString()) + "\">"
-                            + temstr[i].ToString() + "</a>  ";
+                            + Server.HtmlEncode(temstr[i].ToString()) + "</a>  ";
                             }
                         }
                         ReturnStr = "<tr><td class=\"infoname\">" + title + "：</td><td>" + contectStr + "</td></tr>";
@@ -1331,13 +1341,13 @@ namespace VelmeRia.Web.user.Space
                 UF += "<table class=\"info\"><caption>";
                 UF = UF + "<a href=\"/user/Space/DefaultSpace.aspx?r=" + gUserID + "\">" + userName + "</a> <span class=\"network\">" + Province + "</span></caption></table>";
                 UF = UF + "<ul class=\"actions\"><li><a href=\"/user/letter/writeletter.aspx?userid=" + gUserID + "\">发送私信</a></li>";
-                UF = UF + "<li><a href=\"javascript:Greet(" + gUserID + ",'" + userName + "','" + Photo + "')\" class=\"complexlink poke-send\">打招呼</a></li>";
+                UF = UF + "<li><a href=\"javascript:Greet(" + gUserID + ",'" + JsArg(userName) + "','" + Photo + "')\" class=\"complexlink poke-send\">打招呼</a></li>";
                 UF = UF + "<li><a href=\"/user/friend/list.aspx?r=" + gUserID + "\">查看好友</a></li>";
                 if (IsFriend == 0)
                 {
-                    UF = UF + "<li><a href=\"javascript:AddFrd(" + gUserID + ",'" + userName + "','" + Photo + "','addok(" + gUserID + ")');\" class=\"complexlink friend-add\">加为好友</a></li>";
+                    UF = UF + "<li><a href=\"javascript:AddFrd(" + gUserID + ",'" + JsArg(userName) + "','" + Photo + "','addok(" + gUserID + ")');\" class=\"complexlink friend-add\">加为好友</a></li>";
                     qqHtml = "<h3 style=\"margin-bottom:.5em\">如果你想认识" + userName + "，可以添加为好友。</h3>";
-                    check = "<input type=\"submit\" name=\"submit\" value=\"加为好友\" class=\"f-button\" onclick=\"javascript:AddFrd(" + gUserID + ",'" + userName + "','" + Photo + "','addok(" + gUserID + ")');\" />";
+                    check = "<input type=\"submit\" name=\"submit\" value=\"加为好友\" class=\"f-button\" onclick=\"javascript:AddFrd(" + gUserID + ",'" + Server.HtmlEncode(HttpUtility.JavaScriptStringEncode(userName)) + "','" + Photo + "','addok(" + gUserID + ")');\" />";
                 }
                 else if (IsFriend == 3)
                 {
@@ -1372,7 +1382,7 @@ namespace VelmeRia.Web.user.Space
                 }
                 else
                 {
-                    qqHtml = qqHtml + "<a href=\"javascript:ShowShareDiv(6," + gUserID + ",'" + userName + "','','','" + UserID + "');\"  class=\"rightlink\">分享</a>";
+                    qqHtml = qqHtml + "<a href=\"javascript:ShowShareDiv(6," + gUserID + ",'" + JsArg(userName) + "','','','" + UserID + "');\"  class=\"rightlink\">分享</a>";
                 }
                 qqHtml = qqHtml1 + qqHtml + "</div>";
             }

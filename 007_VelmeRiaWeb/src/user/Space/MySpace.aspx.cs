@@ -666,6 +666,10 @@ namespace VelmeRia.Web.user.Space
             }
             return flag;
         }
+        private string JsArg(string s)
+        {
+            return Server.HtmlEncode(s.Replace("\\", "\\\\").Replace("'", "\\'").Replace("%", "%25"));
+        }
         /// <summary>
         /// 动作
         /// </summary>
@@ -681,10 +685,10 @@ namespace VelmeRia.Web.user.Space
 
                     DZ = quanR();
                     DZ += " <li><a href=\"/user/letter/writeletter.aspx?userid=" + gUserID + "\">发送私信</a></li>";
-                    DZ += "<li><a href=\"javascript:Greet('" + gUserID + "','" + userName + "','" + Photo + "');\"  class=\"complexlink poke-send\">打招呼</a></li>";
+                    DZ += "<li><a href=\"javascript:Greet('" + gUserID + "','" + JsArg(userName) + "','" + Photo + "');\"  class=\"complexlink poke-send\">打招呼</a></li>";
                     if (IsFriend == 0)
                     {
-                        DZ += "<li><a href=\"javascript:AddFrd(" + gUserID + ",'" + userName + "','" + Photo + "','" + "addok(" + gUserID + ")');\"  class=\"complexlink friend-add\" id=\"add_as_friend\">加为好友</a></li>";
+                        DZ += "<li><a href=\"javascript:AddFrd(" + gUserID + ",'" + JsArg(userName) + "','" + Photo + "','" + "addok(" + gUserID + ")');\"  class=\"complexlink friend-add\" id=\"add_as_friend\">加为好友</a></li>";
                     }
                     else if (IsFriend == 3)
                     {
@@ -749,13 +753,13 @@ namespace VelmeRia.Web.user.Space
                 strHtml += "<table class=\"info\"><caption>";
                 strHtml += "<a href=\"/user/Space/default.aspx?r=" + gUserID + "\">" + userName + "</a> <span class=\"network\">" + Province + "</span></caption></table>";
                 strHtml += "<ul class=\"actions\"><li><a href=\"/user/letter/writeletter.aspx?userid=" + gUserID + "\">发送私信</a></li>";
-                strHtml += "<li><a href=\"javascript:Greet(" + gUserID + ",'" + userName + "','" + Photo + "')\" class=\"complexlink poke-send\">打招呼</a></li>";
+                strHtml += "<li><a href=\"javascript:Greet(" + gUserID + ",'" + JsArg(userName) + "','" + Photo + "')\" class=\"complexlink poke-send\">打招呼</a></li>";
                 strHtml += "<li><a href=\"/user/friend/list.aspx?r=" + gUserID + "\">查看好友</a></li>";
                 if (IsFriend == 0)
                 {
-                    strHtml += "<li><a href=\"javascript:AddFrd(" + gUserID + ",'" + userName + "','" + Photo + "','" + "addok(" + gUserID + ")');\" class=\"complexlink friend-add\">加为好友</a></li>";
+                    strHtml += "<li><a href=\"javascript:AddFrd(" + gUserID + ",'" + JsArg(userName) + "','" + Photo + "','" + "addok(" + gUserID + ")');\" class=\"complexlink friend-add\">加为好友</a></li>";
                     tishi = "<h3 style=\"margin-bottom:.5em\">如果你想认识" + userName + "，可以添加为好友。</h3>";
-                    Haoyou = "<input type=\"submit\" name=\"submit\" value=\"加为好友\" class=\"f-button\" onclick=\"javascript:AddFrd(" + gUserID + ",'" + userName + "','" + Photo + "','" + "addok(" + gUserID + ")');\" />";
+                    Haoyou = "<input type=\"submit\" name=\"submit\" value=\"加为好友\" class=\"f-button\" onclick=\"javascript:AddFrd(" + gUserID + ",'" + Server.HtmlEncode(System.Web.HttpUtility.JavaScriptStringEncode(userName)) + "','" + Photo + "','" + "addok(" + gUserID + ")');\" />";
                 }
                 else if (IsFriend == 3)
                 {
@@ -844,8 +848,9 @@ namespace VelmeRia.Web.user.Space
                         Input.splitImgAndText(dt.Rows[i]["Content"].ToString(), ref strT, ref strC);
                         if (strC.Length > 20)
                         {
-                            dt.Rows[i]["Content"] = strC.Substring(0, 20) + strT;
+                            strC = strC.Substring(0, 20);
                         }
+                        dt.Rows[i]["Content"] = Server.HtmlEncode(strC) + strT;
                         dt.Rows[i]["Content"] = "<q id=\"x_" + dt.Rows[i]["ID"].ToString() + "\">" + dt.Rows[i]["Content"].ToString() + "</q><script  language=\"javascript\" type=\"text/javascript\">ajControl.smallInnerImg(\"x_" + dt.Rows[i]["ID"].ToString() + "\",24,24);</script>";
                         dt.Rows[i]["Time"] = Public.getTimeSpan(Convert.ToDateTime(dt.Rows[i]["PostTime"].ToString()));
                         strHtml = strHtml + "<li>" + dt.Rows[i]["Content"].ToString() + "<a id=\"addcomment-343935\" class=\"flatcmt-get\" href=\"/user/miniblog/Recentmini.aspx?mid=" + dt.Rows[i]["ID"].ToString() + "#re_" + dt.Rows[i]["ID"].ToString() + "\">回复</a>  <span>" + dt.Rows[i]["Time"].ToString() + "</span></li>";
@@ -961,9 +966,9 @@ namespace VelmeRia.Web.user.Space
                     for (int i = 0; i < count; i++)
                     {
                         MovieInfo m = mo.GetMovieInfo(int.Parse(dt.Rows[i]["MovieID"].ToString()));
-                        strHTML += "<li><dl><dt><a  href=\"/user/Movie/movie.aspx?ID=" + dt.Rows[i]["MovieID"].ToString() + "\"><img src=\"" + m.PosterFile + "\" alt=\"" + dt.Rows[i]["Title"].ToString() + "\" align=\"left\"/></a></dt>";
-                        strHTML += "<dd><p class=\"name\"><a href=\"/user/Movie/mymovie.aspx?ID=" + dt.Rows[i]["MovieID"].ToString() + "\">" + dt.Rows[i]["Title"].ToString() + "</a> " + getCSS(dt.Rows[i]["Score"].ToString()) + "</p>";
-                        strHTML += "<p class=\"film_con\">" + dt.Rows[i]["Comment"].ToString() + "</p></dd></dl></li>";
+                        strHTML += "<li><dl><dt><a  href=\"/user/Movie/movie.aspx?ID=" + dt.Rows[i]["MovieID"].ToString() + "\"><img src=\"" + m.PosterFile + "\" alt=\"" + Server.HtmlEncode(dt.Rows[i]["Title"].ToString()) + "\" align=\"left\"/></a></dt>";
+                        strHTML += "<dd><p class=\"name\"><a href=\"/user/Movie/mymovie.aspx?ID=" + dt.Rows[i]["MovieID"].ToString() + "\">" + Server.HtmlEncode(dt.Rows[i]["Title"].ToString()) + "</a> " + getCSS(dt.Rows[i]["Score"].ToString()) + "</p>";
+                        strHTML += "<p class=\"film_con\">" + Server.HtmlEncode(dt.Rows[i]["Comment"].ToString()) + "</p></dd></dl></li>";
                     }
                 }
             }
@@ -1311,17 +1316,23 @@ namespace VelmeRia.Web.user.Space
                     string strPreferences = string.Empty;//个人爱好
 
                     UserBasicInfo m = us.GetUserBasic(int.Parse(gUserID));
-                    strContact += ChecPrivacy(m.EmailPrivacy, dt.Rows[0]["Email"].ToString(), "Email", true, "");
-                    strContact += ChecPrivacy(m.MSNPrivacy, dt.Rows[0]["MSN"].ToString(), "MSN", true, "");
-                    strContact += ChecPrivacy(m.GTalkPrivacy, dt.Rows[0]["GTalk"].ToString(), "GTalk", true, "");
-                    strContact += ChecPrivacy(m.QQPrivacy, dt.Rows[0]["QQ"].ToString(), "QQ", true, "");
-                    strContact += ChecPrivacy(m.SkypePrivacy, dt.Rows[0]["Skype"].ToString(), "Skype", true, "");
-                    strContact += ChecPrivacy(m.MobilePrivacy, dt.Rows[0]["Mobile"].ToString(), "手机", true, "");
-                    strContact += ChecPrivacy(m.TelPrivacy, dt.Rows[0]["Tel"].ToString(), "电话", true, "");
-                    strContact += ChecPrivacy(m.AddrPrivacy, dt.Rows[0]["Addr"].ToString(), "住址", true, "");
+                    strContact += ChecPrivacy(m.EmailPrivacy, Server.HtmlEncode(dt.Rows[0]["Email"].ToString()), "Email", true, "");
+                    strContact += ChecPrivacy(m.MSNPrivacy, Server.HtmlEncode(dt.Rows[0]["MSN"].ToString()), "MSN", true, "");
+                    strContact += ChecPrivacy(m.GTalkPrivacy, Server.HtmlEncode(dt.Rows[0]["GTalk"].ToString()), "GTalk", true, "");
+                    strContact += ChecPrivacy(m.QQPrivacy, Server.HtmlEncode(dt.Rows[0]["QQ"].ToString()), "QQ", true, "");
+                    strContact += ChecPrivacy(m.SkypePrivacy, Server.HtmlEncode(dt.Rows[0]["Skype"].ToString()), "Skype", true, "");
+                    strContact += ChecPrivacy(m.MobilePrivacy, Server.HtmlEncode(dt.Rows[0]["Mobile"].ToString()), "手机", true, "");
+                    strContact += ChecPrivacy(m.TelPrivacy, Server.HtmlEncode(dt.Rows[0]["Tel"].ToString()), "电话", true, "");
+                    strContact += ChecPrivacy(m.AddrPrivacy, Server.HtmlEncode(dt.Rows[0]["Addr"].ToString()), "住址", true, "");
                     if (dt.Rows[0]["WebSite"].ToString().Trim() != "")
                     {
-                        strContact += ChecPrivacy(m.WebSitePrivacy, "<a href='" + dt.Rows[0]["WebSite"].ToString() + "' target='_blank'>" + dt.Rows[0]["WebSite"].ToString() + "</a>", "个人网址", true, "");
+                        string site = dt.Rows[0]["WebSite"].ToString().Trim();
+                        string siteHtml = Server.HtmlEncode(site);
+                        if (site.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || site.StartsWith("https://", StringComparison.OrdinalIgnoreCase) || site.IndexOf(':') < 0)
+                        {
+                            siteHtml = "<a href=\"" + siteHtml + "\" target=\"_blank\">" + siteHtml + "</a>";
+                        }
+                        strContact += ChecPrivacy(m.WebSitePrivacy, siteHtml, "个人网址", true, "");
                     }
 
                     strPreferences += ChecPrivacy(0, dt.Rows[0]["Favourite"].ToString(), "兴趣爱好", false, "Favourite");
@@ -1399,7 +1410,7 @@ namespace VelmeRia.Web.user.Space
                     reStr = "";
                     if (title == "喜欢的格言" || title == "自述")
                     {
-                        reStr = "<tr><td class=\"infoname\">" + title + "：</td><td>" + Content + "</td></tr>";
+                        reStr = "<tr><td class=\"infoname\">" + title + "：</td><td>" + Server.HtmlEncode(Content) + "</td></tr>";
                     }
                     else
                     {
@@ -1409,7 +1420,7 @@ namespace VelmeRia.Web.user.Space
                         {
                             if (arr[i].ToString().Trim() != "")
                             {
-                                temp += "<a href=\"/user/Space/Search.aspx?r[0]=" + hrefTitle + "&r[1]=" + Input.URLEncode(arr[i].ToString()) + "\">" + arr[i].ToString() + "</a>  ";
+                                temp += "<a href=\"/user/Space/Search.aspx?r[0]=" + hrefTitle + "&r[1]=" + Input.URLEncode(arr[i].ToString()) + "\">" + Server.HtmlEncode(arr[i].ToString()) + "</a>  ";
                             }
                         }
                         reStr = "<tr><td class=\"infoname\">" + title + "：</td><td>" + temp + "</td></tr>";
@@ -1453,7 +1464,7 @@ namespace VelmeRia.Web.user.Space
             }
             else
             {
-                QLink += "<a href=\"javascript:ShowShareDiv(6," + gUserID + ",'" + userName + "','','','" + UserID + "');\"  class=\"rightlink\">分享</a>";
+                QLink += "<a href=\"javascript:ShowShareDiv(6," + gUserID + ",'" + JsArg(userName) + "','','','" + UserID + "');\"  class=\"rightlink\">分享</a>";
             }
             return QLink;
         }
