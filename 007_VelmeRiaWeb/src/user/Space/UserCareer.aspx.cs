@@ -129,9 +129,10 @@ namespace VelmeRia.Web.user.Space
             uci.PostIP = Public.GetClientIP();
             if (DelID.Length > 1)
             {
+                DataTable ownDt = sp.getUserInfo(UserID, 9);
                 for (int j = 0; j < DelID.Length-1; j++)
                 {
-                    if (DelID[j] != "0")
+                    if (DelID[j] != "0" && ownDt != null && ownDt.Select("ID = " + int.Parse(DelID[j])).Length > 0)
                     {
                         sp.DelInfo(int.Parse(DelID[j]),1);
                     }
