@@ -491,8 +491,9 @@ namespace VelmeRia.Web.user.Space
                         //判断字符串是否超出20个字符
                         if (text.Length > 20)
                         {
-                            td.Rows[j]["Content"] = text.Substring(0, 20) + img;
+                            text = text.Substring(0, 20);
                         }
+                        td.Rows[j]["Content"] = HttpUtility.HtmlEncode(text) + img;
                         td.Rows[j]["Content"] = "<q id=\"x_" + td.Rows[j]["ID"].ToString() + "\">" + td.Rows[j]["Content"].ToString() + "</q><script  language=\"javascript\" type=\"text/javascript\">ajControl.smallInnerImg(\"x_" + td.Rows[j]["ID"].ToString() + "\",24,24);</script>";
                         td.Rows[j]["Time"] = Public.getTimeSpan(Convert.ToDateTime(td.Rows[j]["PostTime"].ToString()));
                         dnew.ImportRow(td.Rows[j]);
@@ -534,7 +535,7 @@ namespace VelmeRia.Web.user.Space
                             td.Rows[i]["Title"] = "好友已设置隐私";
                             isInvalidShare = true;
                         }
-                        if (isInvalidShare || myid == UserID)
+                        if (!isInvalidShare)
                         {
                             type = int.Parse(td.Rows[i]["ShareType"].ToString());
                             if (type == 1)
