@@ -417,8 +417,9 @@ namespace VelmeRia.Web.user.Space
                         VelmeRia.Common.Input.splitImgAndText(dt.Rows[j]["Content"].ToString(), ref imgstr, ref noimgstr);
                         if (noimgstr.Length > 20)
                         {
-                            dt.Rows[j]["Content"] = noimgstr.Substring(0, 20) + imgstr;
+                            noimgstr = noimgstr.Substring(0, 20);
                         }
+                        dt.Rows[j]["Content"] = HttpUtility.HtmlEncode(noimgstr) + imgstr;
                         dt.Rows[j]["Content"] = "<q id=\"x_" + dt.Rows[j]["ID"].ToString() + "\">" + dt.Rows[j]["Content"].ToString() + "</q><script  language=\"javascript\" type=\"text/javascript\">ajControl.smallInnerImg(\"x_" + dt.Rows[j]["ID"].ToString() + "\",24,24);</script>";
                         dt.Rows[j]["Time"] = Public.getTimeSpan(System.Convert.ToDateTime(dt.Rows[j]["PostTime"].ToString()));
                         sdt.ImportRow(dt.Rows[j]);
@@ -454,7 +455,7 @@ namespace VelmeRia.Web.user.Space
                                 chk = true;
                             }
                         }
-                        if (chk || myid == UserID)
+                        if (!chk)
                         {
                             tag = Int32.Parse(dt.Rows[i]["ShareType"].ToString());
                             if (tag == 1)
@@ -657,7 +658,7 @@ namespace VelmeRia.Web.user.Space
                                 {
                                     dt.Rows[i]["Content"] =  dt.Rows[i]["Content"].ToString().Substring(0, 50);
                                 }
-                                Rss = "<ul><li class=\"first\"><h4><a href=\"/user/blog/article.aspx?r=" + dt.Rows[i]["ID"].ToString() + "\">" + dt.Rows[i]["Title"].ToString() + "</a></h4>";
+                                Rss = "<ul><li class=\"first\"><h4><a href=\"/user/blog/article.aspx?r=" + dt.Rows[i]["ID"].ToString() + "\">" + HttpUtility.HtmlEncode(dt.Rows[i]["Title"].ToString()) + "</a></h4>";
                                 Rss += "<div class=\"content\"><p id=\"b_" + dt.Rows[i]["ID"].ToString() + "\">" + dt.Rows[i]["Content"].ToString() + "</q><script  language=\"javascript\" type=\"text/javascript\">ajControl.smallInnerImg(\"b_" + dt.Rows[i]["ID"].ToString() + "\",24,24);</script></p></div>";
                                 Rss += "<br/><p class=\"stat\"><a href=\"/user/blog/article.aspx?r=" + dt.Rows[i]["ID"].ToString() + "\">阅读全文</a>" +
                                                                  "<span class=\"pipe\">|</span><span class=\"time\">" + dt.Rows[i]["Time"].ToString() + "</span>" +
