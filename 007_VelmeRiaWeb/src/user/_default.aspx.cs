@@ -698,6 +698,7 @@ namespace VelmeRia.Web.user
                             strCssStyle = "<div class=\"feed feed-licai\">";
                             strUser = "『" + Encode(dr10["Name"].ToString()) + "』" + Encode(dr10["ExpenditureTwo"].ToString()) + " 【" + Encode(dr10["FamilyName"].ToString()) + "】   ￥：" + Encode(dr10["Amount"].ToString()) + " 元。" + strLogDatetime;
                         }
+                        dr10.Close();
                     }
                     else
                     {

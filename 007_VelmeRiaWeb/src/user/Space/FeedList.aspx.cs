@@ -785,6 +785,7 @@ namespace VelmeRia.Web.user.Space
                             UserAction += "<div class=\"feed feed-licai\">";
                             UserAction = UserAction + "<div class=\"brief\">" + userName + "『" + dread["Name"] + "』" + dread["ExpenditureTwo"] + " 【" + dread["FamilyName"] + "】   ￥：" + dread["Amount"] + " 元。<span class=\"time\">" + Time + "。</span></div></div>";
                         }
+                        dread.Close();
                     }
                     break;
                 #endregion
