@@ -52,7 +52,7 @@ namespace VelmeRia.Web.user.blog
         RptData.DataSource = dt;
         RptData.DataBind();
         LtrNum.Text = num.ToString();
-        if (num > 20) { DivPage.InnerHtml = PageNavigator.Pagination(Page, pageCount, "frdblog.aspx"); } else { DivPage.Visible = false; }
+        if (num > 20) { DivPage.InnerHtml = PageNavigator.Pagination(Page, pageCount, url); } else { DivPage.Visible = false; }
         }
     }
 }
