@@ -182,7 +182,7 @@ namespace VelmeRia.Web.user.blog
             {
                 if (MType.ToString() != string.Empty && MType.ToString() != null)
                 {
-                    ShowType = "<span class=\"minitype\">[" + MType.ToString() + "]</span> ";
+                    ShowType = "<span class=\"minitype\">[" + HttpUtility.HtmlEncode(MType.ToString()) + "]</span> ";
                 }
             }
             return ShowType;
