@@ -191,7 +191,7 @@ namespace VelmeRia.Web.user.blog
             {
                 if(MType.ToString()!=string.Empty &&MType.ToString()!=null)
                 {
-                    str = "<span class=\"minitype\">[" + MType.ToString() + "]</span> ";
+                    str = "<span class=\"minitype\">[" + HttpUtility.HtmlEncode(MType.ToString()) + "]</span> ";
                 }
             }
             return str;
