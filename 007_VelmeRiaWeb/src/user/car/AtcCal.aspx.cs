@@ -45,8 +45,8 @@ namespace VelmeRia.Web.user.car
             cai = ca.GetInfo(int.Parse(HID));
             CarClub cb = new CarClub();
             cci = cb.Info(cai.CID);
-            hname.InnerHtml = "<a href=\"atc.aspx?id=" + cai.HID + "\">" + cai.HName + "</a>";
-            cname.InnerHtml = "<a href=\"clubinfo.aspx?id=" + cci.id + "\">" + cci.clubName + "</a>";
+            hname.InnerHtml = "<a href=\"atc.aspx?id=" + cai.HID + "\">" + HttpUtility.HtmlEncode(cai.HName) + "</a>";
+            cname.InnerHtml = "<a href=\"clubinfo.aspx?id=" + cci.id + "\">" + HttpUtility.HtmlEncode(cci.clubName) + "</a>";
             sucmsg.Visible = false;
             String s=Request.QueryString["sucmsg"];
             if (!String.IsNullOrEmpty(s))

@@ -41,7 +41,7 @@ namespace VelmeRia.Web.user.car
 
         protected void getInfo()
         {
-            Lit_name.Text = clubinfo.clubName;
+            Lit_name.Text = HttpUtility.HtmlEncode(clubinfo.clubName);
             Lit_clubAnnounce.Text = VelmeRia.Common.Input.HtmlEncode(clubinfo.clubAnnounce);
             Li_clubDesc.Text = VelmeRia.Common.Input.HtmlDecode(clubinfo.clubDesc);
             Lit_UCnt.Text = cnt.ToString();

@@ -38,7 +38,7 @@ namespace VelmeRia.Web.user.car
             clubinfo = carclub.Info(clubid);
             if (clubinfo.isLock == EnumIsLock.锁定)
                 PageError("此车友会已被锁定!", "clublist.aspx");
-            Lit_name.Text = clubinfo.clubName;
+            Lit_name.Text = HttpUtility.HtmlEncode(clubinfo.clubName);
             A_ClubMember.HRef = "memberlist.aspx?id=" + clubid;
             A_ReturnClub.HRef = "clubinfo.aspx?id=" + clubid;
             Lit_ClubMemCnt.Text = caruser.Count(clubid).ToString();
@@ -79,7 +79,7 @@ namespace VelmeRia.Web.user.car
             string result = "";
             MiniBlogInfo binfo = this.blog.GetLastInfo(UserID, Convert.ToInt32(userId));
             if (binfo.ID > 0)
-                return binfo.Content + " <span class=\"time\">" + Public.getTimeSpan(binfo.PostTime) + "</span>";
+                return HttpUtility.HtmlEncode(binfo.Content) + " <span class=\"time\">" + Public.getTimeSpan(binfo.PostTime) + "</span>";
             else
                 return string.Empty;
         }
