@@ -62,8 +62,8 @@ namespace VelmeRia.Web.user.car
             {
                 calcount.InnerHtml = "<a href=\"atccal.aspx?hid=" + CAI.HID + "\" title=\"查看日程\">" + cnt + "</a>";
             }
-            cname.InnerHtml = "<a href=\"clubinfo.aspx?id=" + ccinfo.id + "\">" + ccinfo.clubName + "</a>";
-            hname.InnerHtml = CAI.HName;
+            cname.InnerHtml = "<a href=\"clubinfo.aspx?id=" + ccinfo.id + "\">" + HttpUtility.HtmlEncode(ccinfo.clubName) + "</a>";
+            hname.InnerText = CAI.HName;
             addCal.HRef = "CalAdd.aspx?hid=" + AID;
             if (!check(CAI.UserID))
             {
@@ -141,7 +141,7 @@ namespace VelmeRia.Web.user.car
                 User us = new User();
                 ui = us.GetUserInfo(bi.UserID);
                 DataRow dr = myBlogRep.NewRow();
-                dr["d"] = "<li><a href=\"../blog/article.aspx?r=" + bi.ID + "\" target=\"_blank\">" + bi.Title + "</a>&nbsp;&nbsp;by <a href=\"user/space/?r=" + bi.UserID + "\" >" + ui.Username + "</a> 发表于" + VelmeRia.Common.Public.getTimeSpan(bi.LastModTime) + "</li>\n";
+                dr["d"] = "<li><a href=\"../blog/article.aspx?r=" + bi.ID + "\" target=\"_blank\">" + HttpUtility.HtmlEncode(bi.Title) + "</a>&nbsp;&nbsp;by <a href=\"user/space/?r=" + bi.UserID + "\" >" + HttpUtility.HtmlEncode(ui.Username) + "</a> 发表于" + VelmeRia.Common.Public.getTimeSpan(bi.LastModTime) + "</li>\n";
                 myBlogRep.Rows.Add(dr);
             }
             myBlog.DataSource = myBlogRep;
@@ -157,7 +157,7 @@ namespace VelmeRia.Web.user.car
             for (int i = 0; i < arr_userids.Length; i++)
             {
                 UserInfo ui = us.GetUserInfo(Convert.ToInt32(arr_userids[i]));
-                sb.Append("<a href=\"../space?r=" + ui.UserID + "\">" + ui.Username + "</a>");
+                sb.Append("<a href=\"../space?r=" + ui.UserID + "\">" + HttpUtility.HtmlEncode(ui.Username) + "</a>");
                 if (i != arr_userids.Length - 1)
                 {
                     sb.Append("，");
@@ -262,7 +262,7 @@ namespace VelmeRia.Web.user.car
                 User us = new User();
                 UserInfo ui = us.GetUserInfo(Convert.ToInt32(userid));
                 string result;
-                result = "<a href=\"/user/space?r=" + ui.UserID + "\">" + ui.Username + "</a>";
+                result = "<a href=\"/user/space?r=" + ui.UserID + "\">" + HttpUtility.HtmlEncode(ui.Username) + "</a>";
                 return result;
             }
             catch
