@@ -52,7 +52,7 @@ namespace VelmeRia.Web.user.car
             for (int i = 0; i < InfoList.Count; i++)
             {
                 CarATCCalInfo info = InfoList[i];
-                sb.Append("new Array('" + info.MapParam + "','" + info.ID + "','" + info.CName + "','" + info.CDesc.Replace('\n',' ') + "')");
+                sb.Append("new Array('" + HttpUtility.JavaScriptStringEncode(info.MapParam) + "','" + info.ID + "','" + HttpUtility.JavaScriptStringEncode(info.CName) + "','" + HttpUtility.JavaScriptStringEncode(info.CDesc.Replace('\r',' ').Replace('\n',' ')) + "')");
 
                 if (i < InfoList.Count - 1)
                     sb.Append(",");
