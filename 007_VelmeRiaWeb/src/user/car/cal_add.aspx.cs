@@ -58,7 +58,7 @@ namespace VelmeRia.Web.user.car
                    cal_info.CSleep = Request.Form["sleep"];
                    cal_info.CTr = Request.Form["tr"];
                    cal_info.CTrs = Request.Form["trs"];
-                   cal_info.HID = int.Parse(Request.Form["hide_Hid"]);
+                   cal_info.HID = int.Parse(hid);
                    cal_info.LogIDS = "";
                    cal_info.MapParam = Request.Form["mapparam"];
                    if (string.IsNullOrEmpty(cal_info.CName))
