@@ -48,7 +48,7 @@ namespace VelmeRia.Web.user.car
             if (cnt > 20)
             {
                 DivPage.Visible = true;
-                DivPage.InnerHtml = VelmeRia.Web.UI.Control.PageNavigator.Pagination(PageIndex, pagecnt, "myclub.aspx");
+                DivPage.InnerHtml = VelmeRia.Web.UI.Control.PageNavigator.Pagination(PageIndex, pagecnt, (u != null && u != "") ? "myclub.aspx?u=" + userid : "myclub.aspx");
             }
             Lit_clubcnt.Text = clubuser.UserClubCount(userid).ToString();
         }
