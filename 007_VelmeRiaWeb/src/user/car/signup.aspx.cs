@@ -29,8 +29,9 @@ namespace VelmeRia.Web.user.car
             if (!isU)
             {
                 Response.Write("<script type=\"text/javascript\">alert(\"您不是本车友会会员\\n请先加入会员\");location.replace(\"clubinfo.aspx?id=" + CAI.CID + "\");</script>");
+                Response.End();
             }
-            hname.InnerHtml = "<a href=\"atc.aspx?id=" + CAI.HID + "\">" + CAI.HName + "</a>";
+            hname.InnerHtml = "<a href=\"atc.aspx?id=" + CAI.HID + "\">" + HttpUtility.HtmlEncode(CAI.HName) + "</a>";
 
         }
 
