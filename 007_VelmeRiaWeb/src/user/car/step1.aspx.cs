@@ -124,6 +124,11 @@ namespace VelmeRia.Web.user.car
                 if (Hid_ClubID.Value != null && Hid_ClubID.Value != "")
                 {
                     isedit = true;
+                    if (!new CarClubUser().isAdmin(UserID, Convert.ToInt32(Hid_ClubID.Value)))
+                    {
+                        flag = false;
+                        PageError("你不是管理员，不能设置车友会信息!", "atclist.aspx");
+                    }
                 }
                 else
                 {
