@@ -129,7 +129,7 @@ namespace VelmeRia.Web.user.car
                 PageError("此车友会已被锁定!", "clublist.aspx");
             }
 
-            H_clubName.InnerHtml = clubinfo.clubName;
+            H_clubName.InnerHtml = HttpUtility.HtmlEncode(clubinfo.clubName);
 
             Li_Step1.InnerHtml = "<a href=\"step1.aspx?id=" + clubid + "\">第一步：车友会信息</a>";
             Li_Step2.InnerHtml = "<a href=\"step2.aspx?id=" + clubid + "&a=1\">第二步：车友会成员 </a>";
@@ -218,19 +218,19 @@ namespace VelmeRia.Web.user.car
 
                     if (isadmin.ToString() == "1")
                     {
-                        op = "<a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>确定要删除 " + username.ToString() + " 吗？</li></ul>','确定',function(){CarStartOp('DelCarMem'," + Hid_ClubID.Value + "," + uid.ToString() + ")})\">删除</a> " +
-                             "| <a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>取消 " + username.ToString() + " 的管理员身份吗？</li></ul>','确定',function(){CarStartOp('DelCarAdmin'," + Hid_ClubID.Value + "," + uid.ToString() + ")})\">删除管理员</a>";
+                        op = "<a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>确定要删除 " + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(username.ToString()))) + " 吗？</li></ul>','确定',function(){CarStartOp('DelCarMem'," + Hid_ClubID.Value + "," + uid.ToString() + ")})\">删除</a> " +
+                             "| <a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>取消 " + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(username.ToString()))) + " 的管理员身份吗？</li></ul>','确定',function(){CarStartOp('DelCarAdmin'," + Hid_ClubID.Value + "," + uid.ToString() + ")})\">删除管理员</a>";
                     }
                     else
                     {
-                        op = "<a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>确定要删除 " + username.ToString() + " 吗？</li></ul>','确定',function(){CarStartOp('DelCarMem'," + Hid_ClubID.Value + "," + uid.ToString() + ")})\">删除</a> " +
-                             "| <a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>升级 " + username.ToString() + " 为管理员吗？</li></ul>','确定',function(){CarStartOp('SetCarAdmin'," + Hid_ClubID.Value + "," + uid.ToString() + ")})\">设为管理员</a>";
+                        op = "<a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>确定要删除 " + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(username.ToString()))) + " 吗？</li></ul>','确定',function(){CarStartOp('DelCarMem'," + Hid_ClubID.Value + "," + uid.ToString() + ")})\">删除</a> " +
+                             "| <a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>升级 " + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(username.ToString()))) + " 为管理员吗？</li></ul>','确定',function(){CarStartOp('SetCarAdmin'," + Hid_ClubID.Value + "," + uid.ToString() + ")})\">设为管理员</a>";
                     }
                 }
                 else
                 {
-                    op = "<a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>确定要忽略 " + username.ToString() + " 加入的请求吗？</li></ul>','确定',function(){CarStartOp('DelCarMem'," + Hid_ClubID.Value + "," + uid.ToString() + ")})\">忽略</a> " +
-                         "| <a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>确定要通过 " + username.ToString() + " 加入的请求吗？</li></ul>','确定',function(){CarStartOp('AdoptMem'," + Hid_ClubID.Value + "," + uid.ToString() + ")})\">允许加入</a>";
+                    op = "<a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>确定要忽略 " + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(username.ToString()))) + " 加入的请求吗？</li></ul>','确定',function(){CarStartOp('DelCarMem'," + Hid_ClubID.Value + "," + uid.ToString() + ")})\">忽略</a> " +
+                         "| <a href=\"javascript:void(0);\" onclick=\"javascript:Confirm(this,'<ul><li>确定要通过 " + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(username.ToString()))) + " 加入的请求吗？</li></ul>','确定',function(){CarStartOp('AdoptMem'," + Hid_ClubID.Value + "," + uid.ToString() + ")})\">允许加入</a>";
                 }
                 #endregion
             }
