@@ -65,9 +65,9 @@ namespace VelmeRia.Web.user.friend
                 string fp = GetSmallHeadPic(dr["FilePath"], 2, i);
                 strb.Append("<li>\r\n<div class=\"people\">\r\n");
                 strb.Append("<p class=\"image\"><a href=\"/user/space/?r=" + i + "\">");
-                strb.Append("<img src=\"" + fp + "\" alt=\"" + dr["UserName"] + "\" /></a></p>\r\n");
+                strb.Append("<img src=\"" + fp + "\" alt=\"" + HttpUtility.HtmlEncode(Convert.ToString(dr["UserName"])) + "\" /></a></p>\r\n");
                 strb.Append("<table class=\"info\">\r\n<caption>\r\n");
-                strb.Append("<a href=\"/user/space/?r=" + i + "\">" + dr["UserName"] + "</a> <span class=\"network\">(" + dr["name"] + ")</span></caption>\r\n");
+                strb.Append("<a href=\"/user/space/?r=" + i + "\">" + HttpUtility.HtmlEncode(Convert.ToString(dr["UserName"])) + "</a> <span class=\"network\">(" + dr["name"] + ")</span></caption>\r\n");
 
                 strb.Append("</table>\r\n");
                 strb.Append("<ul class=\"actions\">");
@@ -78,7 +78,7 @@ namespace VelmeRia.Web.user.friend
                 }
                 if (i != UserID)
                 {
-                    strb.Append("<li><a href=\"javascript:Greet('" + i + "','" + dr["UserName"] + "','" + fp + "');\" class=\"complexlink poke-send\">打招呼</a></li>\r\n");
+                    strb.Append("<li><a href=\"javascript:Greet('" + i + "','" + JsEncode(dr["UserName"]) + "','" + fp + "');\" class=\"complexlink poke-send\">打招呼</a></li>\r\n");
                 }
                 strb.Append("<li><a href=\"list.aspx?r=" + i + "\">查看好友</a></li>\r\n");
 
@@ -87,7 +87,7 @@ namespace VelmeRia.Web.user.friend
                     int relation = frd.GetRelation(UserID, i);
                     if (relation == 0)
                     {
-                        strb.Append("<li id=\"li_req_" + i + "\"><a href=\"javascript:AddFriend(" + i + ",'" + dr["UserName"] + "','" + fp + "','li_req_" + i + "');\" class=\"complexlink friend-add\">加为好友</a></li>\r\n");
+                        strb.Append("<li id=\"li_req_" + i + "\"><a href=\"javascript:AddFriend(" + i + ",'" + JsEncode(dr["UserName"]) + "','" + fp + "','li_req_" + i + "');\" class=\"complexlink friend-add\">加为好友</a></li>\r\n");
 
                     }
                     else if (relation == 3)
@@ -102,6 +102,17 @@ namespace VelmeRia.Web.user.friend
                 strb.Append("</ul>\r\n</div>\r\n</li>\r\n");
             }
             GtalkResult.InnerHtml = strb.ToString();
+        }
+
+        private static string JsEncode(object value)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (char c in Convert.ToString(value))
+            {
+                if (char.IsLetterOrDigit(c)) sb.Append(c);
+                else sb.Append("\\u" + ((int)c).ToString("x4"));
+            }
+            return sb.ToString();
         }
     }
 }
