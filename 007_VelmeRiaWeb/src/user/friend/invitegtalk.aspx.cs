@@ -39,8 +39,8 @@ namespace VelmeRia.Web.user.friend
             {
                 result += "<tr class=\"current\">";
                 result += "<td class=\"checkbox\">";
-                result += "<input type=\"checkbox\" name=\"TxtEmails\" value=\"" + item + "\" checked=\"checked\" /></td>" ;
-                result += "<td class=\"contact\">" + item + "</td>";
+                result += "<input type=\"checkbox\" name=\"TxtEmails\" value=\"" + HttpUtility.HtmlAttributeEncode(item) + "\" checked=\"checked\" /></td>" ;
+                result += "<td class=\"contact\">" + HttpUtility.HtmlEncode(item) + "</td>";
                 result += "<td class=\"email\">&nbsp;</td>";
                 result += "</tr>";
             }
