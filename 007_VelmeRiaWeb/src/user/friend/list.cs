@@ -120,7 +120,7 @@ namespace VelmeRia.Web.user.friend
         {
             if (con != null && con.ToString().Trim() != string.Empty)
             {
-                return Input.HtmlDecode(con.ToString()) + " <span class=\"time\">" + Public.getTimeSpan((DateTime)tm) + "</span>";
+                return HttpUtility.HtmlEncode(Input.HtmlDecode(con.ToString())) + " <span class=\"time\">" + Public.getTimeSpan((DateTime)tm) + "</span>";
             }
             else
             {

@@ -81,7 +81,7 @@ namespace VelmeRia.Web.user.friend
             MiniBlogInfo miniinfo = mb.GetLastInfo(UserID, friendid);
             if (miniinfo.ID > 0)
             {
-                return "<tr><th>心情日记：</th><td>" + Input.HtmlDecode(miniinfo.Content) + " <span class=\"time\">" + Public.getTimeSpan(miniinfo.PostTime) + "</span></td></tr>";
+                return "<tr><th>心情日记：</th><td>" + HttpUtility.HtmlEncode(Input.HtmlDecode(miniinfo.Content)) + " <span class=\"time\">" + Public.getTimeSpan(miniinfo.PostTime) + "</span></td></tr>";
             }
             else
             {
