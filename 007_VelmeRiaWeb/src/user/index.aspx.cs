@@ -113,7 +113,7 @@ namespace VelmeRia.Web.user
                 string tstr = string.Empty;
                 if (reader["mType"].ToString() != string.Empty && reader["mType"].ToString() != null)
                 {
-                    tstr = "<span class=\"minitype\">[" + reader["mType"].ToString() + "]</span> ";
+                    tstr = "<span class=\"minitype\">[" + HttpUtility.HtmlEncode(reader["mType"].ToString()) + "]</span> ";
                 }
                 string timestr = string.Empty;
                 if (VelmeRia.Common.Input.IsDate(reader["postTime"].ToString()))
@@ -140,7 +140,7 @@ namespace VelmeRia.Web.user
             IDataReader reader = bllUser.GetRecUser(2);
             while (reader.Read())
             {
-                ulli += "<li><a href=\"/user/space/DefaultSpace.aspx?r=" + reader["UserID"] + "\"><img title=\"" + reader["UserName"] + "\" src=\"" + GetHeadImage(Convert.ToInt32(reader["UserID"].ToString()), 1) + "\" /><span>" + reader["UserName"] + "</span></a><span>" + reader["Province1"] + reader["City1"] + " </span></li>\r\n";
+                ulli += "<li><a href=\"/user/space/DefaultSpace.aspx?r=" + reader["UserID"] + "\"><img title=\"" + HttpUtility.HtmlEncode(reader["UserName"].ToString()) + "\" src=\"" + GetHeadImage(Convert.ToInt32(reader["UserID"].ToString()), 1) + "\" /><span>" + HttpUtility.HtmlEncode(reader["UserName"].ToString()) + "</span></a><span>" + reader["Province1"] + reader["City1"] + " </span></li>\r\n";
             }
             reader.Close();
 
