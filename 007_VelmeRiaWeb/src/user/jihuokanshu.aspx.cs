@@ -136,7 +136,10 @@ namespace VelmeRia.Web.user
                 param[5].Value = 5;
 
                 param[6] = new SqlParameter("@Province", SqlDbType.Int, 4);
-                param[6].Value = getAreaCode(info.Province);
+                if (string.IsNullOrEmpty(info.Province))
+                    param[6].Value = 0;
+                else
+                    param[6].Value = getAreaCode(info.Province);
 
                 param[7] = new SqlParameter("@City", SqlDbType.Int, 4);
                 if (string.IsNullOrEmpty(info.City))
@@ -162,12 +165,13 @@ namespace VelmeRia.Web.user
 
                 //param[0].Value 1，成功；2邮箱已存在；3昵称已存在
                 int ReturnValue = (int)param[0].Value;
-                if (ReturnValue != 1 && ReturnValue != 2)
+                if (ReturnValue == 1)
                 {
                     string sql = "select userid from nt_user where Email=@Email";
                     int userId = Convert.ToInt32(DbHelper.ExecuteScalar(tran, CommandType.Text, sql, param));
-                    //插入用户信息
-                    sql = "insert into [NT_UserInfo](UserID,Sex,QQ) values(" + userId + ",@Sex,@QQ)";
+                    //更新用户信息(NTP_Register 已插入该行)
+                    sql = "update NT_UserInfo set Sex=@Sex,QQ=@QQ where userid=" + userId + "";
+                    DbHelper.ExecuteNonQuery(tran, CommandType.Text, sql, new SqlParameter[] { new SqlParameter("@Sex", info.Sex), new SqlParameter("@QQ", info.QQ) });
                     //插入默认朋友关系
                     string loginemail = UiConfig.defaultfriend;
                     string[] array = null;
@@ -198,7 +202,7 @@ namespace VelmeRia.Web.user
                         }
                     }
                 }
-                else
+                else if (ReturnValue == 2)
                 {
                     string sql = "select userid from nt_user where Email=@Email";
                     int userId = Convert.ToInt32(DbHelper.ExecuteScalar(tran, CommandType.Text, sql, param));
