@@ -60,7 +60,8 @@ namespace VelmeRia.Web.user.leaveword
                 {
                     ShowRe = "&nbsp;<a href=\"/user/leaveword/board.aspx?r=" + ownerId + "\">回复</a>&nbsp;";
                 }
-                SaveWord(ownerId, content);
+                if (ownerId == UserID || word.CheckAuthority(UserID, ownerId))
+                    SaveWord(ownerId, content);
             }
             #endregion
 

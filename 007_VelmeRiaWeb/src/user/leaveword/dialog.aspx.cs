@@ -28,7 +28,8 @@ namespace VelmeRia.Web.user.leaveword
             {
                 Content = Request.Form["TxtBody"];
                 OwnerID = int.Parse(Request.Form["opposing"]);
-                SaveWord(OwnerID, Content);
+                if (OwnerID == UserID || new VelmeRia.BLL.User.LeaveWord().CheckAuthority(UserID, OwnerID))
+                    SaveWord(OwnerID, Content);
             }
 
 
