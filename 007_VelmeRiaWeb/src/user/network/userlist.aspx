@@ -25,7 +25,7 @@
                     <div style="border-bottom:1px solid #ddd;padding:6px;overflow:hidden;">
                         <a href="/user/Space/index.aspx?r=<%# Eval("UserID") %>" style="float:left;margin-right:8px;"><img src="<%# GetSmallHeadPic(Eval("FilePath")) %>" alt="" /></a>
                         <table>
-                            <tr><th>姓名：</th><td><a href="/user/Space/index.aspx?r=<%# Eval("UserID") %>"><%# Eval("UserName") %></a></td></tr>
+                            <tr><th>姓名：</th><td><a href="/user/Space/index.aspx?r=<%# Eval("UserID") %>"><%# Server.HtmlEncode(Convert.ToString(Eval("UserName"))) %></a></td></tr>
                             <%# GetLastMiniBlog(Eval("Content"), Eval("PostTime")) %>
                             <%# GetResume(Eval("Company"), Eval("JoinYear"), Eval("JoinMonth"), Eval("LeaveYear"), Eval("LeaveMonth")) %>
                             <%# GetSchoolWork(Eval("SchlDegreeID"), Eval("SchlMatriculationYear"), Eval("SchoolName"), Eval("SchlAcdName")) %>

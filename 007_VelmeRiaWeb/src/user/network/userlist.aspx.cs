@@ -50,7 +50,7 @@ namespace VelmeRia.Web.user.network
         {
             if (content != null && content != DBNull.Value && content.ToString().Trim() != string.Empty)
             {
-                return "<tr><th>心情日记：</th><td>" + Input.HtmlDecode(content.ToString()) + " <span class=\"time\">" + Public.getTimeSpan((DateTime)time) + "</span></td></tr>";
+                return "<tr><th>心情日记：</th><td>" + HttpUtility.HtmlEncode(Input.HtmlDecode(content.ToString())) + " <span class=\"time\">" + Public.getTimeSpan((DateTime)time) + "</span></td></tr>";
             }
             else
             {
@@ -98,7 +98,7 @@ namespace VelmeRia.Web.user.network
                 int retint = frd.GetRelation(UserID, fuid);
                 if (retint == 0)
                 {
-                    requestHtml = "<li id=\"li_req_" + fuid + "\"><a href=\"javascript:AddFriend(" + fuid + ",'" + unm + "','" + upic + "','li_req_" + uid + "');\" class=\"complexlink friend-add\">加为好友</a></li>\r\n";
+                    requestHtml = "<li id=\"li_req_" + fuid + "\"><a href=\"javascript:AddFriend(" + fuid + ",'" + JsEscape(unm) + "','" + upic + "','li_req_" + uid + "');\" class=\"complexlink friend-add\">加为好友</a></li>\r\n";
                 }
                 else if (retint == 3)
                 {
@@ -111,6 +111,20 @@ namespace VelmeRia.Web.user.network
                 }
             }
             return requestHtml;
+        }
+
+        private static string JsEscape(object value)
+        {
+            string s = Convert.ToString(value);
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            foreach (char c in s)
+            {
+                if (c < 128 && char.IsLetterOrDigit(c))
+                    sb.Append(c);
+                else
+                    sb.Append("\\u" + ((int)c).ToString("x4"));
+            }
+            return sb.ToString();
         }
     }
 }
