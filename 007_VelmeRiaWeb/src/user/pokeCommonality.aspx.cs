@@ -25,12 +25,12 @@ namespace VelmeRia.Web.user
             if (syn == "clear")
             {
                 
-                uindex.UpdatePoke(Convert.ToInt32(Request.QueryString["fid"]),Convert.ToInt32(Request.QueryString["uid"]),1);
+                uindex.UpdatePoke(Convert.ToInt32(Request.QueryString["fid"]),Convert.ToInt32(UserID),1);
             }
             else if (syn == "repoke")
             {
                 string fIds = Request.QueryString["fId"];
-                string uid = Request.QueryString["uid"];
+                string uid = UserID.ToString();
 
                 uindex.UpdatePoke(Convert.ToInt32(fIds), Convert.ToInt32(uid), 0);               
             }
