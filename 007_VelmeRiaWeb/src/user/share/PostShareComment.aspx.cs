@@ -52,7 +52,7 @@ namespace VelmeRia.Web.user.share
                     shareinfo.UserID = UserID;
                     shareinfo.Title = title;
                     shareinfo.Description = passage;
-                    if (shareurl.Length < 7 || shareurl.Substring(0, 7) != "http://")
+                    if ((shareurl.Length < 7 || shareurl.Substring(0, 7) != "http://") && (shareurl.Length < 8 || shareurl.Substring(0, 8) != "https://"))
                     {
                         shareurl = "http://" + shareurl;
                     }
