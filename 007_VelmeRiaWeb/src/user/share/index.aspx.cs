@@ -35,7 +35,7 @@ namespace VelmeRia.Web.user.share
             if (action != string.Empty && action != null)
             {
                 int id = Convert.ToInt32(Request.QueryString["Id"]);
-                int uid = Convert.ToInt32(Request.QueryString["uid"]);
+                int uid = UserID;
                 Share sharebll = new Share();
 
                 if (sharebll.Del(id, uid) > 0)
@@ -128,11 +128,12 @@ namespace VelmeRia.Web.user.share
         {
 
             Share s = new Share();
+            sharedesc = HttpUtility.HtmlEncode(Convert.ToString(sharedesc));
             string desc = sharedesc.ToString();
             switch (sharetype.ToString())
             {
                 case "1":
-                    desc = "<span style=\"color:#999999;font-size:11.5px;\">" + shareurl + "</span><br />" + sharedesc.ToString();
+                    desc = "<span style=\"color:#999999;font-size:11.5px;\">" + HttpUtility.HtmlEncode(Convert.ToString(shareurl)) + "</span><br />" + sharedesc.ToString();
                     break;
                 case "2":
                     desc = sharedesc.ToString();
@@ -294,6 +295,13 @@ namespace VelmeRia.Web.user.share
 
         }
 
+        private static string JsAttr(object value)
+        {
+            string s = Convert.ToString(value);
+            s = s.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n").Replace("<", "\\x3c").Replace(">", "\\x3e");
+            return HttpUtility.HtmlEncode(s);
+        }
+
         protected string GetOperType(object id, object userid)
         {
             Share s = new Share();
@@ -304,7 +312,7 @@ namespace VelmeRia.Web.user.share
 
             if (UserID.ToString() != userid.ToString())
             {
-                return "<a href=\"javascript://\" onclick=\"javascript:ShowShareDiv('" + (int)info.ShareType + "','" + info.ID + "','" + info.Title + "','" + info.Url + "','" + info.Description +"','"+info.UserID+ "');\" class=\"share\">分享</a>";
+                return "<a href=\"javascript://\" onclick=\"javascript:ShowShareDiv('" + (int)info.ShareType + "','" + info.ID + "','" + JsAttr(info.Title) + "','" + JsAttr(info.Url) + "','" + JsAttr(info.Description) +"','"+info.UserID+ "');\" class=\"share\">分享</a>";
             }
 
             else
