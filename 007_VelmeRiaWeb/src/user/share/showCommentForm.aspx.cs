@@ -66,6 +66,7 @@ namespace VelmeRia.Web.user.share
                 {
 
                     string temp = string.Empty;
+                    ID = HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(ID));
       temp = temp + "<textarea name=\"showContent" + ID + "\" id=\"showContent" + ID + "\" style=\"width:90%;\" rows=\"5\" class=\"f-text\"></textarea>" + "\r";
       temp = temp + "<br /><input  class=\"f-button\" type=\"button\" onclick=\"javascript:postComment('" + ID + "');\" name=\"Button_" + ID + "\" id=\"Button_" + ID + "\" value=\"提交\" />" + " <input  class=\"f-button\" type=\"button\" onclick=\"javascript:closeComment('" + ID + "');\" name=\"close_" + ID + "\" id=\"close_" + ID + "\" value=\"关闭\" />\r";
       Response.Write(temp);
@@ -98,7 +99,7 @@ namespace VelmeRia.Web.user.share
                     dates = VelmeRia.Common.Public.getTimeSpan(d);
                 }
                 showli = showli + "<div style=\"padding:4px;background-color:#eeeeee;border-top:1px solid #0099CC;border-bottom:1px solid #E4E4E4;\"><table width=\"100%\"><tr><td width=\"85%\"><a href=\"/user/Space/?r=" + dr["UserID"].ToString() + "\">" + GetUserName(dr["UserID"].ToString()) + "</a> <span style=\"color:#272727;\">(" + GetUserArea(dr["UserID"].ToString()) + ")</span> <span style=\"color:#999999;\">" + dates + "</span></td><td width=\"15%\">" + dels + "</td></tr></table></div>" + "\r";
-                showli = showli + "<div style=\"padding:5px 0px 12px 3px;\">" + dr["Content"].ToString() + "</div>" + "\r";
+                showli = showli + "<div style=\"padding:5px 0px 12px 3px;\">" + HttpUtility.HtmlEncode(dr["Content"].ToString()) + "</div>" + "\r";
                 showli = showli + "</td>" + "\r";
                 showli = showli + "</tr>" + "\r";
             }
