@@ -64,7 +64,7 @@ namespace VelmeRia.Web.user.vote
             {
                 for (int i = 0; i < list.Count; i++)
                 {
-                    sb.Append(list[i].OptionName + "<br />");
+                    sb.Append(VelmeRia.Common.Input.HtmlEncode(list[i].OptionName) + "<br />");
                 }
             }
             else
