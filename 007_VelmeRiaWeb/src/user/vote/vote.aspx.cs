@@ -59,7 +59,7 @@ namespace VelmeRia.Web.user.vote
             voteinfo = v.Info(Convert.ToInt32(r));
             if (voteinfo.ID == 0) PageError("参数传递错误", "");
 
-            Title.Text = Input.HtmlDecode(voteinfo.Title);
+            Title.Text = Input.HtmlEncode(Input.HtmlDecode(voteinfo.Title));
             AddTime.Text = voteinfo.AddTime.ToString("yyyy-MM-dd hh:mm");
             jcnt = voteinfo.JCnt;
             vcnt = voteinfo.VCnt;
@@ -217,7 +217,7 @@ namespace VelmeRia.Web.user.vote
                 {
                     for (int i = 0; i < pl.Count; i++)
                     {
-                        s.Append(pl[i].OptionName + "<br />");
+                        s.Append(Input.HtmlEncode(pl[i].OptionName) + "<br />");
                     }
                     return "<p class=\"ansjudgeinfo\">答案：<br /><span class=\"green\">" + s.ToString() + "</span></p>";
                 }
@@ -249,7 +249,7 @@ namespace VelmeRia.Web.user.vote
                 s.Append("我的选择：<br />");
                 for (int i = 0; i < pl.Count; i++)
                 {
-                    s.Append(pl[i].OptionName + "<br />");
+                    s.Append(Input.HtmlEncode(pl[i].OptionName) + "<br />");
                 }
             }
             else
@@ -285,7 +285,7 @@ namespace VelmeRia.Web.user.vote
                 if (vcnt != 0) rate = ((float)pl[i].Cnt / vcnt) * 100;
 
                 s.Append("<div class=\"voteinfo\">");
-                s.Append(Input.HtmlDecode(pl[i].OptionName) + "</div>");
+                s.Append(Input.HtmlEncode(Input.HtmlDecode(pl[i].OptionName)) + "</div>");
 
                 s.Append("<div class=\"voteplan\">");
                 s.Append("<div class=\"plan\" style=\"width: " + rate + "%;\">");
