@@ -130,7 +130,7 @@ namespace VelmeRia.Web.user.vote
         {
             string info = "";
             if (Intro!=null && Intro.ToString().Trim()!="")
-                info = "<div>" + Intro.ToString()+"</div>";
+                info = "<div>" + Input.HtmlEncode(Intro.ToString())+"</div>";
             
 
             return info;
@@ -172,7 +172,7 @@ namespace VelmeRia.Web.user.vote
                 sb.Append("我的选择：<br />");
                 for (int i = 0; i < list.Count; i++)
                 {
-                    sb.Append(list[i].OptionName  + "<br />");
+                    sb.Append(Input.HtmlEncode(list[i].OptionName)  + "<br />");
                 }
             }
             else
@@ -214,7 +214,7 @@ namespace VelmeRia.Web.user.vote
                 sb.Append("我的选择：<br />");
                 for (int i = 0; i < list.Count; i++)
                 {
-                    sb.Append(list[i].OptionName + "<br />");
+                    sb.Append(Input.HtmlEncode(list[i].OptionName) + "<br />");
                 }
             }
             sb.Append(getContent(ID));
