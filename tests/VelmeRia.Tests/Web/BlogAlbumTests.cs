@@ -180,7 +180,10 @@ namespace VelmeRia.Tests.Web
             Assert.Equal("红二", Sql("select Description from NT_Photo where PhotoID=@p0", p2));
             Assert.True(Convert.ToBoolean(Sql("select IsCover from NT_Photo where PhotoID=@p0", p2)));
             Assert.Contains("删除失败", Stranger.Get("/Inc/Ajax/photooperator.aspx?action=del&r=" + p1));
+            int points = Convert.ToInt32(Sql("select integral from NT_User where UserID=@p0", Id(Owner)));
             Owner.Get("/Inc/Ajax/photooperator.aspx?action=del&r=" + p1);
+            Assert.Contains("删除失败", Owner.Get("/Inc/Ajax/photooperator.aspx?action=del&r=" + p1));
+            Assert.Equal(points - 2, Convert.ToInt32(Sql("select integral from NT_User where UserID=@p0", Id(Owner))));
             Assert.DoesNotContain("caption[" + p1 + "]", Owner.Get("/user/Album/PhotoEdit.aspx?r=" + album));
         }
 
@@ -235,6 +238,8 @@ namespace VelmeRia.Tests.Web
             Assert.Contains(t, Friend.Get("/user/share/ShareCommonality.aspx?type=1&Id=0&url=http://www.example.com&content=c&title=" + Uri.EscapeDataString(t)));
             Assert.Equal("SaveSharesuccess", Friend.Get("/Inc/Ajax/ShareOperator.aspx?action=add&ShareType=1&ShareUrl=www.example.com&shareID=0&scontent=c&stitle=" + Uri.EscapeDataString(t + "转")));
             Assert.Contains(t + "转", Friend.Get("/user/share/index.aspx"));
+            Friend.Get("/Inc/Ajax/ShareOperator.aspx?action=add&ShareType=1&ShareUrl=https://www.example.com/a&shareID=0&scontent=c&stitle=" + Uri.EscapeDataString(t + "s"));
+            Assert.Equal("https://www.example.com/a", Sql("select URL from NT_Share where Title=@p0", t + "s"));
         }
 
         [Fact]

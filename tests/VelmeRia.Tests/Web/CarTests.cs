@@ -170,13 +170,15 @@ namespace VelmeRia.Tests.Web
             Browser a = Site.NewMember("cm"), b = Site.NewMember("cm");
             string t = Stamp(), club = NewClub(a, "日程车会" + t, "0"), area = "景点" + t;
             string hid = NewActivity(a, club, "日程活动" + t, "长城," + area);
-            string[] day = { "name", "第一天" + t, "desc", "出发", "sleep", "酒店", "food", "烤鸭", "tr", "自驾", "trs", "长城", "mapparam", "", "Submit1", "添加日程" };
+            string[] day = { "name", "第一天" + t, "desc", "出发\r\n到达", "sleep", "酒店", "food", "烤鸭", "tr", "自驾", "trs", "长城", "mapparam", "", "Submit1", "添加日程" };
             Assert.Contains("地图参数不能为空", a.PostBack("/user/car/CalAdd.aspx?hid=" + hid, day));
             day[13] = "40.1,116.3,8";
             Assert.Contains("您不是发起活动的人", b.PostBack("/user/car/CalAdd.aspx?hid=" + hid, day));
             Assert.Contains("创建日程成功", a.PostBack("/user/car/CalAdd.aspx?hid=" + hid, day));
             Assert.Contains("第一天" + t, b.Get("/user/car/atccal.aspx?hid=" + hid));
-            Assert.Contains("new Array('40.1,116.3,8','", b.Get("/user/car/atcmap.aspx?id=" + hid));
+            string map = b.Get("/user/car/atcmap.aspx?id=" + hid);
+            Assert.Contains("new Array('40.1,116.3,8','", map);
+            Assert.Contains("','出发  到达')", map);   // 多行描述在脚本的字符串里成一行
 
             string cal = Sql("select ID from NT_CarATCCal where HID=@p0", int.Parse(hid)).ToString();
             day[1] = "第二天" + t; day[15] = "修改日程";

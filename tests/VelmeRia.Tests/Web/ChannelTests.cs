@@ -46,6 +46,7 @@ namespace VelmeRia.Tests.Web
             Assert.StartsWith("添加成功", a.Post("/user/Financial/AddUpdateFamily.aspx", "Type", "Add", "Name", "妻" + t, "sex", "0", "brith", "1985-3-4"));
             Assert.Contains("妻" + t, a.Get("/user/Financial/FamilyList.aspx"));
             string fam = Sql("select ID from NT_Family where Name=@p0", "妻" + t).ToString();
+            Assert.StartsWith("添加成功", b.Post("/user/Financial/AddUpdateFamily.aspx", "Type", "Add", "Name", "妻" + t, "sex", "0", "brith", "1985-3-4"));
 
             Assert.StartsWith("添加成功", a.Post("/user/Financial/UpdateAccount.aspx", "Type", "Add", "ETypeN", cat, "ETypeT", "0", "FType", "1", "Money", "100", "Family", "0", "brith", "2024-5-1", "Note", "稿费"));
             Assert.StartsWith("添加成功", a.Post("/user/Financial/UpdateAccount.aspx", "Type", "Add", "ETypeN", cat, "ETypeT", "0", "FType", "0", "Money", "30.5", "Family", fam, "brith", "2024-5-2", "Note", "买书"));
@@ -82,6 +83,8 @@ namespace VelmeRia.Tests.Web
 
             Assert.Contains("用户名不存在", a.Post("/user/Props/MyProps.aspx", "Type", "Give", "PropsID", id, "UserName", "nobody" + Stamp(), "num", "1"));
             Assert.StartsWith("1", a.Post("/user/Props/MyProps.aspx", "Type", "Give", "PropsID", id, "UserName", b.Name, "num", "1"));
+            Assert.Matches(name + "</b> 数量：<span class=\"total\">1<", b.Get("/user/Props/MyProps.aspx"));
+            Assert.DoesNotMatch("^1", a.Post("/user/Props/MyProps.aspx", "Type", "Give", "PropsID", id, "UserName", b.Name, "num", "5"));
             Assert.Matches(name + "</b> 数量：<span class=\"total\">1<", b.Get("/user/Props/MyProps.aspx"));
 
             Assert.StartsWith("1", a.Post("/user/Props/MyProps.aspx", "Type", "Use", "PropsID", id, "ProPsType", "0", "UserName", ""));

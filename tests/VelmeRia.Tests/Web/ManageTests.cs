@@ -127,6 +127,7 @@ namespace VelmeRia.Tests.Web
             Assert.Contains("ErrorPage.aspx", again.Url.ToString());   // 帐号已经被系统锁定 (the redirect carries the message)
             Assert.Null(again.Cookies.GetCookies(new Uri(Site.BaseUrl))["SnsUserToken"]);
             Assert.Contains("<td>锁定</td>", a.PostBack("/manage/user/UserList.aspx", "Key", m.Name, "Button1", "查询"));
+            Assert.DoesNotContain("value=\"" + m.Name + "\"", Admin().Get("/manage/user/UserList.aspx"));   // 另一位管理员不沿用这次查询
         }
 
         [Fact]
@@ -202,6 +203,7 @@ namespace VelmeRia.Tests.Web
             int album = Convert.ToInt32(Sql("select AlbumID from NT_Album where Title=@t", "@t", title));
             Sql("insert into NT_Photo (AlbumID,Description,FilePath,FileSize,UploadUser,PostIP) values (@a,@t,'none.jpg',10,@u,'127.0.0.1')", "@a", album, "@t", title, "@u", UserId(m));
             int photo = Convert.ToInt32(Sql("select PhotoID from NT_Photo where AlbumID=@a", "@a", album));
+            Assert.Contains("albumchkedid", a.PostBack("/manage/Album/PhotoList.aspx", "lockPhoto", "锁定选中照片"));   // 没有勾选: 列表照常
             a.PostBack("/manage/Album/PhotoList.aspx", "albumchkedid", photo.ToString(), "lockPhoto", "锁定选中照片");
             Assert.Matches(title + "</td>(.|\\n)*?<td>否</td>\\s*<td>是</td>", a.Get("/manage/Album/PhotoList.aspx?key=" + title));
             a.PostBack("/manage/Album/AlbumList.aspx", "albumchkedid", album.ToString(), "delAlbum", "删除选中相册");
@@ -516,11 +518,12 @@ namespace VelmeRia.Tests.Web
         {
             int uid = 100000 + (int)(DateTime.Now.Ticks % 800000);
             string name = "imp" + uid;
-            SqlIn("velmeria_import", "insert into jieqi_system_users (uid,uname,email,pass,sex,qq,msn,mobile) values (@i,@n,@e,@p,1,@q,'','')",
+            SqlIn("velmeria_import", "insert into jieqi_system_users (uid,uname,email,pass,sex,qq,msn,mobile) values (@i,@n,@e,@p,1,@q,@q,'')",
                 "@i", uid, "@n", name, "@e", name + "@book.example", "@p", Input.MD5("bookpw", false), "@q", uid.ToString());
             Assert.Contains("正在导入用户：" + name, Admin().Get("/import_qualalix.aspx?startid=" + uid + "&endid=" + uid));
             Assert.Equal(5, Convert.ToInt32(Sql("select State from NT_User where UserName=@n", "@n", name)));
             Assert.Equal(uid.ToString(), Sql("select i.QQ from NT_UserInfo i join NT_User u on u.UserID=i.UserID where u.UserName=@n", "@n", name));
+            Assert.Equal(uid.ToString(), Sql("select i.MSN from NT_UserInfo i join NT_User u on u.UserID=i.UserID where u.UserName=@n", "@n", name));
         }
     }
 }
