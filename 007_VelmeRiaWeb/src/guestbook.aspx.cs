@@ -28,14 +28,14 @@ namespace VelmeRia.Web
 
         protected void LoadList()
         {
-            int intPageCount;
             int intRecordCount;
+            int intPageCount;
 
             int pageIndex = 0;
 
             pageIndex = System.Convert.ToInt32(Request.QueryString["Page"]);
 
-            System.Data.DataTable dt = UtilPage.GetPage("guestbook_aspx", pageIndex, 20, out intPageCount, out intRecordCount, null);
+            System.Data.DataTable dt = UtilPage.GetPage("guestbook_aspx", pageIndex, 20, out intRecordCount, out intPageCount, null);
 
             if (dt != null)
             {
@@ -46,9 +46,9 @@ namespace VelmeRia.Web
                 dt.Dispose();
             }
 
-            if (intPageCount > 20)
+            if (intRecordCount > 20)
             {
-                DivPage.InnerHtml = PageNavigator.Pagination(pageIndex, intRecordCount, "guestbook.aspx");
+                DivPage.InnerHtml = PageNavigator.Pagination(pageIndex, intPageCount, "guestbook.aspx");
             }
         }
 

@@ -31,20 +31,20 @@ namespace VelmeRia.Web.manage.Movie
         }
         protected void LoadList()
         {
-            int PageCount, RowCount;
+            int RowCount, PageCount;
             int page = 0;
 
             page = Convert.ToInt32(Request.QueryString["Page"]);
 
-            DataTable dt = UtilPage.GetPage("sortlist_aspx", page, 20, out PageCount, out RowCount);
+            DataTable dt = UtilPage.GetPage("sortlist_aspx", page, 20, out RowCount, out PageCount);
             if (dt != null)
             {
                 Rpt_SortList.DataSource = dt;
                 Rpt_SortList.DataBind();
             }
-            if (PageCount > 20)
+            if (RowCount > 20)
             {
-                DivPage.InnerHtml = PageNavigator.Pagination(page, RowCount, "sortlist.aspx");
+                DivPage.InnerHtml = PageNavigator.Pagination(page, PageCount, "sortlist.aspx");
             }
         }
         protected void Operate()

@@ -33,7 +33,7 @@ namespace VelmeRia.Web.manage.group
         }
         protected void LoadList()
         {
-            int PageCount, RowCount;
+            int RowCount, PageCount;
             int page = 0;
 
             page = Convert.ToInt32(Request.QueryString["Page"]);
@@ -43,20 +43,20 @@ namespace VelmeRia.Web.manage.group
             {
                 SqlConditionInfo sci = new SqlConditionInfo("@Key", this.Key.Text, TypeCode.String);
                 sci.Blur = 3;
-                dt = UtilPage.GetPage("managegrouplist_Key_aspx", page, 20, out PageCount, out RowCount, sci);
+                dt = UtilPage.GetPage("managegrouplist_Key_aspx", page, 20, out RowCount, out PageCount, sci);
             }
             else
             {
-                dt = UtilPage.GetPage("managegrouplist_aspx", page, 20, out PageCount, out RowCount);
+                dt = UtilPage.GetPage("managegrouplist_aspx", page, 20, out RowCount, out PageCount);
             }
             if (dt != null)
             {
                 Rpt_GroupList.DataSource = dt;
                 Rpt_GroupList.DataBind();
             }
-            if (PageCount > 20)
+            if (RowCount > 20)
             {
-                DivPage.InnerHtml = PageNavigator.Pagination(page, RowCount, "list.aspx");
+                DivPage.InnerHtml = PageNavigator.Pagination(page, PageCount, "list.aspx");
             }
         }
         protected void Operate()

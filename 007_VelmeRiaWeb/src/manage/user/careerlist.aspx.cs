@@ -55,19 +55,19 @@ namespace VelmeRia.Web.manage.user
         }
         protected void LoadList()
         {
-            int PageCount, RowCount;
+            int RowCount, PageCount;
             int page = 0;
             page = Convert.ToInt32(Request.QueryString["Page"]);
             DataTable dt = null;
-            dt = UtilPage.GetPage("CareerList_aspx", page, 20, out PageCount, out RowCount, new SqlConditionInfo("@UserID", Myid, TypeCode.Int32));
+            dt = UtilPage.GetPage("CareerList_aspx", page, 20, out RowCount, out PageCount, new SqlConditionInfo("@UserID", Myid, TypeCode.Int32));
             if (dt != null)
             {
                 Rpt_UserList.DataSource = dt;
                 Rpt_UserList.DataBind();
             }
-            if (PageCount > 20)
+            if (RowCount > 20)
             {
-                DivPage.InnerHtml = PageNavigator.Pagination(page, RowCount, "CareerList.aspx?r=" + Myid);
+                DivPage.InnerHtml = PageNavigator.Pagination(page, PageCount, "CareerList.aspx?r=" + Myid);
             }
             
         }

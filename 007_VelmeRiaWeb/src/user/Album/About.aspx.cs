@@ -133,18 +133,18 @@ namespace VelmeRia.Web.user.Album
         {
             #region 内容输出部分
             //相册的内容，分页相关
-            int PageCount, RowCount;
+            int RowCount, PageCount;
             int page = 1;
             if (Request.QueryString["Page"] != null)
                 page = Convert.ToInt32(Request.QueryString["Page"]);
-            DataTable dt = UtilPage.GetPage("Album_View", page, 20, out PageCount, out RowCount,
+            DataTable dt = UtilPage.GetPage("Album_View", page, 20, out RowCount, out PageCount,
                                                    new Model.SqlConditionInfo("@UserID", Convert.ToInt32(r[0]), TypeCode.Int32),
                                                    new Model.SqlConditionInfo("@AlbumID", Convert.ToInt32(r[1]), TypeCode.Int32)
                                                   );
             string url = "Albumview.aspx";
             DataTable urldt = new DataTable();
             urldt.Columns.Add("d1", typeof(string));
-            PhotoCount = PageCount;
+            PhotoCount = RowCount;
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 DataRow dr = urldt.NewRow();
@@ -160,9 +160,9 @@ namespace VelmeRia.Web.user.Album
             albumviewer.DataBind();
             url = url + "?r[0]=" + r[0] + "&r[1]=" + r[1];
             //分页部分
-            if (PageCount > 20)
+            if (RowCount > 20)
             {
-                DivPage.InnerHtml = Web.UI.Control.PageNavigator.Pagination(page, RowCount, url);
+                DivPage.InnerHtml = Web.UI.Control.PageNavigator.Pagination(page, PageCount, url);
             }
             else
             {

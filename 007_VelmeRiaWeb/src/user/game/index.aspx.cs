@@ -42,7 +42,7 @@ namespace VelmeRia.Web.user.game
         /// </summary>
         protected void GetGame()
         {
-            int pageCnt = 0, recordCnt = 0, pageNo = 0;
+            int recordCnt = 0, pageCnt = 0, pageNo = 0;
             int PageSize = 18;
             pageNo = Convert.ToInt32(Request.QueryString["Page"]);
             DataTable dt = null;
@@ -61,7 +61,7 @@ namespace VelmeRia.Web.user.game
             }
 
             //接受参数显示
-            dt = UtilPage.GetGamePage(Sort, GameName, pageNo, PageSize, out pageCnt, out recordCnt);
+            dt = UtilPage.GetGamePage(Sort, GameName, pageNo, PageSize, out recordCnt, out pageCnt);
             if (dt != null && dt.Rows.Count > 0)
             {
                 this.RptData.DataSource = dt;
@@ -70,7 +70,7 @@ namespace VelmeRia.Web.user.game
             }
 
             //搜索连接
-            DivPage.InnerHtml = PageNavigator.Pagination(pageNo, recordCnt, "index.aspx?s=" + Request.QueryString["s"] + "&q=" + Request.QueryString["q"] + "");
+            DivPage.InnerHtml = PageNavigator.Pagination(pageNo, pageCnt, "index.aspx?s=" + Request.QueryString["s"] + "&q=" + Request.QueryString["q"] + "");
         }
     }
 }

@@ -93,23 +93,23 @@ namespace VelmeRia.Web.user.leaveword
 
         protected void BindData()
         {
-            int pageCount, currentPageCount;
+            int recordCount, pageCount;
 
             //获取当前页码
             int currPage = 1;
             if (Request.QueryString["Page"] != null)
                 currPage = Convert.ToInt32(Request.QueryString["Page"]);
 
-            DataTable dt = UtilPage.GetPage("leaveword_aspx", currPage, 20, out pageCount, out currentPageCount, new VelmeRia.Model.SqlConditionInfo[] { new VelmeRia.Model.SqlConditionInfo("@Receiver", uid, TypeCode.Int32) });
+            DataTable dt = UtilPage.GetPage("leaveword_aspx", currPage, 20, out recordCount, out pageCount, new VelmeRia.Model.SqlConditionInfo[] { new VelmeRia.Model.SqlConditionInfo("@Receiver", uid, TypeCode.Int32) });
             RptData.DataSource = dt;
             RptData.DataBind();
 
-            LtrNum.Text = pageCount.ToString();
-            if (pageCount > 20)
+            LtrNum.Text = recordCount.ToString();
+            if (recordCount > 20)
             {
                 string url = "board.aspx";
                 if (uid != UserID) url += "?r=" + uid;
-                DivPage.InnerHtml = PageNavigator.Pagination(currPage, currentPageCount, url);
+                DivPage.InnerHtml = PageNavigator.Pagination(currPage, pageCount, url);
             }
             else
             {
