@@ -9,7 +9,7 @@ using static VelmeRia.Tests.Web.Site;
 namespace VelmeRia.Tests.Web
 {
     /// <summary>
-    /// Blog, mini-blog, albums and photos, shares (jobs 43-57), as an owner, a friend and a stranger.
+    /// Blog, mini-blog, albums and photos, shares, as an owner, a friend and a stranger.
     /// </summary>
     public class BlogAlbumTests
     {
@@ -57,7 +57,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job43_WriteEditDeleteBlog()
+        public void WriteEditDeleteBlog()
         {
             string t = "日志" + Stamp();
             Assert.Contains("标题和内容不能都为空", Owner.PostBack("/user/blog/edit.aspx", "TxtTitle", "", "TxtContent", "", "BtnSave", "发布"));
@@ -70,7 +70,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job44_Drafts()
+        public void Drafts()
         {
             string t = "草稿" + Stamp();
             Assert.Contains("已保存到", Owner.PostBack("/user/blog/edit.aspx", "TxtTitle", t, "TxtContent", "未完", "DdlPrvcy", "0", "BtnDraft", "存为草稿"));
@@ -85,7 +85,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job45_ReadAndCommentFriendOnlyPost()
+        public void ReadAndCommentFriendOnlyPost()
         {
             string t = "好友日志" + Stamp();
             NewBlog(Owner, t, "2");
@@ -99,7 +99,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job46_BrowseMineUsersAndFriendsPosts()
+        public void BrowseMineUsersAndFriendsPosts()
         {
             string t = "浏览" + Stamp();
             NewBlog(Owner, t, "0");
@@ -110,7 +110,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job47_PostMoodAndSeeFriendsMoods()
+        public void PostMoodAndSeeFriendsMoods()
         {
             string t = "心情" + Stamp();
             Assert.Contains("心情日记必须填写", Owner.Post("/user/blog/mymini.aspx", "Action", "Submit", "TxtContent", ""));
@@ -120,7 +120,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job48_CommentOnMoods()
+        public void CommentOnMoods()
         {
             string t = "评心情" + Stamp();
             Owner.Post("/user/blog/mymini.aspx", "Action", "Submit", "TxtContent", t);
@@ -135,7 +135,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job49_CreateAlbum()
+        public void CreateAlbum()
         {
             string t = "相册" + Stamp();
             NewAlbum(Owner, t, "0");
@@ -146,7 +146,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job50_EditAndDeleteAlbum()
+        public void EditAndDeleteAlbum()
         {
             string t = "改相册" + Stamp();
             int album = NewAlbum(Owner, t, "0");
@@ -160,7 +160,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job51_UploadPhotos()
+        public void UploadPhotos()
         {
             int album = NewAlbum(Owner, "上传" + Stamp(), "0");
             Assert.Contains("扩展名不被允许", Upload(Owner, album, "a.txt", new byte[] { 65, 66 }));
@@ -171,7 +171,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job52_EditPhotos()
+        public void EditPhotos()
         {
             int album = NewAlbum(Owner, "编辑" + Stamp(), "0");
             int p1 = NewPhoto(Owner, album), p2 = NewPhoto(Owner, album);
@@ -188,7 +188,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job53_BrowseFriendOnlyAlbum()
+        public void BrowseFriendOnlyAlbum()
         {
             string t = "好友相册" + Stamp();
             int album = NewAlbum(Owner, t, "2");
@@ -202,7 +202,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job54_ViewPhotoAndComment()
+        public void ViewPhotoAndComment()
         {
             int photo = NewPhoto(Owner, NewAlbum(Owner, "评论" + Stamp(), "0"));
             string c = "好看" + Stamp();
@@ -216,7 +216,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job55_TagPeopleInPhotos()
+        public void TagPeopleInPhotos()
         {
             int photo = NewPhoto(Owner, NewAlbum(Owner, "圈人" + Stamp(), "0"));
             Assert.Contains(Friend.Name, Owner.Get("/Inc/Ajax/photooperator.aspx?action=quanquanbox&r=" + photo + "&x=0&y=0&w=50&h=50"));
@@ -229,7 +229,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job56_ShareALink()
+        public void ShareALink()
         {
             string t = "网站" + Stamp();
             Assert.Contains("找不到用户", Owner.Get("/user/share/PostShareComment.aspx?postaction=add&postType=0&Hid_UserID=x&shareurl=a.com&Title=t&tcontent=c"));
@@ -243,7 +243,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job57_BrowseOpenCommentDeleteShares()
+        public void BrowseOpenCommentDeleteShares()
         {
             string t = "分享" + Stamp();
             string target = Site.BaseUrl + "/css/base.css";

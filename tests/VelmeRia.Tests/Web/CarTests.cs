@@ -6,7 +6,7 @@ using static VelmeRia.Tests.Web.Site;
 namespace VelmeRia.Tests.Web
 {
     /// <summary>
-    /// Car club pages (jobs 73-80): club owner and member, each through the pages as a user would.
+    /// Car club pages: club owner and member, each through the pages as a user would.
     /// Scenic area intros (made by an admin) are put in by SQL through the SQL Server stand-in.
     /// </summary>
     public class CarTests

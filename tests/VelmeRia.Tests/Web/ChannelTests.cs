@@ -6,7 +6,7 @@ using static VelmeRia.Tests.Web.Site;
 namespace VelmeRia.Tests.Web
 {
     /// <summary>
-    /// Movies, car club, games, family finance, props and payment, site pages (jobs 68-94).
+    /// Movies, car club, games, family finance, props and payment, site pages.
     /// Rows an admin makes (props, help, movies, games, ads) are put in by SQL through the SQL Server stand-in.
     /// </summary>
     public class ChannelTests

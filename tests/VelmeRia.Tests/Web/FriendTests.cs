@@ -7,7 +7,7 @@ using Xunit;
 namespace VelmeRia.Tests.Web
 {
     /// <summary>
-    /// 好友、私信、通知与留言板 (web.md §5 jobs 27-42), over HTTP against the started site.
+    /// 好友、私信、通知与留言板, over HTTP against the started site.
     /// </summary>
     public class FriendTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace VelmeRia.Tests.Web
 {
     /// <summary>
-    /// Group and poll pages (jobs 58-67): a group owner, a member and an outsider, each a new member of the site.
+    /// Group and poll pages: a group owner, a member and an outsider, each a new member of the site.
     /// </summary>
     public class GroupVoteTests
     {
@@ -73,7 +73,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job58_CreateGroupUploadLogoAndInviteFriend()
+        public void CreateGroupUploadLogoAndInviteFriend()
         {
             Browser owner = Site.NewMember("go"), friend = Site.NewMember("gf");
             Assert.Equal("群组名称不能为空", Field(owner.PostBack("/user/Group/step1.aspx", "Txt_GroupName", " ", "Sel_NetWork", "1", "Rad_Publicity", "0", "Submit1", "创建群组"), "div_Error"));
@@ -95,7 +95,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job59_BrowseSearchAndMyGroups()
+        public void BrowseSearchAndMyGroups()
         {
             Browser owner = Site.NewMember("go"), member = Site.NewMember("gm");
             string name = "S" + owner.Name.Substring(owner.Name.Length - 10), hidden = "P" + owner.Name.Substring(owner.Name.Length - 10);
@@ -117,7 +117,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job60_JoinPostAndQuitOnGroupHome()
+        public void JoinPostAndQuitOnGroupHome()
         {
             Browser owner = Site.NewMember("go"), member = Site.NewMember("gm"), outsider = Site.NewMember("gx");
             string gid = NewGroup(owner), home = "/user/Group/group.aspx?GroupID=" + gid;
@@ -139,7 +139,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job61_TopicReplyAndEdit()
+        public void TopicReplyAndEdit()
         {
             Browser owner = Site.NewMember("go"), member = Site.NewMember("gm"), outsider = Site.NewMember("gx");
             string gid = NewGroup(owner), list = "/user/Group/GroupDiscuss.aspx?GroupID=" + gid;
@@ -167,7 +167,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job62_MembersAndAdminRoles()
+        public void MembersAndAdminRoles()
         {
             Browser owner = Site.NewMember("go"), member = Site.NewMember("gm"), outsider = Site.NewMember("gx");
             string gid = NewGroup(owner), members = "/user/Group/groupmember.aspx?GroupID=" + gid;
@@ -190,7 +190,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job63_AnswerGroupInvitations()
+        public void AnswerGroupInvitations()
         {
             Browser owner = Site.NewMember("go"), member = Site.NewMember("gm"), other = Site.NewMember("gi");
             string pub = NewGroup(owner, "0", "F" + owner.Name.Substring(owner.Name.Length - 10));
@@ -214,7 +214,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job64_GroupAlbums()
+        public void GroupAlbums()
         {
             Browser owner = Site.NewMember("go"), member = Site.NewMember("gm");
             string gid = NewGroup(owner), albums = "/user/Group/album.aspx?GroupID=" + gid;
@@ -230,7 +230,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job65_CreatePoll()
+        public void CreatePoll()
         {
             Browser owner = Site.NewMember("vo");
             owner.PostBack("/user/vote/voteadd.aspx", "Title", "", "Option_1", "甲", "Option_2", "乙", "OpNum", "4", "Mode", "1", "Button1", "发起投票");
@@ -247,7 +247,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job66_VoteCommentResultsAndDelete()
+        public void VoteCommentResultsAndDelete()
         {
             Browser owner = Site.NewMember("vo"), member = Site.NewMember("vm"), outsider = Site.NewMember("vx");
             string vid = NewPoll(owner, "周末去哪", "1", "山里", "海边"), vote = "/Inc/Ajax/Vote.aspx?id=" + vid + "&t=";
@@ -272,7 +272,7 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
-        public void Job67_BrowsePolls()
+        public void BrowsePolls()
         {
             Browser owner = Site.NewMember("vo"), friend = Site.NewMember("vf"), outsider = Site.NewMember("vx");
             Befriend(owner, friend, NewGroup(owner));

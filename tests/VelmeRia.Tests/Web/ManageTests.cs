@@ -12,7 +12,7 @@ using Xunit;
 namespace VelmeRia.Tests.Web
 {
     /// <summary>
-    /// Back office (/manage) jobs 95-121, run as an administrator made through the SQL Server stand-in.
+    /// Back office (/manage) jobs, run as an administrator made through the SQL Server stand-in.
     /// The login captcha can't be read, so the admin cookie is built as ManagePage.SetCookie builds it.
     /// </summary>
     public class ManageTests

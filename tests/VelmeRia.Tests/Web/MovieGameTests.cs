@@ -6,7 +6,7 @@ using static VelmeRia.Tests.Web.Site;
 namespace VelmeRia.Tests.Web
 {
     /// <summary>
-    /// Friends' movies, playing and posters, the buy-friend game and its rankings (jobs 70-72, 81-82).
+    /// Friends' movies, playing and posters, the buy-friend game and its rankings.
     /// Movies are put in by SQL through the SQL Server stand-in (the admin pages are another area).
     /// </summary>
     public class MovieGameTests
