@@ -40,7 +40,7 @@ start() {
         grant all privileges on *.* to velmeria@'127.0.0.1';"
     # the book site's member table that the import pages read (MySQL, VelmeRia.MySQL)
     if [ "$(sql -N -e "select count(*) from information_schema.tables where table_schema='velmeria_import'")" = 0 ]; then
-        sql velmeria_import <"$ROOT/006_VelmeRiaMySQL/sql/import.sql"
+        sql velmeria_import <"$ROOT/VelmeRia.MySQL/sql/import.sql"
     fi
     if ! up "$TDS_PORT"; then
         dotnet build "$STUB" -c Release -v q -nologo >"$RUN/sqlserver-build.log" 2>&1 || { cat "$RUN/sqlserver-build.log"; exit 1; }
@@ -51,7 +51,7 @@ start() {
         done
     fi
     # first start: the schema (and starting rows) go in through the stand-in; always: a TDS login checks it answers
-    local files=() sqldir="$ROOT/004_VelmeRiaDALSQLServer/sql"
+    local files=() sqldir="$ROOT/VelmeRia.DALSQLServer/sql"
     if [ -f "$sqldir/schema.sql" ] && [ "$(sql -N -e "select count(*) from information_schema.tables where table_schema='velmeria'")" = 0 ]; then
         files=("$sqldir/schema.sql"); [ -f "$sqldir/data.sql" ] && files+=("$sqldir/data.sql")
     fi

@@ -3,7 +3,7 @@
 # both as the current user, with config, pid, temp and log files under .run/ (see README).
 #   scripts/site.sh start|stop|status
 # Environment: SITE_PORT (nginx, default 8080), SITE_FCGI_PORT (fastcgi, default 9180),
-#   SITE_ROOT (default 007_VelmeRiaWeb/src, whose bin/ holds the built assemblies), SITE_RUN (default .run),
+#   SITE_ROOT (default VelmeRia.Web/src, whose bin/ holds the built assemblies), SITE_RUN (default .run),
 #   SITE_PICSERVER (default stubs/picserver), SITE_PAY (default stubs/pay).
 # /picserver is mounted as a second application when stubs/picserver exists, /pay (payment stand-in) likewise.
 set -uo pipefail
@@ -11,7 +11,7 @@ cd "$(dirname "$0")/.."
 TOP=$(pwd)
 PORT=${SITE_PORT:-8080}
 FCGI_PORT=${SITE_FCGI_PORT:-9180}
-ROOT=$(cd "${SITE_ROOT:-$TOP/007_VelmeRiaWeb/src}" && pwd)
+ROOT=$(cd "${SITE_ROOT:-$TOP/VelmeRia.Web/src}" && pwd)
 RUN=${SITE_RUN:-$TOP/.run}
 NGX=$RUN/nginx
 PIC=${SITE_PICSERVER:-$TOP/stubs/picserver}

@@ -18,7 +18,7 @@ namespace VelmeRia.Tests.Web
     public class ManageTests
     {
         static readonly string Root = Site.Root;
-        static readonly string WebRoot = Path.Combine(Root, "007_VelmeRiaWeb", "src");
+        static readonly string WebRoot = Path.Combine(Root, "VelmeRia.Web", "src");
         static int counter;
 
         static string Uid(string prefix)
