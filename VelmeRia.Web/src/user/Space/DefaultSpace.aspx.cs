@@ -576,11 +576,11 @@ namespace VelmeRia.Web.user.Space
                 {
                     ReturnInfo = quanR();
                     ReturnInfo += " <li><a href=\"/user/letter/writeletter.aspx?userid=" + gUserID + "\">发送私信</a></li>";
-                    ReturnInfo += "<li><a href=\"javascript:Greet('" + gUserID + "','" + JsArg(userName) + "','" + Photo + "');\"  class=\"complexlink poke-send\">打招呼</a></li>";
+                    ReturnInfo += "<li><a href=\"javascript:Greet('" + gUserID + "','" + MySpace.JsArg(userName) + "','" + Photo + "');\"  class=\"complexlink poke-send\">打招呼</a></li>";
                     switch (IsFriend)
                     {
                         case 0:
-                            ReturnInfo += "<li><a href=\"javascript:AddFrd(" + gUserID + ",'" + JsArg(userName) + "','" + Photo + "','addok(" + gUserID + ")');\"  class=\"complexlink friend-add\" id=\"add_as_friend\">加为好友</a></li>";
+                            ReturnInfo += "<li><a href=\"javascript:AddFrd(" + gUserID + ",'" + MySpace.JsArg(userName) + "','" + Photo + "','addok(" + gUserID + ")');\"  class=\"complexlink friend-add\" id=\"add_as_friend\">加为好友</a></li>";
                             break;
                         case 3:
                             ReturnInfo += "<li>等待好友验证</li>";
@@ -1167,13 +1167,7 @@ namespace VelmeRia.Web.user.Space
                     LXinfo += ChecPrivacy(ub.AddrPrivacy, Server.HtmlEncode(dtContact.Rows[0]["Addr"].ToString()), "住址", true, "");
                     if (dtContact.Rows[0]["WebSite"].ToString().Trim() != "")
                     {
-                        string site = dtContact.Rows[0]["WebSite"].ToString().Trim();
-                        string siteHtml = Server.HtmlEncode(site);
-                        if (site.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || site.StartsWith("https://", StringComparison.OrdinalIgnoreCase) || site.IndexOf(':') < 0)
-                        {
-                            siteHtml = "<a href=\"" + siteHtml + "\" target=\"_blank\">" + siteHtml + "</a>";
-                        }
-                        LXinfo += ChecPrivacy(ub.WebSitePrivacy, siteHtml, "个人网址", true, "");
+                        LXinfo += ChecPrivacy(ub.WebSitePrivacy, IndexSpace.WebSiteLink(dtContact.Rows[0]["WebSite"].ToString().Trim()), "个人网址", true, "");
                     }
                     /*    以下为个人爱好              */
                     AIHinfo += ChecPrivacy(0, dtContact.Rows[0]["Favourite"].ToString(), "兴趣爱好", false, "Favourite"); //爱好
@@ -1217,10 +1211,6 @@ namespace VelmeRia.Web.user.Space
             return contact;
         }
 
-        private string JsArg(string s)
-        {
-            return Server.HtmlEncode(s.Replace("\\", "\\\\").Replace("'", "\\'").Replace("%", "%25"));
-        }
         /// <summary>
         /// 判断
         /// </summary>
@@ -1341,11 +1331,11 @@ namespace VelmeRia.Web.user.Space
                 UF += "<table class=\"info\"><caption>";
                 UF = UF + "<a href=\"/user/Space/DefaultSpace.aspx?r=" + gUserID + "\">" + userName + "</a> <span class=\"network\">" + Province + "</span></caption></table>";
                 UF = UF + "<ul class=\"actions\"><li><a href=\"/user/letter/writeletter.aspx?userid=" + gUserID + "\">发送私信</a></li>";
-                UF = UF + "<li><a href=\"javascript:Greet(" + gUserID + ",'" + JsArg(userName) + "','" + Photo + "')\" class=\"complexlink poke-send\">打招呼</a></li>";
+                UF = UF + "<li><a href=\"javascript:Greet(" + gUserID + ",'" + MySpace.JsArg(userName) + "','" + Photo + "')\" class=\"complexlink poke-send\">打招呼</a></li>";
                 UF = UF + "<li><a href=\"/user/friend/list.aspx?r=" + gUserID + "\">查看好友</a></li>";
                 if (IsFriend == 0)
                 {
-                    UF = UF + "<li><a href=\"javascript:AddFrd(" + gUserID + ",'" + JsArg(userName) + "','" + Photo + "','addok(" + gUserID + ")');\" class=\"complexlink friend-add\">加为好友</a></li>";
+                    UF = UF + "<li><a href=\"javascript:AddFrd(" + gUserID + ",'" + MySpace.JsArg(userName) + "','" + Photo + "','addok(" + gUserID + ")');\" class=\"complexlink friend-add\">加为好友</a></li>";
                     qqHtml = "<h3 style=\"margin-bottom:.5em\">如果你想认识" + userName + "，可以添加为好友。</h3>";
                     check = "<input type=\"submit\" name=\"submit\" value=\"加为好友\" class=\"f-button\" onclick=\"javascript:AddFrd(" + gUserID + ",'" + Server.HtmlEncode(HttpUtility.JavaScriptStringEncode(userName)) + "','" + Photo + "','addok(" + gUserID + ")');\" />";
                 }
@@ -1382,7 +1372,7 @@ namespace VelmeRia.Web.user.Space
                 }
                 else
                 {
-                    qqHtml = qqHtml + "<a href=\"javascript:ShowShareDiv(6," + gUserID + ",'" + JsArg(userName) + "','','','" + UserID + "');\"  class=\"rightlink\">分享</a>";
+                    qqHtml = qqHtml + "<a href=\"javascript:ShowShareDiv(6," + gUserID + ",'" + MySpace.JsArg(userName) + "','','','" + UserID + "');\"  class=\"rightlink\">分享</a>";
                 }
                 qqHtml = qqHtml1 + qqHtml + "</div>";
             }

@@ -666,9 +666,9 @@ namespace VelmeRia.Web.user.Space
             }
             return flag;
         }
-        private string JsArg(string s)
+        internal static string JsArg(string s)
         {
-            return Server.HtmlEncode(s.Replace("\\", "\\\\").Replace("'", "\\'").Replace("%", "%25"));
+            return System.Web.HttpUtility.HtmlEncode(s.Replace("\\", "\\\\").Replace("'", "\\'").Replace("%", "%25"));
         }
         /// <summary>
         /// 动作
@@ -1326,13 +1326,7 @@ namespace VelmeRia.Web.user.Space
                     strContact += ChecPrivacy(m.AddrPrivacy, Server.HtmlEncode(dt.Rows[0]["Addr"].ToString()), "住址", true, "");
                     if (dt.Rows[0]["WebSite"].ToString().Trim() != "")
                     {
-                        string site = dt.Rows[0]["WebSite"].ToString().Trim();
-                        string siteHtml = Server.HtmlEncode(site);
-                        if (site.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || site.StartsWith("https://", StringComparison.OrdinalIgnoreCase) || site.IndexOf(':') < 0)
-                        {
-                            siteHtml = "<a href=\"" + siteHtml + "\" target=\"_blank\">" + siteHtml + "</a>";
-                        }
-                        strContact += ChecPrivacy(m.WebSitePrivacy, siteHtml, "个人网址", true, "");
+                        strContact += ChecPrivacy(m.WebSitePrivacy, IndexSpace.WebSiteLink(dt.Rows[0]["WebSite"].ToString().Trim()), "个人网址", true, "");
                     }
 
                     strPreferences += ChecPrivacy(0, dt.Rows[0]["Favourite"].ToString(), "兴趣爱好", false, "Favourite");

@@ -848,7 +848,7 @@ namespace VelmeRia.Web.user.Space
             }
         }
 
-        private static string WebSiteLink(string url)
+        internal static string WebSiteLink(string url)
         {
             string text = HttpUtility.HtmlEncode(url);
             string trimmed = url.Trim();

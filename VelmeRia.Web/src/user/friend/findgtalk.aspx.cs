@@ -78,7 +78,7 @@ namespace VelmeRia.Web.user.friend
                 }
                 if (i != UserID)
                 {
-                    strb.Append("<li><a href=\"javascript:Greet('" + i + "','" + JsEncode(dr["UserName"]) + "','" + fp + "');\" class=\"complexlink poke-send\">打招呼</a></li>\r\n");
+                    strb.Append("<li><a href=\"javascript:Greet('" + i + "','" + findmsn.JsStringContent(dr["UserName"]) + "','" + fp + "');\" class=\"complexlink poke-send\">打招呼</a></li>\r\n");
                 }
                 strb.Append("<li><a href=\"list.aspx?r=" + i + "\">查看好友</a></li>\r\n");
 
@@ -87,7 +87,7 @@ namespace VelmeRia.Web.user.friend
                     int relation = frd.GetRelation(UserID, i);
                     if (relation == 0)
                     {
-                        strb.Append("<li id=\"li_req_" + i + "\"><a href=\"javascript:AddFriend(" + i + ",'" + JsEncode(dr["UserName"]) + "','" + fp + "','li_req_" + i + "');\" class=\"complexlink friend-add\">加为好友</a></li>\r\n");
+                        strb.Append("<li id=\"li_req_" + i + "\"><a href=\"javascript:AddFriend(" + i + ",'" + findmsn.JsStringContent(dr["UserName"]) + "','" + fp + "','li_req_" + i + "');\" class=\"complexlink friend-add\">加为好友</a></li>\r\n");
 
                     }
                     else if (relation == 3)
@@ -104,15 +104,5 @@ namespace VelmeRia.Web.user.friend
             GtalkResult.InnerHtml = strb.ToString();
         }
 
-        private static string JsEncode(object value)
-        {
-            StringBuilder sb = new StringBuilder();
-            foreach (char c in Convert.ToString(value))
-            {
-                if (char.IsLetterOrDigit(c)) sb.Append(c);
-                else sb.Append("\\u" + ((int)c).ToString("x4"));
-            }
-            return sb.ToString();
-        }
     }
 }

@@ -117,7 +117,7 @@ namespace VelmeRia.Web.user.friend
             MsnResult.InnerHtml = showresult;
         }
 
-        private static string JsStringContent(object value)
+        internal static string JsStringContent(object value)
         {
             string s = Convert.ToString(value);
             StringBuilder sb = new StringBuilder(s.Length);
