@@ -25,6 +25,15 @@ namespace VelmeRia.Web.UI.Page
         }
 
         /// <summary>
+        /// 列表页翻页时沿用的上次查询关键字: 存于本管理员的会话, 每个页面各一份; 带 f 的请求将其清空
+        /// </summary>
+        public string KeyValue
+        {
+            get { return Session[GetType().FullName + ".KeyValue"] as string ?? ""; }
+            set { Session[GetType().FullName + ".KeyValue"] = value; }
+        }
+
+        /// <summary>
         /// 管理员登录后写入 Cookie SnsAdminToken (关闭浏览器即失效; Login.aspx?a=… 将其作废)
         /// </summary>
         /// <param name="managerId">管理员ID</param>

@@ -23,19 +23,16 @@ namespace VelmeRia.Web.manage.Financial
         protected HtmlGenericControl DivPage;
 
         VelmeRia.BLL.User.Financial fc = new VelmeRia.BLL.User.Financial();
-        public string KeyValue = "";
         public string type = string.Empty;
         protected void Page_Load(object sender, EventArgs e)
         {
             try
             {
                 type = Request.QueryString["Type"];
-                KeyValue = Session["FinancialList.KeyValue"] as string ?? "";
                 int b = 0;
                 if (Request.QueryString["f"] != null && Request.QueryString["f"] != string.Empty)
                 {
                     KeyValue = "";
-                    Session["FinancialList.KeyValue"] = KeyValue;
                 }
                 if (type == "Lock")
                 {
@@ -114,7 +111,6 @@ namespace VelmeRia.Web.manage.Financial
                 dt = UtilPage.GetPage("FinancialList_aspx", CurPageIndex, 20, out TotalCount, out TotalPage, parent_id);
                 KeyValue = "";
             }
-            Session["FinancialList.KeyValue"] = KeyValue;
             if (dt != null)
             {
                 Rpt_UserList.DataSource = dt;

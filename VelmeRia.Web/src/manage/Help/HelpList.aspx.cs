@@ -15,11 +15,6 @@ namespace VelmeRia.Web.manage.Help
 {
     public partial class HelpList : ManagePage
     {
-        public static string KeyValue
-        {
-            get { return HttpContext.Current.Session["HelpList.KeyValue"] as string ?? ""; }
-            set { HttpContext.Current.Session["HelpList.KeyValue"] = value; }
-        }
         private VelmeRia.BLL.User.Help help = new VelmeRia.BLL.User.Help();
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -16,15 +16,6 @@ namespace VelmeRia.Web.manage.Props
 {
     public partial class OrderList : ManagePage
     {
-		public static string KeyValue
-		{
-			get
-			{
-				object v = HttpContext.Current.Session["OrderList_KeyValue"];
-				return v == null ? string.Empty : (string)v;
-			}
-			set { HttpContext.Current.Session["OrderList_KeyValue"] = value; }
-		}
         VelmeRia.BLL.User.Props pr = new VelmeRia.BLL.User.Props();
         public string gName = string.Empty;
 

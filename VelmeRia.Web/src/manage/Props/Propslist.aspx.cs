@@ -24,11 +24,6 @@ namespace VelmeRia.Web.manage.Props
         protected HtmlGenericControl DivPage;
 
         VelmeRia.BLL.User.Props pr = new VelmeRia.BLL.User.Props();
-        public static string KeyValue
-        {
-            get { return HttpContext.Current.Session["Propslist_KeyValue"] as string ?? string.Empty; }
-            set { HttpContext.Current.Session["Propslist_KeyValue"] = value; }
-        }
         public string gName = string.Empty;
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -26,15 +26,6 @@ namespace VelmeRia.Web.manage.System
 
         User us = new User();
         Space sp = new Space();
-        public static string KeyValue
-        {
-            get
-            {
-                object v = HttpContext.Current.Session["AreaList.KeyValue"];
-                return v == null ? "" : (string)v;
-            }
-            set { HttpContext.Current.Session["AreaList.KeyValue"] = value; }
-        }
         protected void Page_Load(object sender, EventArgs e)
         {
             try

@@ -28,18 +28,6 @@ namespace VelmeRia.Web.manage.System
 
         Space sp = new Space();
     
-        /// <summary>
-        /// Held in the current user's session. A request carrying "f" resets it.
-        /// </summary>
-        public static string KeyValue
-        {
-            get
-            {
-                object v = HttpContext.Current.Session["VocationList_KeyValue"];
-                return v == null ? "" : (string)v;
-            }
-            set { HttpContext.Current.Session["VocationList_KeyValue"] = value; }
-        }
         protected void Page_Load(object sender, EventArgs e)
         {
             try

@@ -26,14 +26,6 @@ namespace VelmeRia.Web.manage.admin
 
         User us = new User();
 
-        /// <summary>
-        /// The last search key of the current admin's session, used again by the paging links; a list without a key clears it.
-        /// </summary>
-        public static string KeyValue
-        {
-            get { return HttpContext.Current.Session["adminList_KeyValue"] as string ?? ""; }
-            set { HttpContext.Current.Session["adminList_KeyValue"] = value; }
-        }
         protected void Page_Load(object sender, EventArgs e)
         {
             try

@@ -29,15 +29,6 @@ namespace VelmeRia.Web.manage.user
 
         User us = new User();
 
-        /// <summary>
-        /// Kept in the session, so the last search key is kept across requests of the same admin
-        /// until a request that carries "f" clears it.
-        /// </summary>
-        public static string KeyValue
-        {
-            get { return HttpContext.Current.Session["UserList_KeyValue"] as string ?? ""; }
-            set { HttpContext.Current.Session["UserList_KeyValue"] = value; }
-        }
         protected void Page_Load(object sender, EventArgs e)
         {
             try
