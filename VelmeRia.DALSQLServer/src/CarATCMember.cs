@@ -27,9 +27,7 @@ namespace VelmeRia.DALSQLServer
             para_1.Value = ID;
             string sql = "select ID,HID,UserID,Islock,HDesc,PNum,TEL,Mobile,LinkMEN,CarType,CarPro from NT_CarATCMember where ID=@ID";
 			
-			IDataReader dr =DALProfile.DbHelper.ExecuteReader(CommandType.Text,sql,para_1);
-			try
-			{
+			using (IDataReader dr =DALProfile.DbHelper.ExecuteReader(CommandType.Text,sql,para_1))
 			if(dr.Read())
 			{			
 				// Columns are read by position, so these indexes must keep matching the select
@@ -56,11 +54,6 @@ namespace VelmeRia.DALSQLServer
 				// for null.
 				model=null;
 			}
-			}
-			finally
-			{
-				dr.Close();
-			}
 			return model;
 		}
 		/// <summary>
@@ -74,9 +67,7 @@ namespace VelmeRia.DALSQLServer
             para_1.Value = hid;
             string sql = "select ID,HID,UserID,Islock,HDesc,PNum,TEL,Mobile,LinkMEN,CarType,CarPro from NT_CarATCMember where HID=@HID";
 			
-			IDataReader dr =DALProfile.DbHelper.ExecuteReader(CommandType.Text,sql,para_1);
-			try
-			{
+			using (IDataReader dr =DALProfile.DbHelper.ExecuteReader(CommandType.Text,sql,para_1))
 			while(dr.Read())
 			{			
 				VelmeRia.Model.CarATCMemberInfo model=new VelmeRia.Model.CarATCMemberInfo();
@@ -92,11 +83,6 @@ namespace VelmeRia.DALSQLServer
 				model.CarType = dr.GetString(9);
 				model.CarPro = dr.GetString(10);
 				cm.Add(model);
-			}
-			}
-			finally
-			{
-				dr.Close();
 			}
 			return cm;
 		}

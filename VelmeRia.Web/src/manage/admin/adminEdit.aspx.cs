@@ -49,7 +49,6 @@ namespace VelmeRia.Web.manage.admin
                 {
                     this.txtloginName.Text = dr["LoginName"].ToString();
                     this.txtTrueName.Text = dr["TrueName"].ToString();
-                    txthidPwd.Value = "";
                 }
             }
         }
