@@ -40,10 +40,11 @@ namespace VelmeRia.BLL.User
         /// 删除家庭成员
         /// </summary>
         /// <param name="ID">要删除的成员ID</param>
+        /// <param name="UserID">当前用户ID, 只删除自己的成员</param>
         /// <returns>1为成功，为0失败</returns>
-        public int DelFamily(int ID)
+        public int DelFamily(int ID, int UserID)
         {
-            return dal.DelFamily(ID);
+            return dal.DelFamily(ID, UserID);
         }
         /// <summary>
         /// 按ID查看家庭成员
@@ -87,9 +88,9 @@ namespace VelmeRia.BLL.User
             // DAL.
             return dal.AddUpFinancialType(ID, UserID, ParentID, Name, Type, bl);
         }
-        public int DelFinancial(int ID)
+        public int DelFinancial(int ID, int UserID)
         {
-            return dal.DelFinancial(ID);
+            return dal.DelFinancial(ID, UserID);
         }
         public int InsertUpDateFinancial(Model.FinancialInfo Info, bool bl)
         {

@@ -17,7 +17,7 @@ namespace VelmeRia.DALFactory
         /// <summary>
 		/// 删除一个家庭
 		/// </summary>
-        int DelFamily(int ID);
+        int DelFamily(int ID, int UserID);
 
         /// <summary>
         /// 获取
@@ -35,7 +35,7 @@ namespace VelmeRia.DALFactory
         /// bl chooses insert or update, as in InsertUpDateFamily.
         /// </summary>
         int AddUpFinancialType(int ID, int UserID, int ParentID, string Name, int Type, bool bl);
-        int DelFinancial(int ID);
+        int DelFinancial(int ID, int UserID);
 
         /// <summary>
         /// bl chooses insert or update of the financial record.

@@ -61,12 +61,13 @@ namespace VelmeRia.DALSQLServer
         /// 删除家庭成员
         /// </summary>
         /// <param name="ID">家庭成员ID</param>
+        /// <param name="UserID">用户ID, 只删除本人的成员</param>
         /// <returns></returns>
-        public int DelFamily(int ID)
+        public int DelFamily(int ID, int UserID)
         {
-            SqlParameter Parameter = new SqlParameter("@ID", ID);
-            string CommText = "delete from NT_Family where ID=@ID";
-            return DbHelper.ExecuteNonQuery(CommandType.Text, CommText, Parameter);
+            SqlParameter[] Parameters = { new SqlParameter("@ID", ID), new SqlParameter("@UserID", UserID) };
+            string CommText = "delete from NT_Family where ID=@ID and UserID=@UserID";
+            return DbHelper.ExecuteNonQuery(CommandType.Text, CommText, Parameters);
         }
         /// <summary>
         /// 取得家庭成员信息
@@ -209,12 +210,13 @@ namespace VelmeRia.DALSQLServer
         /// 删除流水帐信息
         /// </summary>
         /// <param name="ID">流水帐ID</param>
+        /// <param name="UserID">用户ID, 只删除本人的记录</param>
         /// <returns></returns>
-        public int DelFinancial(int ID)
+        public int DelFinancial(int ID, int UserID)
         {
-            SqlParameter Parameter = new SqlParameter("@ID", ID);
-            string CommText = "delete from NT_Financial where ID=@ID";
-            return DbHelper.ExecuteNonQuery(CommandType.Text, CommText, Parameter);
+            SqlParameter[] Parameters = { new SqlParameter("@ID", ID), new SqlParameter("@UserID", UserID) };
+            string CommText = "delete from NT_Financial where ID=@ID and UserID=@UserID";
+            return DbHelper.ExecuteNonQuery(CommandType.Text, CommText, Parameters);
         }
         /// <summary>
         /// 添加修改流水帐信息

@@ -63,6 +63,17 @@ namespace VelmeRia.Tests.Web
             string friends = b.Get("/user/Financial/FriendFinancial.aspx");
             Assert.Contains("稿费", friends);
             Assert.Contains(a.Name, friends);
+
+            // 好友删不掉、锁不了别人的记录、家庭成员与类型; 本人可以
+            string rec = Sql("select ID from NT_Financial where Note=@p0 and UserID=@p1", "稿费", Id(a)).ToString();
+            Assert.StartsWith("删除失败", b.Post("/user/Financial/AccountList.aspx", "Type", "Del", "ID", rec));
+            Assert.StartsWith("删除失败", b.Post("/user/Financial/FriendFinancial.aspx", "Type", "Del", "ID", rec));
+            Assert.StartsWith("删除失败", b.Post("/user/Financial/FamilyList.aspx", "Type", "Del", "ID", fam));
+            Assert.StartsWith("操作失败", b.Post("/user/Financial/FinancialTypeList.aspx", "Type", "Lock", "id", cat, "value", "1"));
+            Assert.StartsWith("操作失败", b.Post("/user/Financial/FinancialTypeList.aspx", "Type", "del", "id", cat));
+            Assert.Contains("稿费", a.Get("/user/Financial/AccountList.aspx"));
+            Assert.StartsWith("操作成功", a.Post("/user/Financial/FinancialTypeList.aspx", "Type", "Lock", "id", cat, "value", "0"));
+            Assert.StartsWith("删除成功", a.Post("/user/Financial/AccountList.aspx", "Type", "Del", "ID", rec));
         }
 
         [Fact]

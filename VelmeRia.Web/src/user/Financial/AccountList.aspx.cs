@@ -91,7 +91,7 @@ namespace VelmeRia.Web.user.Financial
         /// </summary>
         public void DelF()
         {
-            if (fc.DelFinancial(int.Parse(Request.Form["ID"])) == 1)
+            if (fc.DelFinancial(int.Parse(Request.Form["ID"]), UserID) == 1)
             {
                 Response.Write("删除成功！");
                 Response.End();

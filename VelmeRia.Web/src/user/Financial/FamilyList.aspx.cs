@@ -46,7 +46,7 @@ namespace VelmeRia.Web.user.Financial
         }
         public void DelF()
         {
-            if (fc.DelFamily(int.Parse(Request.Form["ID"])) == 1)
+            if (fc.DelFamily(int.Parse(Request.Form["ID"]), UserID) == 1)
             {
                 Response.Write("删除成功！");
                 Response.End();

@@ -21,6 +21,12 @@ namespace VelmeRia.Web.user.Financial
           {
               type = Request.Form["Type"];
               int Result = 0;
+              //只能锁定或删除自己添加的类型
+              if ((type == "Lock" || type == "del") && !IsMyType(int.Parse(Request.Form["id"])))
+              {
+                  Response.Write("操作失败!");
+                  Response.End();
+              }
 
               if (type == "Lock")
               {
@@ -120,6 +126,14 @@ namespace VelmeRia.Web.user.Financial
             else
             {
                 this.DivPage.InnerHtml = "";
+            }
+        }
+
+        private bool IsMyType(int id)
+        {
+            using (IDataReader dr = fc.getFinancialByID(id))
+            {
+                return dr.Read() && Convert.ToInt32(dr["UserID"]) == UserID;
             }
         }
 

@@ -69,7 +69,7 @@ namespace VelmeRia.Web.user.Financial
         }
         public void DelF()
         {
-            if (fc.DelFinancial(int.Parse(Request.Form["ID"])) == 1)
+            if (fc.DelFinancial(int.Parse(Request.Form["ID"]), UserID) == 1)
             {
                 Response.Write("删除成功！");
                 Response.End();
