@@ -149,6 +149,15 @@ namespace VelmeRia.Web.passport
                 IDataReader rd = VelmeRia.DALProfile.DbHelper.ExecuteReader(CommandType.Text, sql, null);
                 if (rd.Read())
                 {
+                    //未激活或被锁定的帐号同明文密码登录一样不给登录
+                    Model.EnumLoginState state = new VelmeRia.BLL.User.User().CheckLogin(Convert.ToInt32(rd["UserID"]), md5password);
+                    if (state != Model.EnumLoginState.OK)
+                    {
+                        this.status = 1;
+                        this.message = state == Model.EnumLoginState.KILLED ? "对不起，您的帐号已经被系统锁定，如有疑问，请与管理员联系" : "邮件没有通过电子邮件激活";
+                        rd.Close();
+                        return;
+                    }
                     sql = "select FilePath from NT_Photo where PhotoID=" + rd["Portrait"];
                     string PortraitPath = "";
                     try { PortraitPath = Convert.ToString(VelmeRia.DALProfile.DbHelper.ExecuteScalar(CommandType.Text, sql, null)); }

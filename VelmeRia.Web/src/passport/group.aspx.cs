@@ -39,7 +39,7 @@ namespace VelmeRia.Web.passport
             {
                 VelmeRia.BLL.User.User user = new VelmeRia.BLL.User.User();
                 int userid = user.GetIdByEmail(email);
-                if (userid == 0)
+                if (userid == 0 || userid != UserID)
                 {
                     PageError("连接错误，没有这个用户", Request.RawUrl);
                 }
