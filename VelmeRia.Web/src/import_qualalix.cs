@@ -16,9 +16,9 @@ using VelmeRia.Model;
 namespace VelmeRia.Web
 {
     /// <summary>
-    /// 用户数据导入助手
+    /// 用户数据导入助手 (后台菜单进入, 须以管理员登录)
     /// </summary>
-    public class import_qualalix : System.Web.UI.Page
+    public class import_qualalix : VelmeRia.Web.UI.Page.ManagePage
     { 
         protected HtmlTitle pagetitle;
         protected HtmlForm form1;

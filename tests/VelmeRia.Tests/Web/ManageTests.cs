@@ -222,6 +222,11 @@ namespace VelmeRia.Tests.Web
             Assert.True(File.Exists(Path.Combine(dir, "r" + name)));
             a.PostBack("/manage/Album/FileManage.aspx", "Files", Path.Combine(dir, "r" + name) + "|file", "delFile", "删除选中");
             Assert.False(File.Exists(Path.Combine(dir, "r" + name)));
+            // 名字带单引号的文件: 重命名的脚本参数照样成立
+            string quoted = Uid("f") + "'s.txt";
+            File.WriteAllText(Path.Combine(dir, quoted), "x");
+            Assert.Contains("','file','" + quoted.Replace("'", "\\u0027") + "')", a.Get("/manage/Album/FileManage.aspx"));
+            File.Delete(Path.Combine(dir, quoted));
         }
 
         [Fact]
@@ -520,6 +525,7 @@ namespace VelmeRia.Tests.Web
             string name = "imp" + uid;
             SqlIn("velmeria_import", "insert into jieqi_system_users (uid,uname,email,pass,sex,qq,msn,mobile) values (@i,@n,@e,@p,1,@q,@q,'')",
                 "@i", uid, "@n", name, "@e", name + "@book.example", "@p", Input.MD5("bookpw", false), "@q", uid.ToString());
+            Assert.DoesNotContain("正在导入用户", new Browser().Get("/import_qualalix.aspx?startid=" + uid + "&endid=" + uid));
             Assert.Contains("正在导入用户：" + name, Admin().Get("/import_qualalix.aspx?startid=" + uid + "&endid=" + uid));
             Assert.Equal(5, Convert.ToInt32(Sql("select State from NT_User where UserName=@n", "@n", name)));
             Assert.Equal(uid.ToString(), Sql("select i.QQ from NT_UserInfo i join NT_User u on u.UserID=i.UserID where u.UserName=@n", "@n", name));

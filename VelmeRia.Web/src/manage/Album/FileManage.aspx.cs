@@ -110,29 +110,33 @@ namespace VelmeRia.Web.manage.Album
             string sType = Convert.ToString(type);
             string innerStr = "";
             str = file.Substring(file.LastIndexOf(Path.DirectorySeparatorChar)+1);
+            //名称可含引号与尖括号: 链接、文字与脚本参数分别编码
+            string jsFile = HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(file));
+            string jsStr = HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(str));
+            string dirUrl = "?dir=" + Server.UrlEncode(file);
             if (sType == "dir")
             {
                 innerStr = "<span class=\"file_box file_box_dir\"></span>";
                 if (Convert.ToBoolean(isparent))
                 {
-                    innerStr = innerStr + "<a href=\"?dir=" + file + "\">..</a>";
+                    innerStr = innerStr + "<a href=\"" + dirUrl + "\">..</a>";
                 }
                 else
                 {
-                    innerStr = innerStr + "<a href=\"?dir=" + file + "\">" + str + "</a>&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;<a href=\"javascript:void(0);\" onmouseover=\"this.style.color=''\" onmouseout=\"this.style.color='';this.style.textDecoration='none'\" onclick=\"resetName('" + file.Replace("\\","\\\\") + "','dir','"+str+"')\">重命名</a>";
+                    innerStr = innerStr + "<a href=\"" + dirUrl + "\">" + HttpUtility.HtmlEncode(str) + "</a>&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;<a href=\"javascript:void(0);\" onmouseover=\"this.style.color=''\" onmouseout=\"this.style.color='';this.style.textDecoration='none'\" onclick=\"resetName('" + jsFile + "','dir','" + jsStr + "')\">重命名</a>";
                 }
             }
             else if (sType == "file")
             {
-                innerStr = "<span class=\"file_box file_box_" + Common.Public.getFileExtName(str) + "\"></span>";
-                innerStr = innerStr + "<a href=\"" + toHttpPath(file) + "\" target=\"_blank\">" + str + "</a>&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;<a onmouseover=\"this.style.color=''\" onmouseout=\"this.style.color='';this.style.textDecoration='none'\" href=\"javascript:void(0);\" onclick=\"resetName('" + file.Replace("\\", "\\\\") + "','file','"+str+"')\">重命名</a>";
+                innerStr = "<span class=\"file_box file_box_" + HttpUtility.HtmlAttributeEncode(Common.Public.getFileExtName(str)) + "\"></span>";
+                innerStr = innerStr + "<a href=\"" + HttpUtility.HtmlAttributeEncode(toHttpPath(file)) + "\" target=\"_blank\">" + HttpUtility.HtmlEncode(str) + "</a>&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;<a onmouseover=\"this.style.color=''\" onmouseout=\"this.style.color='';this.style.textDecoration='none'\" href=\"javascript:void(0);\" onclick=\"resetName('" + jsFile + "','file','" + jsStr + "')\">重命名</a>";
             }
             return innerStr;
         }
         protected string correctCheckBoxView(object File, object type, object isparent)
         {
             if (Convert.ToBoolean(isparent)) return "";
-            return "<input type=\"checkbox\" value=\"" + Convert.ToString(File) + "|"+type.ToString()+"\" name=\"Files\"/>";
+            return "<input type=\"checkbox\" value=\"" + HttpUtility.HtmlAttributeEncode(Convert.ToString(File)) + "|"+type.ToString()+"\" name=\"Files\"/>";
         }
         // 路径分隔符用 Path.DirectorySeparatorChar (原先写死 "\\", 在 Linux 主机上进不了子目录, 删除与改名都被当作目录外而跳过)
         private bool isInTopDir(string path)
