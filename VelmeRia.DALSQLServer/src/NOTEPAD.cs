@@ -73,7 +73,7 @@ namespace VelmeRia.DALSQLServer
         }
         bool INotepad.Authority(int guest, int masterid)
         {
-            return true;
+            return guest == masterid;
         }
     }
 }

@@ -95,5 +95,14 @@ namespace VelmeRia.Tests
                 Assert.Equal(7, Convert.ToInt32(dr["integral"]));
             }
         }
+
+        [Fact]
+        public void NotepadIsOpenToItsOwnerOnly()
+        {
+            int a = NewUser(), b = NewUser();
+            Notepad notepad = new Notepad();
+            Assert.True(notepad.Authority(a, a));
+            Assert.False(notepad.Authority(b, a));
+        }
     }
 }
