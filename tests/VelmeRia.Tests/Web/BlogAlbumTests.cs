@@ -140,6 +140,8 @@ namespace VelmeRia.Tests.Web
             string t = "相册" + Stamp();
             NewAlbum(Owner, t, "0");
             Assert.Contains(t, Owner.Get("/user/Album/photos.aspx"));
+            NewAlbum(Owner, t + "<i>", "0");
+            Assert.Contains(">" + t + "&lt;i&gt;</a>", Owner.Get("/user/Album/photos.aspx"));
             Assert.Contains("相册的名称不能为空", Owner.Post("/user/Album/AlbumNew.aspx", "title", "", "desc", "", "attr", "0"));
             Owner.Post("/user/Album/AlbumAdd.aspx", "title", t + "b", "desc", "", "attr", "0");
             Assert.Contains("<option value=\"" + Sql("select AlbumID from NT_Album where Title=@p0", t + "b") + "\">" + t + "b", Owner.Get("/user/Album/AlbumAdd.aspx"));
@@ -226,6 +228,12 @@ namespace VelmeRia.Tests.Web
             Assert.Contains("别人相册中的照片", tags);
             Assert.Contains("PhotoView.aspx?r[0]=" + photo, tags);
             Assert.Contains("只有好友才能查看", Stranger.Get("/user/Album/tphotos.aspx?r=" + Id(Friend)));
+            // 被圈好友的名字中的尖括号照字显示
+            Browser n = Site.NewMember("qn");
+            MakeFriends(Owner, n);
+            n.Post("/user/Account/AccountSet.aspx", "Type", "Name", "newName", n.Name + "<i>");
+            Owner.Get("/Inc/Ajax/photooperator.aspx?action=quan&r=" + photo + "&x=1&y=2&w=30&h=40&n=" + Id(n));
+            Assert.Contains(">" + n.Name + "&lt;i&gt;</a>", ViewPhoto(Stranger, photo));
         }
 
         [Fact]

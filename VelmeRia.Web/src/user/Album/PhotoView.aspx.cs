@@ -327,7 +327,7 @@ namespace VelmeRia.Web.user.Album
                         selfdel = "&nbsp;&nbsp;<a href=\"javascript:void(0);\" rev=\"plsodelete\" rel=\"/Inc/Ajax/photooperator.aspx?action=plsoDel&r=" + env.ID + "\">删除</a>";
                     }
                     quanvalue.Append(jsondata);
-                    sb.Append("<span><a value=\"" + jsondata + "\" rel=\"rel\" rev=\"quanquanview\" href=\"/user/Space/?r=" + ui.UserID + "\">" + ui.Username + "</a>(<a href=\"tphotos.aspx?r=" + ui.UserID + "\">照片</a>" + selfdel + ")");
+                    sb.Append("<span><a value=\"" + Server.HtmlEncode(jsondata) + "\" rel=\"rel\" rev=\"quanquanview\" href=\"/user/Space/?r=" + ui.UserID + "\">" + Server.HtmlEncode(ui.Username) + "</a>(<a href=\"tphotos.aspx?r=" + ui.UserID + "\">照片</a>" + selfdel + ")");
                     if (i < list.Count - 1)
                     {
                         sb.Append("，");

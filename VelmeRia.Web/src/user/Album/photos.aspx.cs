@@ -163,11 +163,11 @@ namespace VelmeRia.Web.user.Album
                 sb.Append("                        <tr><td class=\"cover-image\">\n");
                 sb.Append("                        <p class=\"image\">\n");
                 sb.Append("                            <a href=\"Albumview.aspx?r[0]=" + dt.Rows[i]["UserID"] + "&r[1]=" + dt.Rows[i]["AlbumID"] + "\">\n");
-                sb.Append("                                <img alt=\"" + dt.Rows[i]["Title"] + "\" src=\"" + GetSmallPic(bllAlbum.CoverPath((Int32)dt.Rows[i]["AlbumID"]), 1) + "\" /></a></p>\n");
+                sb.Append("                                <img alt=\"" + Server.HtmlEncode(dt.Rows[i]["Title"].ToString()) + "\" src=\"" + GetSmallPic(bllAlbum.CoverPath((Int32)dt.Rows[i]["AlbumID"]), 1) + "\" /></a></p>\n");
                 sb.Append("                         </td><td style=\"text-align:left\">\n");
                 sb.Append("                        <table class=\"info\">\n");
                 sb.Append("                            <caption>\n");
-                sb.Append("                                <a href=\"Albumview.aspx?r[0]=" + dt.Rows[i]["UserID"] + "&r[1]=" + dt.Rows[i]["AlbumID"] + "\">" + dt.Rows[i]["Title"] + "</a><caption>\n");
+                sb.Append("                                <a href=\"Albumview.aspx?r[0]=" + dt.Rows[i]["UserID"] + "&r[1]=" + dt.Rows[i]["AlbumID"] + "\">" + Server.HtmlEncode(dt.Rows[i]["Title"].ToString()) + "</a><caption>\n");
                 sb.Append("                                    <tr>\n");
                 sb.Append("                                        <td style=\"text-align:left\">\n");
                 sb.Append("                                            <a href=\"/user/Space/?r=" + dt.Rows[i]["UserID"] + "\">" + ui.Username + "</a> (" + DAinfo.Name + ")</td>\n");
@@ -236,11 +236,11 @@ namespace VelmeRia.Web.user.Album
                 sb.Append("                               <tr><td class=\"cover-image\">\n");
                 sb.Append("                                <p class=\"image\">\n");
                 sb.Append("                                    <a href=\"Albumview.aspx?r[0]=" + dt.Rows[i]["UserID"] + "&r[1]=" + dt.Rows[i]["AlbumID"] + "\">\n");
-                sb.Append("                                        <img alt=\"" + dt.Rows[i]["Title"] + "\" src=\"" + GetSmallPic(bllAlbum.CoverPath((Int32)dt.Rows[i]["AlbumID"]), 1) + "\" /></a></p>\n");
+                sb.Append("                                        <img alt=\"" + Server.HtmlEncode(dt.Rows[i]["Title"].ToString()) + "\" src=\"" + GetSmallPic(bllAlbum.CoverPath((Int32)dt.Rows[i]["AlbumID"]), 1) + "\" /></a></p>\n");
                 sb.Append("                                </td><td>\n");
                 sb.Append("                                <table class=\"info\">\n");
                 sb.Append("                                    <caption>\n");
-                sb.Append("                                        <a href=\"Albumview.aspx?r[0]=" + dt.Rows[i]["UserID"] + "&r[1]=" + dt.Rows[i]["AlbumID"] + "\">" + dt.Rows[i]["Title"] + "</a></caption>\n");
+                sb.Append("                                        <a href=\"Albumview.aspx?r[0]=" + dt.Rows[i]["UserID"] + "&r[1]=" + dt.Rows[i]["AlbumID"] + "\">" + Server.HtmlEncode(dt.Rows[i]["Title"].ToString()) + "</a></caption>\n");
                 sb.Append("                                    <tr>\n");
                 sb.Append("                                        <td class=\"count\">\n");
                 sb.Append("                                            " + dt.Rows[i]["ImagesCount"] + " 张照片</td>\n");

@@ -628,7 +628,7 @@ namespace VelmeRia.Web.user.Space
                     for (int i = 0; i < fnum; i++)
                     {
                         dtFriends.Rows[i]["FilePath"] = GetHeadImage(int.Parse(dtFriends.Rows[i]["UserID"].ToString()));
-                        tWeb += "<li><a href=\"/user/space/DefaultSpace.aspx?r=" + dtFriends.Rows[i]["UserID"].ToString() + "\"><img src=\"" + dtFriends.Rows[i]["FilePath"].ToString() + "\" style=\"width:45px;height:45px;\" alt=\"" + dtFriends.Rows[i]["UserName"].ToString() + "\"/><span>" + dtFriends.Rows[i]["UserName"].ToString() + "</span></a></li>";
+                        tWeb += "<li><a href=\"/user/space/DefaultSpace.aspx?r=" + dtFriends.Rows[i]["UserID"].ToString() + "\"><img src=\"" + dtFriends.Rows[i]["FilePath"].ToString() + "\" style=\"width:45px;height:45px;\" alt=\"" + Server.HtmlEncode(dtFriends.Rows[i]["UserName"].ToString()) + "\"/><span>" + Server.HtmlEncode(dtFriends.Rows[i]["UserName"].ToString()) + "</span></a></li>";
                     }
 
                 }

@@ -61,7 +61,7 @@ namespace VelmeRia.Web.user.Space
                         {
                             if (dt.Rows.Count > 0)
                             {
-                                userName = dt.Rows[0]["UserName"].ToString();
+                                userName = HttpUtility.HtmlEncode(dt.Rows[0]["UserName"].ToString());
                                 if (dt.Rows[0]["Province"].ToString() != "")
                                 {
                                     Province = dt.Rows[0]["Province"].ToString();
@@ -332,7 +332,7 @@ namespace VelmeRia.Web.user.Space
                             if (drc != null && drc.Rows.Count > 0)
                             {
                                 SaveAction += "<div class=\"feed feed-photo\"><a href=\"/user/Space/FeedType.aspx?ActionType=11\" class=\"type\">相册</a>";
-                                SaveAction += "<div class=\"brief\">" + userName + " 创建了相册 <a href=\"/user/Album/Albumview.aspx?r[1]=" + ds.Rows[k]["CorrespondInfo"].ToString() + "\">" + drc.Rows[0]["Title"] + "</a>。<span class=\"time\">" + LogTime1 + "。</span></div></div>";
+                                SaveAction += "<div class=\"brief\">" + userName + " 创建了相册 <a href=\"/user/Album/Albumview.aspx?r[1]=" + ds.Rows[k]["CorrespondInfo"].ToString() + "\">" + HttpUtility.HtmlEncode(drc.Rows[0]["Title"].ToString()) + "</a>。<span class=\"time\">" + LogTime1 + "。</span></div></div>";
                             }
                             break;
                         //需要登录的
@@ -396,7 +396,7 @@ namespace VelmeRia.Web.user.Space
                             if (drc != null && drc.Rows.Count > 0)
                             {
                                 SaveAction += "<div class=\"feed feed-blogcomment\"><a href=\"/user/Space/FeedType.aspx?ActionType=21\" class=\"type\">评论</a>";
-                                SaveAction += "<div class=\"brief\">" + userName + " 评论了日志 <a href=\"/user/blog/article.aspx?r=" + drc.Rows[0]["ID"] + "\">" + drc.Rows[0]["Title"] + "</a>。<span class=\"time\">" + LogTime1 + "</span></div></div>";
+                                SaveAction += "<div class=\"brief\">" + userName + " 评论了日志 <a href=\"/user/blog/article.aspx?r=" + drc.Rows[0]["ID"] + "\">" + HttpUtility.HtmlEncode(drc.Rows[0]["Title"].ToString()) + "</a>。<span class=\"time\">" + LogTime1 + "</span></div></div>";
                             }
                             break;
                         //创建主题
@@ -438,7 +438,7 @@ namespace VelmeRia.Web.user.Space
                             if (drc != null && drc.Rows.Count > 0)
                             {
                                 SaveAction += "<div class=\"feed feed-blog\"><a href=\"/user/Space/FeedType.aspx?ActionType=28\" class=\"type\">日志</a>";
-                                SaveAction += "<div class=\"brief\">" + userName + " 更新了日志 <a href=\"/user/blog/article.aspx?r=" + ds.Rows[k]["CorrespondInfo"].ToString() + "\">" + drc.Rows[0]["Title"] + "</a>。<span class=\"time\">" + LogTime1 + "。</span></div></div>";
+                                SaveAction += "<div class=\"brief\">" + userName + " 更新了日志 <a href=\"/user/blog/article.aspx?r=" + ds.Rows[k]["CorrespondInfo"].ToString() + "\">" + HttpUtility.HtmlEncode(drc.Rows[0]["Title"].ToString()) + "</a>。<span class=\"time\">" + LogTime1 + "。</span></div></div>";
                             }
                             break;
                         case 30:
@@ -468,7 +468,7 @@ namespace VelmeRia.Web.user.Space
                                 if (drc != null && drc.Rows.Count > 0)
                                 {
                                     SaveAction += "<div class=\"feed feed-friend\"><a href=\"/user/Space/FeedType.aspx?ActionType=10\" class=\"type\">好友</a>";
-                                    SaveAction += "<div class=\"brief\">" + userName + " 和 <a href=\"/user/space/?r=" + FirendId + "\">" + drc.Rows[0]["UserName"].ToString() + "</a> 成为好友了。";
+                                    SaveAction += "<div class=\"brief\">" + userName + " 和 <a href=\"/user/space/?r=" + FirendId + "\">" + HttpUtility.HtmlEncode(drc.Rows[0]["UserName"].ToString()) + "</a> 成为好友了。";
                                     SaveAction += "<span class=\"time\">" + LogTime1 + "</span></div></div>";
                                 }
                             }
@@ -476,12 +476,12 @@ namespace VelmeRia.Web.user.Space
                         case 33:
                             //修改基本信息
                             SaveAction += "<div class=\"feed feed-profile\"><a href=\"/user/Space/FeedType.aspx?ActionType=15|29|31|32|33|34\" class=\"type\">基本信息</a>";
-                            SaveAction += "<div class=\"brief\">" + userName + " " + ds.Rows[k]["Description"].ToString() + "<span class=\"time\">" + LogTime1 + "</span></div></div>";
+                            SaveAction += "<div class=\"brief\">" + userName + " " + HttpUtility.HtmlEncode(ds.Rows[k]["Description"].ToString()) + "<span class=\"time\">" + LogTime1 + "</span></div></div>";
                             break;
                         case 34:
                             //修改个人信息
                             SaveAction += "<div class=\"feed feed-profile\"><a href=\"/user/Space/FeedType.aspx?ActionType=15|29|31|32|33|34\" class=\"type\">个人资料</a>";
-                            SaveAction += "<div class=\"brief\">" + userName + " " + ds.Rows[k]["Description"].ToString() + "<span class=\"time\">" + LogTime1 + "</span></div></div>";
+                            SaveAction += "<div class=\"brief\">" + userName + " " + HttpUtility.HtmlEncode(ds.Rows[k]["Description"].ToString()) + "<span class=\"time\">" + LogTime1 + "</span></div></div>";
                             break;
                         case 32:
                             //修改联系方式
@@ -497,7 +497,7 @@ namespace VelmeRia.Web.user.Space
                                 {
                                     if (drc.Rows[0]["PicPath"].ToString() != null && drc.Rows[0]["PicPath"].ToString() != "")
                                     {
-                                        drc.Rows[0]["PicPath"] = "<a href=\"/user/blog/article.aspx?r=" + drc.Rows[0]["ID"] + "\"><img src=\"" + VelmeRia.Config.PicConfig.BlogOrigDir + drc.Rows[0]["PicPath"] + "\" alt=\"" + drc.Rows[0]["Title"] + "\" /></a>";
+                                        drc.Rows[0]["PicPath"] = "<a href=\"/user/blog/article.aspx?r=" + drc.Rows[0]["ID"] + "\"><img src=\"" + VelmeRia.Config.PicConfig.BlogOrigDir + drc.Rows[0]["PicPath"] + "\" alt=\"" + HttpUtility.HtmlEncode(drc.Rows[0]["Title"].ToString()) + "\" /></a>";
                                     }
                                     drc.Rows[0]["Content"] = Input.FilterLogHTML(drc.Rows[0]["Content"].ToString()).Trim();
 
@@ -508,7 +508,7 @@ namespace VelmeRia.Web.user.Space
                                     SaveAction += "<div class=\"feed feed-blog\"><a href=\"/user/Space/FeedType.aspx?ActionType=20\" class=\"type\">日志</a>";
                                     SaveAction += "<div class=\"brief\">" + userName + " 发表了新日志。<span class=\"time\">" + LogTime1 + "</span></div>";
                                     SaveAction += "<div class=\"detail\">";
-                                    SaveAction += "<strong><a href=\"/user/blog/article.aspx?r=" + drc.Rows[0]["ID"] + "\" >" + drc.Rows[0]["Title"] + "</a></strong><p class=\"quote\"><p id=\"b_" + BlogID + "\">" + drc.Rows[0]["Content"] + "</q><script  language=\"javascript\" type=\"text/javascript\">ajControl.smallInnerImg(\"b_" + BlogID + "\",24,24);</script></p><br /><a href=\"/user/blog/article.aspx?r=" + drc.Rows[0]["ID"] + "\">阅读全文</a>  <a href=\"/user/blog/article.aspx?r=" + drc.Rows[0]["ID"] + "#comment\">发表评论</a></div></div>";
+                                    SaveAction += "<strong><a href=\"/user/blog/article.aspx?r=" + drc.Rows[0]["ID"] + "\" >" + HttpUtility.HtmlEncode(drc.Rows[0]["Title"].ToString()) + "</a></strong><p class=\"quote\"><p id=\"b_" + BlogID + "\">" + drc.Rows[0]["Content"] + "</q><script  language=\"javascript\" type=\"text/javascript\">ajControl.smallInnerImg(\"b_" + BlogID + "\",24,24);</script></p><br /><a href=\"/user/blog/article.aspx?r=" + drc.Rows[0]["ID"] + "\">阅读全文</a>  <a href=\"/user/blog/article.aspx?r=" + drc.Rows[0]["ID"] + "#comment\">发表评论</a></div></div>";
                                 }
                             }
                             break;
@@ -522,14 +522,14 @@ namespace VelmeRia.Web.user.Space
                                 {
                                     if (drc.Rows[0]["PicPath"].ToString() != null && drc.Rows[0]["PicPath"].ToString() != "")
                                     {
-                                        drc.Rows[0]["PicPath"] = "<div class=\"share-content-photo\"><a href=\"/user/blog/article.aspx?r=" + drc.Rows[0]["ID"] + "\"><img src=\"" + VelmeRia.Config.PicConfig.BlogOrigDir + drc.Rows[0]["PicPath"] + "\" alt=\"" + drc.Rows[0]["Title"] + "\" /></a></div>";
+                                        drc.Rows[0]["PicPath"] = "<div class=\"share-content-photo\"><a href=\"/user/blog/article.aspx?r=" + drc.Rows[0]["ID"] + "\"><img src=\"" + VelmeRia.Config.PicConfig.BlogOrigDir + drc.Rows[0]["PicPath"] + "\" alt=\"" + HttpUtility.HtmlEncode(drc.Rows[0]["Title"].ToString()) + "\" /></a></div>";
                                     }
                                     SaveAction += "<div class=\"feed feed-share\"><a href=\"/user/Space/FeedType.aspx?ActionType=38|39|41\" class=\"type\">分享</a>";
                                     SaveAction += "<div class=\"brief\">" + userName + " 分享了一篇日志。<span class=\"time\">" + LogTime1 + "</span></div>";
                                     SaveAction += "<div class=\"share-content\">" + drc.Rows[0]["PicPath"];
-                                    SaveAction += "<div class=\"share-content-desc\"><strong><a href=\"/user/blog/article.aspx?r=" + drc.Rows[0]["ID"] + "\">" + drc.Rows[0]["Title"] + "</a></strong><br /><a href=\"/user/space/?r=" + myid + "\">" + userName + "</a><br />" + drc.Rows[0]["Content"] + "<br />";
+                                    SaveAction += "<div class=\"share-content-desc\"><strong><a href=\"/user/blog/article.aspx?r=" + drc.Rows[0]["ID"] + "\">" + HttpUtility.HtmlEncode(drc.Rows[0]["Title"].ToString()) + "</a></strong><br /><a href=\"/user/space/?r=" + myid + "\">" + userName + "</a><br />" + drc.Rows[0]["Content"] + "<br />";
                                     SaveAction += "<a href=\"/user/blog/article.aspx?r=" + drc.Rows[0]["ID"] + "\">阅读全文</a></div></div>";
-                                    SaveAction += "<div class=\"detail\"><div class=\"share-comment\"><p>" + drc.Rows[0]["Description"] + "</p></div>";
+                                    SaveAction += "<div class=\"detail\"><div class=\"share-comment\"><p>" + HttpUtility.HtmlEncode(drc.Rows[0]["Description"].ToString()) + "</p></div>";
                                     SaveAction += "<div class=\"user-comment\"><a href=\"/user/blog/article.aspx?r=" + drc.Rows[0]["ID"] + "\">" + drc.Rows[0]["Comments"] + " 个评论</a><span class=\"pipe\">|</span><a href=\"/user/blog/article.aspx?r=" + drc.Rows[0]["ID"] + "\">发表评论</a></div></div></div>";
                                 }
                             }
@@ -558,9 +558,9 @@ namespace VelmeRia.Web.user.Space
                                     SaveAction += "<div class=\"feed feed-share\"><a href=\"/user/Space/FeedType.aspx?ActionType=38|39|41\" class=\"type\">分享</a>";
                                     SaveAction += "<div class=\"brief\">" + userName + " 分享了一个相册。<span class=\"time\">" + LogTime1 + "</span></div>";
                                     SaveAction += "<div class=\"share-content\"><a href=\"/user/Album/Albumview.aspx?r[1]=" + drc.Rows[0]["AlbumID"] + "\" class=\"share-content-photo\"><img src=\"" + picPath + "\" alt=\"相册\" /></a>";
-                                    SaveAction += "<div class=\"share-content-desc\"><strong><a href=\"/user/Album/Albumview.aspx?r[1]=" + drc.Rows[0]["AlbumID"] + "\">" + drc.Rows[0]["Title"] + " </a></strong><br />" + drc.Rows[0]["ImagesCount"] + " 张照片<br />";
+                                    SaveAction += "<div class=\"share-content-desc\"><strong><a href=\"/user/Album/Albumview.aspx?r[1]=" + drc.Rows[0]["AlbumID"] + "\">" + HttpUtility.HtmlEncode(drc.Rows[0]["Title"].ToString()) + " </a></strong><br />" + drc.Rows[0]["ImagesCount"] + " 张照片<br />";
                                     SaveAction += "<a href=\"/user/space/?r=" + myid + "\">" + userName + "</a>";
-                                    SaveAction += "</div></div><div class=\"detail\"><div class=\"share-comment\"><p>" + drc.Rows[0]["Description"] + " </p></div>";
+                                    SaveAction += "</div></div><div class=\"detail\"><div class=\"share-comment\"><p>" + HttpUtility.HtmlEncode(drc.Rows[0]["Description"].ToString()) + " </p></div>";
                                     SaveAction += "<div class=\"user-comment\"><a href=\"/user/Album/Albumview.aspx?r[1]=" + drc.Rows[0]["AlbumID"] + "\">" + drc.Rows[0]["Comments"] + " 个评论</a><span class=\"pipe\">|</span><a href=\"/user/Album/Albumview.aspx?r[1]=" + drc.Rows[0]["AlbumID"] + "\">" + drc.Rows[0]["Comments"] + "\">发表评论</a></div></div>";
                                 }
                             }
@@ -591,8 +591,8 @@ namespace VelmeRia.Web.user.Space
                                     MovieInfo MV = movie.GetMovieInfo(int.Parse(drc.Rows[0]["MovieID"].ToString()));
 
                                     SaveAction += "<div class=\"feed feed-movie\"><a href=\"/user/Space/FeedType.aspx?ActionType=35\" class=\"type\">电影</a>";
-                                    SaveAction += "<div class=\"brief\">" + userName + " 评价了电影 <a href=\"/user/Movie/mymovie.aspx?ID=" + drc.Rows[0]["MovieID"] + "\">" + drc.Rows[0]["Title"] + "</a>。<span class=\"time\">" + LogTime1 + "</span></div>";
-                                    SaveAction += "<div class=\"detail\"><p class=\"poster\"><a href=\"/user/Movie/mymovie.aspx?ID=" + drc.Rows[0]["MovieID"] + "\"><img src=\"" + MV.PosterFile + "\" alt=\"" + drc.Rows[0]["Title"] + "\" /></a></p>";
+                                    SaveAction += "<div class=\"brief\">" + userName + " 评价了电影 <a href=\"/user/Movie/mymovie.aspx?ID=" + drc.Rows[0]["MovieID"] + "\">" + HttpUtility.HtmlEncode(drc.Rows[0]["Title"].ToString()) + "</a>。<span class=\"time\">" + LogTime1 + "</span></div>";
+                                    SaveAction += "<div class=\"detail\"><p class=\"poster\"><a href=\"/user/Movie/mymovie.aspx?ID=" + drc.Rows[0]["MovieID"] + "\"><img src=\"" + MV.PosterFile + "\" alt=\"" + HttpUtility.HtmlEncode(drc.Rows[0]["Title"].ToString()) + "\" /></a></p>";
                                     SaveAction += Score + "<p class=\"quote\"><q>" + drc.Rows[0]["Comment"] + "</q></p></div></div>";
                                 }
                             }
@@ -696,8 +696,8 @@ namespace VelmeRia.Web.user.Space
                                     SaveAction += "<div class=\"feed feed-share\"><a href=\"/user/Space/FeedType.aspx?ActionType=38|39|41\" class=\"type\">分享</a>";
                                     SaveAction += "<div class=\"brief\">" + userName + " 分享了一张照片。<span class=\"time\">" + LogTime1 + "</span></div>";
                                     SaveAction += "<div class=\"share-content\"><a href=\"/User/Album/AlbumView.aspx?r[1]=" + drc.Rows[0]["AlbumID"] + "\" class=\"share-content-photo\"><img src=\"" + PicPath + "\" alt=\"照片\" /></a>";
-                                    SaveAction += "<div class=\"share-content-desc\"><em>" + drc.Rows[0]["PhotoDes"] + "<br /></em>所属相册：<strong>" + drc.Rows[0]["Title"] + "</strong><br /></div></div>";
-                                    SaveAction += "<div class=\"detail\"><div class=\"share-comment\"><p>" + drc.Rows[0]["Description"] + "</p></div>";
+                                    SaveAction += "<div class=\"share-content-desc\"><em>" + HttpUtility.HtmlEncode(drc.Rows[0]["PhotoDes"].ToString()) + "<br /></em>所属相册：<strong>" + HttpUtility.HtmlEncode(drc.Rows[0]["Title"].ToString()) + "</strong><br /></div></div>";
+                                    SaveAction += "<div class=\"detail\"><div class=\"share-comment\"><p>" + HttpUtility.HtmlEncode(drc.Rows[0]["Description"].ToString()) + "</p></div>";
                                     SaveAction += "<div class=\"user-comment\"><a href=\"/user/Album/PhotoView.aspx?r[0]=" + myid + "&r[1]=" + drc.Rows[0]["AlbumID"] + "\">" + drc.Rows[0]["Comments"] + " 个评论</a><span class=\"pipe\">|</span><a href=\"/user/Album/PhotoView.aspx?r[0]=1&r[1]=" + BlogID + "\">发表评论</a></div></div></div>";
                                 }
                             }
@@ -705,7 +705,7 @@ namespace VelmeRia.Web.user.Space
                         //用户姓名
                         case 29:
                             SaveAction += "<div class=\"feed feed-realname\"><a href=\"/user/Space/FeedType.aspx?ActionType=15|29|31|32|33|34\" class=\"type\">用户姓名</a>";
-                            SaveAction += "<div class=\"brief\">" + ds.Rows[k]["Description"].ToString() + "<span class=\"time\">" + LogTime1 + "</span></div></div>";
+                            SaveAction += "<div class=\"brief\">" + HttpUtility.HtmlEncode(ds.Rows[k]["Description"].ToString()) + "<span class=\"time\">" + LogTime1 + "</span></div></div>";
                             break;
                     }
                     if (SaveAction != "")
