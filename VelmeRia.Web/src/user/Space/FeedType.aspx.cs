@@ -292,7 +292,7 @@ namespace VelmeRia.Web.user.Space
                             if (DisName != string.Empty)
                             {
                                 SaveAction += "<div class=\"feed feed-group\"><a href=\"/user/Space/FeedType.aspx?ActionType=5\" class=\"type\">群组</a>";
-                                SaveAction += "<div class=\"brief\">" + userName + " 创建了一个群 <a href=\"/user/Group/group.aspx?GroupID=" + ds.Rows[k]["CorrespondInfo"].ToString() + "\">" + DisName + "</a>。<span class=\"time\">" + LogTime1 + "。</span></div></div>";
+                                SaveAction += "<div class=\"brief\">" + userName + " 创建了一个群 <a href=\"/user/Group/group.aspx?GroupID=" + ds.Rows[k]["CorrespondInfo"].ToString() + "\">" + HttpUtility.HtmlEncode(DisName) + "</a>。<span class=\"time\">" + LogTime1 + "。</span></div></div>";
                             }
                             break;
                         //加入群组
@@ -301,7 +301,7 @@ namespace VelmeRia.Web.user.Space
                             if (joinDisName != string.Empty)
                             {
                                 SaveAction += "<div class=\"feed feed-group\"><a href=\"/user/Space/FeedType.aspx?ActionType=7\" class=\"type\">群组</a>";
-                                SaveAction += "<div class=\"brief\">" + userName + " 加入了群 <a href=\"/user/Group/group.aspx?GroupID=" + ds.Rows[k]["CorrespondInfo"].ToString() + "\">" + joinDisName + "</a>。<span class=\"time\">" + LogTime1 + "。</span></div></div>";
+                                SaveAction += "<div class=\"brief\">" + userName + " 加入了群 <a href=\"/user/Group/group.aspx?GroupID=" + ds.Rows[k]["CorrespondInfo"].ToString() + "\">" + HttpUtility.HtmlEncode(joinDisName) + "</a>。<span class=\"time\">" + LogTime1 + "。</span></div></div>";
                             }
                             break;
                         //退出群组
@@ -310,7 +310,7 @@ namespace VelmeRia.Web.user.Space
                             if (outDisName != string.Empty)
                             {
                                 SaveAction += "<div class=\"feed feed-group\"><a href=\"/user/Space/FeedType.aspx?ActionType=8\" class=\"type\">群组</a>";
-                                SaveAction += "<div class=\"brief\">" + userName + " 退出群 <a href=\"/user/Group/group.aspx?GroupID=" + ds.Rows[k]["CorrespondInfo"].ToString() + "\">" + outDisName + "</a>。<span class=\"time\">" + LogTime1 + "。</span></div></div>";
+                                SaveAction += "<div class=\"brief\">" + userName + " 退出群 <a href=\"/user/Group/group.aspx?GroupID=" + ds.Rows[k]["CorrespondInfo"].ToString() + "\">" + HttpUtility.HtmlEncode(outDisName) + "</a>。<span class=\"time\">" + LogTime1 + "。</span></div></div>";
                             }
                             break;
                         //删除群组
@@ -319,7 +319,7 @@ namespace VelmeRia.Web.user.Space
                             if (deDisName != string.Empty)
                             {
                                 SaveAction += "<div class=\"feed feed-group\"><a href=\"/user/Space/FeedType.aspx?ActionType=6\" class=\"type\">群组</a>";
-                                SaveAction += "<div class=\"brief\">" + userName + " 删除了群 <a href=\"/user/Group/group.aspx?GroupID=" + ds.Rows[k]["CorrespondInfo"].ToString() + "\">" + deDisName + "</a>。<span class=\"time\">" + LogTime1 + "。</span></div></div>";
+                                SaveAction += "<div class=\"brief\">" + userName + " 删除了群 <a href=\"/user/Group/group.aspx?GroupID=" + ds.Rows[k]["CorrespondInfo"].ToString() + "\">" + HttpUtility.HtmlEncode(deDisName) + "</a>。<span class=\"time\">" + LogTime1 + "。</span></div></div>";
                             }
                             break;
                         //找回密码
@@ -354,7 +354,7 @@ namespace VelmeRia.Web.user.Space
                                 }
                                 else
                                 {
-                                    Content = " 在照片中把 <a href=\"/user/Space/?r=" + CorreUserId + "\">" + Cname + "</a> 圈了出来。";
+                                    Content = " 在照片中把 <a href=\"/user/Space/?r=" + CorreUserId + "\">" + HttpUtility.HtmlEncode(Cname) + "</a> 圈了出来。";
                                 }
                                 SaveAction += "<div class=\"brief\">" + userName + Content + "<span class=\"time\">" + LogTime1 + "。</span></div>";
 
@@ -405,7 +405,7 @@ namespace VelmeRia.Web.user.Space
                             if (SaveDis != string.Empty)
                             {
                                 SaveAction += "<div class=\"feed feed-blog\"><a href=\"/user/Space/FeedType.aspx?ActionType=22\" class=\"type\">主题</a>";
-                                SaveAction += "<div class=\"brief\">" + userName + " 创建了一个主题 <a href=\"/user/Group/GroupDiscussInfo.aspx?DisID=" + ds.Rows[k]["CorrespondInfo"].ToString() + "\">" + SaveDis + "</a>。<span class=\"time\">" + LogTime1 + "。</span></div></div>";
+                                SaveAction += "<div class=\"brief\">" + userName + " 创建了一个主题 <a href=\"/user/Group/GroupDiscussInfo.aspx?DisID=" + ds.Rows[k]["CorrespondInfo"].ToString() + "\">" + HttpUtility.HtmlEncode(SaveDis) + "</a>。<span class=\"time\">" + LogTime1 + "。</span></div></div>";
                             }
                             break;
                         case 23:
@@ -414,7 +414,7 @@ namespace VelmeRia.Web.user.Space
                             if (Discus != string.Empty)
                             {
                                 SaveAction += "<div class=\"feed feed-blog\"><a href=\"/user/Space/FeedType.aspx?ActionType=23\" class=\"type\">主题</a>";
-                                SaveAction += "<div class=\"brief\">" + userName + " 回复了主题 <a href=\"/user/Group/GroupDiscussInfo.aspx?DisID=" + ds.Rows[k]["CorrespondInfo"].ToString() + "\">" + Discus + "</a>。<span class=\"time\">" + LogTime1 + "。</span></div></div>";
+                                SaveAction += "<div class=\"brief\">" + userName + " 回复了主题 <a href=\"/user/Group/GroupDiscussInfo.aspx?DisID=" + ds.Rows[k]["CorrespondInfo"].ToString() + "\">" + HttpUtility.HtmlEncode(Discus) + "</a>。<span class=\"time\">" + LogTime1 + "。</span></div></div>";
                             }
                             break;
                         //修改图片
@@ -426,7 +426,7 @@ namespace VelmeRia.Web.user.Space
                             if (strSpace != null)
                             {
                                 SaveAction += "<div class=\"feed feed-blog\"><a href=\"/user/Space/FeedType.aspx?ActionType=25\" class=\"type\">评论</a>";
-                                SaveAction += "<div class=\"brief\">" + userName + " 评论了分享 <a href=\"/user/blog/article.aspx?r=" + ds.Rows[k]["CorrespondInfo"].ToString() + "\">" + strSpace[0].ToString() + "</a>。<span class=\"time\">" + LogTime1 + "</span></div></div>";
+                                SaveAction += "<div class=\"brief\">" + userName + " 评论了分享 <a href=\"/user/blog/article.aspx?r=" + ds.Rows[k]["CorrespondInfo"].ToString() + "\">" + HttpUtility.HtmlEncode(strSpace[0].ToString()) + "</a>。<span class=\"time\">" + LogTime1 + "</span></div></div>";
                             }
                             break;
                         //修改日志评价个数
@@ -593,7 +593,7 @@ namespace VelmeRia.Web.user.Space
                                     SaveAction += "<div class=\"feed feed-movie\"><a href=\"/user/Space/FeedType.aspx?ActionType=35\" class=\"type\">电影</a>";
                                     SaveAction += "<div class=\"brief\">" + userName + " 评价了电影 <a href=\"/user/Movie/mymovie.aspx?ID=" + drc.Rows[0]["MovieID"] + "\">" + HttpUtility.HtmlEncode(drc.Rows[0]["Title"].ToString()) + "</a>。<span class=\"time\">" + LogTime1 + "</span></div>";
                                     SaveAction += "<div class=\"detail\"><p class=\"poster\"><a href=\"/user/Movie/mymovie.aspx?ID=" + drc.Rows[0]["MovieID"] + "\"><img src=\"" + MV.PosterFile + "\" alt=\"" + HttpUtility.HtmlEncode(drc.Rows[0]["Title"].ToString()) + "\" /></a></p>";
-                                    SaveAction += Score + "<p class=\"quote\"><q>" + drc.Rows[0]["Comment"] + "</q></p></div></div>";
+                                    SaveAction += Score + "<p class=\"quote\"><q>" + HttpUtility.HtmlEncode(Input.HtmlDecode(drc.Rows[0]["Comment"].ToString())) + "</q></p></div></div>";
                                 }
                             }
                             break;
