@@ -129,9 +129,7 @@ namespace VelmeRia.DALSQLServer
             try
             {
                 string sql = "Update [NT_CarClubUser] Set [State]=0 Where [UserID]=" + UserID + " And [ClubID]=" + ClubID;
-                // This update is called without the transaction, so it runs on a separate
-                // connection and is not undone by the Rollback below.
-                int go = Convert.ToInt32(DbHelper.ExecuteNonQuery(CommandType.Text, sql, null));
+                int go = Convert.ToInt32(DbHelper.ExecuteNonQuery(transaction, CommandType.Text, sql, null));
                 //获取社团组编号
                 sql = "Select [GroupID] From [NT_CarClub] Where [id]=" + ClubID;
                 int GroupID = Convert.ToInt32(DbHelper.ExecuteScalar(transaction, CommandType.Text, sql, null));
@@ -200,11 +198,10 @@ namespace VelmeRia.DALSQLServer
         public bool IsAdopt(int UserID, int ClubID)
         {
             bool go = false;
-            // With no row, ExecuteScalar gives null, which converts to 0, so a user who never
-            // joined also returns true.
+            // With no row, ExecuteScalar gives null: a user who never joined is not approved.
             string sql = "Select [State] From [NT_CarClubUser] Where [UserID]=" + UserID + " And [ClubID]=" + ClubID;
-            int result = Convert.ToInt32(DbHelper.ExecuteScalar(CommandType.Text, sql, null));
-            if (result == 0) go = true;
+            object result = DbHelper.ExecuteScalar(CommandType.Text, sql, null);
+            if (result != null && Convert.ToInt32(result) == 0) go = true;
             return go;
         }
         /// <summary>

@@ -70,7 +70,8 @@ namespace VelmeRia.DALSQLServer
 		}
         /// <summary>
         /// Deletes tag ID when UserID made it or FriendID is the one tagged, then hides the
-        /// matching log rows. The log write and the hiding run even when no row was deleted.
+        /// matching log rows: the tag's own (photo and tagged friend, as Add wrote it) and this
+        /// deletion's. The log write and the hiding run even when no row was deleted.
         /// </summary>
         public int Del(int ID, int UserID, int FriendID)
         {
@@ -79,7 +80,7 @@ namespace VelmeRia.DALSQLServer
             SqlTransaction tran = cn.BeginTransaction();
             try
             {
-
+                int PhotoID = Convert.ToInt32(DbHelper.ExecuteScalar(tran, CommandType.Text, "Select [PhotoID] From [NT_PhotoLasso] Where [ID]=@ID", new SqlParameter("@ID", ID)));
                 //删除圈人记录
                 string sql = "Delete From [NT_PhotoLasso] Where [ID]=" + ID + " And ([UserID]=" + UserID + " Or [FriendID]=" + FriendID + ")";
                 DbHelper.ExecuteNonQuery(tran, CommandType.Text, sql);
@@ -89,8 +90,8 @@ namespace VelmeRia.DALSQLServer
                 int re = UserLog(tran, EnumUserAction.删除圈人, UserID, "删除圈人", ID, FriendID);
 
                 //删除圈人日志
-                sql = "Update [NT_UserLog] Set [IsLock]=" + 1 + " Where [CorrespondInfo]=" + ID + " And ([ActionType]=" + (int)EnumUserAction.删除圈人 + " Or [ActionType]=" + (int)EnumUserAction.照片 + ")";
-                DbHelper.ExecuteNonQuery(tran, CommandType.Text, sql);
+                sql = "Update [NT_UserLog] Set [IsLock]=" + 1 + " Where ([CorrespondInfo]=" + ID + " And [ActionType]=" + (int)EnumUserAction.删除圈人 + ") Or ([CorrespondInfo]=@PhotoID And [CorreUserID]=@FriendID And [ActionType]=" + (int)EnumUserAction.照片 + ")";
+                DbHelper.ExecuteNonQuery(tran, CommandType.Text, sql, new SqlParameter("@PhotoID", PhotoID), new SqlParameter("@FriendID", FriendID));
 
                 tran.Commit();
                 return re;

@@ -250,7 +250,7 @@ namespace VelmeRia.DALSQLServer
 
                 SellProfitInfo Profit = new SellProfitInfo();
                 Profit.Date = DateTime.Now;
-                Profit.Profit = -Af;
+                Profit.Profit = Af;
                 Profit.UserID = UserID;
 
                 Result = ActionProfit(trans, Profit);

@@ -10,10 +10,10 @@ namespace VelmeRia.BLL.User.PicService
         protected static readonly string SoapPassword = "YOUR_SOAP_PASSWORD";
         public static void DeletePhoto(string filename)
         {
-            // Photos are deleted through the remote upload service whenever a portrait server is
+            // Photos are deleted through the remote upload service whenever a photo server is
             // configured as something other than "~" or empty; otherwise the local files are
             // removed.
-            if (PicConfig.ProtraitServer != "~" && PicConfig.ProtraitServer != "")
+            if (PicConfig.PhotoServer != "~" && PicConfig.PhotoServer != "")
             {
                 //远程交互
                 localhost.UploadService svc = new localhost.UploadService();
@@ -31,9 +31,9 @@ namespace VelmeRia.BLL.User.PicService
         }
         public static void DeleteHead(string filename)
         {
-            // Head pictures go remote when a photo server is configured as something other than
+            // Head pictures go remote when a portrait server is configured as something other than
             // "~" or empty, and local otherwise.
-            if (PicConfig.PhotoServer != "~" && PicConfig.PhotoServer != "")
+            if (PicConfig.ProtraitServer != "~" && PicConfig.ProtraitServer != "")
             {
                 //远程交互
                 UploadService svc = new localhost.UploadService();

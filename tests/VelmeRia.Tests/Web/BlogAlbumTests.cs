@@ -49,7 +49,7 @@ namespace VelmeRia.Tests.Web
             return Convert.ToInt32(Sql("select max(PhotoID) from NT_Photo where AlbumID=@p0", album));
         }
 
-        /// <summary>PhotoView lets members without a head photo see a few photos site-wide, then resets: ask again once.</summary>
+        /// <summary>PhotoView lets members without a head photo see a few photos of others, then resets: ask again once.</summary>
         static string ViewPhoto(Browser b, int photo)
         {
             string page = b.Get("/user/Album/PhotoView.aspx?r[0]=" + photo);
@@ -145,6 +145,11 @@ namespace VelmeRia.Tests.Web
             Assert.Contains("相册的名称不能为空", Owner.Post("/user/Album/AlbumNew.aspx", "title", "", "desc", "", "attr", "0"));
             Owner.Post("/user/Album/AlbumAdd.aspx", "title", t + "b", "desc", "", "attr", "0");
             Assert.Contains("<option value=\"" + Sql("select AlbumID from NT_Album where Title=@p0", t + "b") + "\">" + t + "b", Owner.Get("/user/Album/AlbumAdd.aspx"));
+            // 别人的相册列表翻到第二页, 仍是他的相册
+            Browser o = Site.NewMember("ap");
+            for (int i = 0; i < 21; i++) Sql("insert into NT_Album(UserID,Title) values(@p0,@p1)", Id(o), "翻页" + i + t);
+            string next = WebUtility.HtmlDecode(Regex.Match(Stranger.Get("/user/Album/photos.aspx?r=" + Id(o)), "href=\"([^\"]*Page=2)\"").Groups[1].Value);
+            Assert.Contains("翻页0" + t, Stranger.Get("/user/Album/" + next));
         }
 
         [Fact]
@@ -209,7 +214,9 @@ namespace VelmeRia.Tests.Web
             int photo = NewPhoto(Owner, NewAlbum(Owner, "评论" + Stamp(), "0"));
             string c = "好看" + Stamp();
             Friend.Post("/user/Album/PhotoCommentAdd.aspx?r=" + photo, "body", c);
-            Assert.Contains(c, ViewPhoto(Stranger, photo));
+            string view = ViewPhoto(Stranger, photo);
+            Assert.Contains(c, view);
+            Assert.Contains("/user/Space/?r=" + Id(Owner) + "\"><img", view);   // 主人的头像链到主人的空间
             Assert.Contains("评论内容为空失败", Friend.Post("/Inc/Ajax/photooperator.aspx?action=commentadd", "PhotoID", photo.ToString(), "Content", ""));
             string id = Sql("select max(ID) from NT_PhotoComment where PhotoID=@p0", photo).ToString();
             Assert.Contains("不能回复自己的评论", Friend.Post("/Inc/Ajax/photooperator.aspx?action=recomment", "CommentID", id, "Content", "x"));
@@ -234,6 +241,26 @@ namespace VelmeRia.Tests.Web
             n.Post("/user/Account/AccountSet.aspx", "Type", "Name", "newName", n.Name + "<i>");
             Owner.Get("/Inc/Ajax/photooperator.aspx?action=quan&r=" + photo + "&x=1&y=2&w=30&h=40&n=" + Id(n));
             Assert.Contains(">" + n.Name + "&lt;i&gt;</a>", ViewPhoto(Stranger, photo));
+            // 删去一个圈: 这个圈的动态隐去, 另一个圈的还在
+            string lasso = Sql("select ID from NT_PhotoLasso where PhotoID=@p0 and FriendID=@p1", photo, Id(Friend)).ToString();
+            Assert.Contains("删除成功", Owner.Get("/Inc/Ajax/photooperator.aspx?action=plsodel&r=" + lasso));
+            string logLock = "select IsLock from NT_UserLog where ActionType=16 and CorrespondInfo=@p0 and CorreUserID=@p1";
+            Assert.Equal(1, Convert.ToInt32(Sql(logLock, photo, Id(Friend))));
+            Assert.Equal(0, Convert.ToInt32(Sql(logLock, photo, Id(n))));
+        }
+
+        [Fact]
+        public void MemberWithoutHeadPhotoSeesTenPhotosOfOthers()
+        {
+            Browser o = Site.NewMember("pv"), x = Site.NewMember("pv"), y = Site.NewMember("pv");
+            int album = NewAlbum(o, "看图" + Stamp(), "0");
+            var photos = new List<int>();
+            for (int i = 0; i < 11; i++) photos.Add(NewPhoto(o, album));
+            foreach (int p in photos) Assert.DoesNotContain("只能查看", o.Get("/user/Album/PhotoView.aspx?r[0]=" + p));   // 自己的不计数
+            // 别人的照片每人看 10 张 (web.config 的 PhotoNum), 各人各算
+            for (int i = 0; i < 10; i++) Assert.DoesNotContain("只能查看", x.Get("/user/Album/PhotoView.aspx?r[0]=" + photos[i]));
+            Assert.DoesNotContain("只能查看", y.Get("/user/Album/PhotoView.aspx?r[0]=" + photos[10]));
+            Assert.Contains("只能查看10张相片", x.Get("/user/Album/PhotoView.aspx?r[0]=" + photos[10]));
         }
 
         [Fact]
@@ -248,6 +275,10 @@ namespace VelmeRia.Tests.Web
             Assert.Contains(t + "转", Friend.Get("/user/share/index.aspx"));
             Friend.Get("/Inc/Ajax/ShareOperator.aspx?action=add&ShareType=1&ShareUrl=https://www.example.com/a&shareID=0&scontent=c&stitle=" + Uri.EscapeDataString(t + "s"));
             Assert.Equal("https://www.example.com/a", Sql("select URL from NT_Share where Title=@p0", t + "s"));
+            // 编号过三万二千的会员也能分享
+            Assert.Equal("SaveSharesuccess", Friend.Get("/Inc/Ajax/ShareOperator.aspx?action=add&ShareType=3&shareID=40000&scontent=c&stitle=" + Uri.EscapeDataString(t + "u")));
+            Assert.Equal(40000, Convert.ToInt32(Sql("select CaseID from NT_Share where Title=@p0", t + "u")));
+            Sql("delete from NT_Share where Title=@p0", t + "u");
         }
 
         [Fact]

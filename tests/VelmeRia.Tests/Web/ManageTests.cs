@@ -225,7 +225,8 @@ namespace VelmeRia.Tests.Web
             // 名字带单引号的文件: 重命名的脚本参数照样成立
             string quoted = Uid("f") + "'s.txt";
             File.WriteAllText(Path.Combine(dir, quoted), "x");
-            Assert.Contains("','file','" + quoted.Replace("'", "\\u0027") + "')", a.Get("/manage/Album/FileManage.aspx"));
+            // 没勾选就按删除: 回到列表
+            Assert.Contains("','file','" + quoted.Replace("'", "\\u0027") + "')", a.PostBack("/manage/Album/FileManage.aspx", "delFile", "删除选中"));
             File.Delete(Path.Combine(dir, quoted));
         }
 
@@ -287,6 +288,14 @@ namespace VelmeRia.Tests.Web
             Assert.Contains("设置电影海报成功", a.Get("/manage/Movie/piclist.aspx?movieid=" + id + "&action=setpic&id=" + poster));
             Assert.Contains("/UserFiles/Movie/mgposter.jpg", a.Get("/manage/user/list.aspx"));
             Assert.Contains("删除电影成功", a.Get("/manage/Movie/list.aspx?action=del&id=" + id));
+            // 按片名搜索, 翻到第二页仍是搜到的片子
+            Sql("insert into NT_Movie(Title) values(@t)", "@t", title + "z");
+            for (int i = 0; i < 21; i++) Sql("insert into NT_Movie(Title) values(@t)", "@t", title + "k" + i + ".");
+            Assert.Contains("list.aspx?Page=2", a.PostBack("/manage/Movie/list.aspx", "Key", title + "k", "Button1", "搜索"));
+            string page2 = a.Get("/manage/Movie/list.aspx?Page=2");
+            Sql("delete from NT_Movie where Title like @t", "@t", title + "%");
+            Assert.Contains(title + "k0.</td>", page2);
+            Assert.DoesNotContain(title + "z", page2);
         }
 
         [Fact]

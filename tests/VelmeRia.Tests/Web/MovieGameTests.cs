@@ -169,6 +169,18 @@ namespace VelmeRia.Tests.Web
         }
 
         [Fact]
+        public void DirectSaleFreesFriendAndCountsTheGain()
+        {
+            Browser a = Site.NewMember("dd"), b = Site.NewMember("dd");
+            int picked = JoinAndBuy(a, b, "");
+            Assert.StartsWith("您已经把 " + b.Name + " 半价处理了", a.Post("/Inc/Ajax/BuyFriend/op.aspx?action=Discount", "r", Id(b).ToString(), "way", "1"));
+            // 身价 1200 处理成六成 720, b 回自由身; a 得 480, 今天的收益也加 480
+            Assert.Equal(720, Prop(b, "Worth"));
+            Assert.Equal(0, Prop(b, "Whos"));
+            Assert.Equal(2300 + picked + 480, Convert.ToInt32(Sql("select Profit from NT_Sell_Profit where UserID=@p0", Id(a))));
+        }
+
+        [Fact]
         public void CashToPointsAndBackLeavesAssets()
         {
             Browser a = Site.NewMember("cp"), b = Site.NewMember("cp");

@@ -42,7 +42,7 @@ namespace VelmeRia.Web.Inc.Ajax
                 _shareInfo.Description = scontent;//all
 
                 _shareInfo.Url = string.Empty;//all
-                _shareInfo.CaseID =Convert.ToInt16(shareID);//all
+                _shareInfo.CaseID =Convert.ToInt32(shareID);//all
                 switch (ShareType)
                 { 
                     case "1":

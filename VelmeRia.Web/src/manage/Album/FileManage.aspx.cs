@@ -165,7 +165,7 @@ namespace VelmeRia.Web.manage.Album
         protected void delFile_Click(object sender, EventArgs e)
         {
             string FilesString = Request.Form["Files"];
-            string[] files = FilesString.Split(',');
+            string[] files = string.IsNullOrEmpty(FilesString) ? new string[0] : FilesString.Split(',');
             for (var i = 0; i < files.Length; i++)
             {
                 string file = files[i];

@@ -36,16 +36,22 @@ namespace VelmeRia.Web.manage.Movie
 			curr_page = Convert.ToInt32(Request.QueryString["Page"]);
 			
 			DataTable dt = null;
+			if (Key.Text.Trim() == "" && Request.QueryString["Page"] != null)
+			{
+				Key.Text = KeyValue;//翻页时沿用上次的查询
+			}
 			if (Key.Text.Trim() != "")
 			{
 				//按照Key搜索
 				SqlConditionInfo con1 = new SqlConditionInfo("@Key",Key.Text,TypeCode.String);
 				con1.Blur=3;
 				dt = UtilPage.GetPage("MovieList_Key_aspx",curr_page,20,out RecordCount,out PageCount,con1);
+				KeyValue = Key.Text;
 			}
 			else
 			{
 				dt = UtilPage.GetPage("movieList_aspx",curr_page,20,out RecordCount,out PageCount,null);
+				KeyValue = "";
 			}
 			if (dt != null)
 			{

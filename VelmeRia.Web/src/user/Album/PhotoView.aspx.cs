@@ -13,8 +13,9 @@ namespace VelmeRia.Web.user.Album
 {
     public partial class PhotoView : BasePage
     {
-        public static string phID = "";
-        public static int num = 1;
+        // 每个会员自己的已看照片与计数, 存在会话里, 不在所有请求共用的静态字段里
+        protected string phID { get { return Convert.ToString(Session["PhotoView.phID"]); } set { Session["PhotoView.phID"] = value; } }
+        protected int num { get { return Session["PhotoView.num"] == null ? 1 : (int)Session["PhotoView.num"]; } set { Session["PhotoView.num"] = value; } }
         public static int photonum = 0;
         protected int UserID;
         protected string[] r = new string[] { string.Empty, string.Empty };
@@ -64,7 +65,7 @@ namespace VelmeRia.Web.user.Album
             }
             if (headpic == null || headpic == "")
             {
-                if (r[1] != UserID.ToString())
+                if (new Photo().Info(Convert.ToInt32(r[0])).UploadUser != UserID)
                 {
                     if (phID == "")
                     {
@@ -372,7 +373,7 @@ namespace VelmeRia.Web.user.Album
         {
             if (AbInf.GroupID == 0)
             {
-                this.imghead.InnerHtml = "<a href=\"/user/Space/?r=" + r[0] + "\"><img src=\"" + this.WhosHeadImage + "\" alt=\"" + WhosUserInfo.Username + "\" style=\"width:48px;height:48px;\" /></a>";
+                this.imghead.InnerHtml = "<a href=\"/user/Space/?r=" + AbInf.UserID + "\"><img src=\"" + this.WhosHeadImage + "\" alt=\"" + WhosUserInfo.Username + "\" style=\"width:48px;height:48px;\" /></a>";
             }
             else
             {

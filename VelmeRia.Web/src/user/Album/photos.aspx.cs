@@ -267,7 +267,7 @@ namespace VelmeRia.Web.user.Album
             MyAlbumList.Visible = true;
             MyAlbumList.DataSource = dt1;
             MyAlbumList.DataBind();
-            url += "?";
+            url += "?r=" + R;
             if (recordcount > 20) {
                 DivPage1.InnerHtml = PageNavigator.Pagination(page, pagecount, url);
             }

@@ -67,7 +67,7 @@ namespace VelmeRia.Web.user.Space
                 }
             }
         }
-        public static DateTime dtime = Convert.ToDateTime("1900-01-01");
+        public DateTime dtime = Convert.ToDateTime("1900-01-01");
         public int myid;
         public void getLogInfo(int UserId)
         {
@@ -182,6 +182,7 @@ namespace VelmeRia.Web.user.Space
                     YesterDayLog = "";
                 NoLog = TodayLog + TodayLogInfo + "</ul>" + YesterDayLog + YesterDayLogInfo + "</ul>" + OldDayLogInfo + "</ul>";
             }
+            if (ds.Rows.Count == 0) ds.Rows.Add(ds.NewRow());
             ds.Rows[0]["Time"] = NoLog;
             RptLog.DataSource = ds;
             RptLog.DataBind();

@@ -21,8 +21,8 @@ namespace VelmeRia.Web.user.Space
         /// <summary>
         /// 动态类型
         /// </summary>
-        public static string AcType = "";
-        public static DateTime dtime = Convert.ToDateTime("1900-01-01");
+        public string AcType = "";
+        public DateTime dtime = Convert.ToDateTime("1900-01-01");
         public string userName = "";
         public string Province = "";
         public string title = "";//当前类型                        

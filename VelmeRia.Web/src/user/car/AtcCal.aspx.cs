@@ -67,7 +67,7 @@ namespace VelmeRia.Web.user.car
             int PageSize = 20;
             DataTable dtPage = UtilPage.GetPage("AtcCal_aspx", CurPage, PageSize, out recordCount, out PageCount,
                 new SqlConditionInfo("@HID", HID, TypeCode.Int32));
-            string URL = "AtcCal.aspx";
+            string URL = "AtcCal.aspx?hid=" + HID;
             dtPage.Columns.Add("d1", typeof(System.String));
             dtPage.Columns.Add("d2", typeof(System.String));
             for (int i = 0; i < dtPage.Rows.Count; i++)

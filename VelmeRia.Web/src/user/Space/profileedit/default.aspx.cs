@@ -29,6 +29,7 @@ namespace VelmeRia.Web.user.Space.profileedit
                 var dt = space.GetSpaceTemplate(id);
                 if (dt.Read())
                 {
+                    string isBG = dt["isBG"].ToString();
                     BLL.User.User user = new BLL.User.User();
                     int num3 = Convert.ToInt32(dt["IPoint"].ToString());
                     int num4 = Convert.ToInt32(dt["GPoint"].ToString());
@@ -40,16 +41,18 @@ namespace VelmeRia.Web.user.Space.profileedit
                         // kind.
                         if (num3 > Convert.ToInt32(dt2["integral"].ToString()))
                         {
-                            // Response.Redirect ends the request by throwing, so the point reader
-                            // is closed before redirecting or it would stay open.
+                            // Response.Redirect ends the request by throwing, so the point and
+                            // template readers are closed before redirecting or they would stay open.
                             dt2.Close();
-                            base.Response.Redirect("setSpacebg.aspx?r=e&type=ipoint&id=" + id + "&isBG=" + dt["isBG"].ToString() + "");
+                            dt.Close();
+                            base.Response.Redirect("setSpacebg.aspx?r=e&type=ipoint&id=" + id + "&isBG=" + isBG + "");
                         }
 
                         if (num4 > Convert.ToInt32(dt2["inteyb"].ToString()))
                         {
                             dt2.Close();
-                            base.Response.Redirect("setSpacebg.aspx?r=e&type=gpoint&id=" + id + "&isBG=" + dt["isBG"].ToString() + "");
+                            dt.Close();
+                            base.Response.Redirect("setSpacebg.aspx?r=e&type=gpoint&id=" + id + "&isBG=" + isBG + "");
                         }
                     }
 
@@ -73,7 +76,8 @@ namespace VelmeRia.Web.user.Space.profileedit
                     // blanked, so the new style shows without the old background.
                     Public.getXML("/logs/xml/" + base.UserID + ".xml", "stylename", dt["TPath"].ToString(), 0);
                     Public.getXML("/logs/xml/" + base.UserID + ".xml", "backimg", "", 0);
-                    base.Response.Redirect("setSpacebg.aspx?id=" + id + "&isBG=" + dt["isBG"].ToString() + "");
+                    dt.Close();
+                    base.Response.Redirect("setSpacebg.aspx?id=" + id + "&isBG=" + isBG + "");
                 }
 
                 dt.Close();
