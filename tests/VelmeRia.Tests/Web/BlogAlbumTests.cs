@@ -148,7 +148,7 @@ namespace VelmeRia.Tests.Web
             // 别人的相册列表翻到第二页, 仍是他的相册
             Browser o = Site.NewMember("ap");
             for (int i = 0; i < 21; i++) Sql("insert into NT_Album(UserID,Title) values(@p0,@p1)", Id(o), "翻页" + i + t);
-            string next = WebUtility.HtmlDecode(Regex.Match(Stranger.Get("/user/Album/photos.aspx?r=" + Id(o)), "href=\"([^\"]*Page=2)\"").Groups[1].Value);
+            string next = SecondPageLink(Stranger.Get("/user/Album/photos.aspx?r=" + Id(o)));
             Assert.Contains("翻页0" + t, Stranger.Get("/user/Album/" + next));
         }
 

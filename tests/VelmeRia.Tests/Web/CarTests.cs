@@ -1,5 +1,4 @@
 using System;
-using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
 using static VelmeRia.Tests.Web.Site;
@@ -186,7 +185,7 @@ namespace VelmeRia.Tests.Web
             Assert.Contains("第二天" + t, a.PostBack("/user/car/calupdate.aspx?calid=" + cal, day));
             // 日程过二十条: 翻到第二页
             for (int i = 0; i < 20; i++) Sql("insert into NT_CarATCCal(CName,HID,CID) values(@p0,@p1,@p2)", "日" + i + t, int.Parse(hid), int.Parse(club));
-            string next = WebUtility.HtmlDecode(Regex.Match(b.Get("/user/car/atccal.aspx?hid=" + hid), "href=\"([^\"]*Page=2)\"").Groups[1].Value);
+            string next = SecondPageLink(b.Get("/user/car/atccal.aspx?hid=" + hid));
             Assert.Contains("日19" + t, b.Get("/user/car/" + next));
 
             Sql("insert into NT_CarClubAreaIntro(AreaName,Intro) values(@p0,@p1)", area, "介绍" + t);

@@ -171,6 +171,12 @@ namespace VelmeRia.Tests.Web
 
         public static string Stamp() { return DateTime.Now.ToString("HHmmssfff"); }
 
+        /// <summary>The href of a page's pager link to its second page.</summary>
+        public static string SecondPageLink(string page)
+        {
+            return WebUtility.HtmlDecode(Regex.Match(page, "href=\"([^\"]*Page=2)\"").Groups[1].Value);
+        }
+
         public static string Login(this Browser b, string password)
         {
             return b.Post("/user/login.aspx", "TxtLogEmail", b.Email, "TxtLogPassword", password);
