@@ -80,7 +80,7 @@ namespace VelmeRia.DALSQLServer
             // 21 分享的相册 (分享 ID)
             { 21, "Select a.AlbumID,a.Title,a.ImagesCount,s.Description,s.Comments From [NT_Share] s Inner Join [NT_Album] a On s.CaseID=a.AlbumID Where s.ID=@ID" },
             // 22 分享的相片 (分享 ID；PhotoDes 为相片说明，Title 为所属相册)
-            { 22, "Select p.AlbumID,p.FilePath,p.Description As PhotoDes,a.Title,s.Description,s.Comments From [NT_Share] s Inner Join [NT_Photo] p On s.CaseID=p.PhotoID"
+            { 22, "Select p.PhotoID,p.AlbumID,p.FilePath,p.Description As PhotoDes,a.Title,s.Description,s.Comments From [NT_Share] s Inner Join [NT_Photo] p On s.CaseID=p.PhotoID"
                 + " Left Join [NT_Album] a On p.AlbumID=a.AlbumID Where s.ID=@ID" },
             // 23 被圈的相片数
             { 23, "Select Count([ID]) As number From [NT_PhotoLasso] Where [FriendID]=@ID And [IsLock]=0" },

@@ -279,6 +279,17 @@ namespace VelmeRia.Tests.Web
             Assert.Equal("SaveSharesuccess", Friend.Get("/Inc/Ajax/ShareOperator.aspx?action=add&ShareType=3&shareID=40000&scontent=c&stitle=" + Uri.EscapeDataString(t + "u")));
             Assert.Equal(40000, Convert.ToInt32(Sql("select CaseID from NT_Share where Title=@p0", t + "u")));
             Sql("delete from NT_Share where Title=@p0", t + "u");
+            // 分享相片: 动态里的评论链接打开这张相片
+            int album = NewAlbum(Owner, t, "0"), photo = NewPhoto(Owner, album);
+            Assert.Equal("SaveSharesuccess", Owner.Get("/Inc/Ajax/ShareOperator.aspx?action=add&ShareType=2&shareID=" + photo + "&scontent=c&stitle=" + Uri.EscapeDataString(t + "p")));
+            string link = "PhotoView.aspx?r[0]=" + photo + "&r[1]=" + album + "\">";
+            foreach (string feed in new[] { Owner.Get("/user/Space/FeedType.aspx?ActionType=41"), Owner.Get("/user/Space/FeedList.aspx"),
+                Owner.Post("/Inc/Ajax/Dynamic.aspx", "Type", "DelLog", "ID", Regex.Match(Owner.Get("/user/Space/FeedType.aspx?ActionType=11"), "DelUserLog\\((\\d+),").Groups[1].Value,
+                    "time", "", "Actiontype", "0", "r", "", "username", Owner.Name, "Province", "", "flag", "false") })
+            {
+                Assert.Contains(link + "0 个评论", feed);
+                Assert.Contains(link + "发表评论", feed);
+            }
         }
 
         [Fact]

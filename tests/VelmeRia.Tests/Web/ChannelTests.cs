@@ -106,12 +106,15 @@ namespace VelmeRia.Tests.Web
         [Fact]
         public void UnpaidRechargeAddsNothing()
         {
-            Browser a = Site.NewMember("pay");
+            Browser a = Site.NewMember("pay"), b = Site.NewMember("pay");
             // 支付宝: 下单后转到网关 (替身), 付款未完成
             string gateway = a.Get("/user/Props/Send.aspx?Type=PayZ&Value=10");
             Assert.StartsWith("/pay/alipay.ashx", a.Url.AbsolutePath);
             Assert.Contains("未支付", gateway);
             string order = Regex.Match(gateway, "id=\"out_trade_no\">([^<]*)<").Groups[1].Value;
+            // 订单号只有数字, 同时下单的两人各有各的
+            Assert.Matches("^[0-9]+$", order);
+            Assert.NotEqual(order, Regex.Match(b.Get("/user/Props/Send.aspx?Type=PayZ&Value=10"), "id=\"out_trade_no\">([^<]*)<").Groups[1].Value);
             string notify = Regex.Match(gateway, "id=\"notify_id\">([^<]*)<").Groups[1].Value;
             Assert.Equal(1, Convert.ToInt32(Sql("select count(*) from NT_Order where UserID=@p0 and OrderID=@p1 and Price=10", Id(a), order)));
             string back = "/user/Props/Alipay_Return.aspx?out_trade_no=" + Uri.EscapeDataString(order) + "&notify_id=" + notify + "&trade_status=TRADE_FINISHED";

@@ -592,7 +592,7 @@ namespace VelmeRia.Web.Inc.Ajax
                             }
                         }
                         break;
-                    case EnumUserAction.SharePhoto: // 分享相片 (41, 按相片号查, 同 FeedType): 原写 SharePic
+                    case EnumUserAction.SharePhoto: // 分享相片 (41, 按分享号查, 同 FeedType): 原写 SharePic
                         if (ds.Rows[k]["CorrespondInfo"].ToString() != "")
                         {
                             int petId = Convert.ToInt32(ds.Rows[k]["CorrespondInfo"].ToString());
@@ -606,7 +606,7 @@ namespace VelmeRia.Web.Inc.Ajax
                                 strStr += "<div class=\"share-content\"><a href=\"/User/Album/AlbumView.aspx?r[1]=" + ds0.Rows[0]["AlbumID"].ToString() + "\" class=\"share-content-photo\"><img src=\"" + _photoPath + "\" alt=\"照片\" /></a>";
                                 strStr += "<div class=\"share-content-desc\"><em>" + ds0.Rows[0]["PhotoDes"].ToString() + "<br /></em>所属相册：<strong>" + ds0.Rows[0]["Title"].ToString() + "</strong><br /></div></div>";
                                 strStr += "<div class=\"detail\"><div class=\"share-comment\"><p>" + ds0.Rows[0]["Description"].ToString() + "</p></div>";
-                                strStr += "<div class=\"user-comment\"><a href=\"/user/Album/PhotoView.aspx?r[0]=" + myuser + "&r[1]=" + ds0.Rows[0]["AlbumID"].ToString() + "\">" + ds0.Rows[0]["Comments"].ToString() + " 个评论</a><span class=\"pipe\">|</span><a href=\"/user/Album/PhotoView.aspx?r[0]=1&r[1]=" + petId + "\">发表评论</a></div></div></div>";
+                                strStr += "<div class=\"user-comment\"><a href=\"/user/Album/PhotoView.aspx?r[0]=" + ds0.Rows[0]["PhotoID"] + "&r[1]=" + ds0.Rows[0]["AlbumID"].ToString() + "\">" + ds0.Rows[0]["Comments"].ToString() + " 个评论</a><span class=\"pipe\">|</span><a href=\"/user/Album/PhotoView.aspx?r[0]=" + ds0.Rows[0]["PhotoID"] + "&r[1]=" + ds0.Rows[0]["AlbumID"] + "\">发表评论</a></div></div></div>";
                             }
                         }
                         break;
@@ -1051,7 +1051,7 @@ namespace VelmeRia.Web.Inc.Ajax
                             }
                         }
                         break;
-                    case EnumUserAction.SharePhoto: // 分享相片 (41, 按相片号查, 同 FeedType): 原写 SharePic
+                    case EnumUserAction.SharePhoto: // 分享相片 (41, 按分享号查, 同 FeedType): 原写 SharePic
                         if (ds.Rows[k]["CorrespondInfo"].ToString() != "")
                         {
                             int petId = Convert.ToInt32(ds.Rows[k]["CorrespondInfo"].ToString());
@@ -1065,7 +1065,7 @@ namespace VelmeRia.Web.Inc.Ajax
                                 strStr += "<div class=\"share-content\"><a href=\"/User/Album/AlbumView.aspx?r[1]=" + ds0.Rows[0]["AlbumID"].ToString() + "\" class=\"share-content-photo\"><img src=\"" + _photoPath + "\" alt=\"照片\" /></a>";
                                 strStr += "<div class=\"share-content-desc\"><em>" + ds0.Rows[0]["PhotoDes"].ToString() + "<br /></em>所属相册：<strong>" + ds0.Rows[0]["Title"].ToString() + "</strong><br /></div></div>";
                                 strStr += "<div class=\"detail\"><div class=\"share-comment\"><p>" + ds0.Rows[0]["Description"].ToString() + "</p></div>";
-                                strStr += "<div class=\"user-comment\"><a href=\"/user/Album/PhotoView.aspx?r[0]=" + myuser + "&r[1]=" + ds0.Rows[0]["AlbumID"].ToString() + "\">" + ds0.Rows[0]["Comments"].ToString() + " 个评论</a><span class=\"pipe\">|</span><a href=\"/user/Album/PhotoView.aspx?r[0]=1&r[1]=" + petId + "\">发表评论</a></div></div></div>";
+                                strStr += "<div class=\"user-comment\"><a href=\"/user/Album/PhotoView.aspx?r[0]=" + ds0.Rows[0]["PhotoID"] + "&r[1]=" + ds0.Rows[0]["AlbumID"].ToString() + "\">" + ds0.Rows[0]["Comments"].ToString() + " 个评论</a><span class=\"pipe\">|</span><a href=\"/user/Album/PhotoView.aspx?r[0]=" + ds0.Rows[0]["PhotoID"] + "&r[1]=" + ds0.Rows[0]["AlbumID"] + "\">发表评论</a></div></div></div>";
                             }
                         }
                         break;

@@ -759,7 +759,7 @@ namespace VelmeRia.Web.user.Space
                             UserAction = UserAction + "<div class=\"share-content\"><a href=\"/User/Album/AlbumView.aspx?r[1]=" + dt.Rows[0]["AlbumID"].ToString() + "\" class=\"share-content-photo\"><img src=\"" + simagepath + "\" alt=\"照片\" /></a>";
                             UserAction = UserAction + "<div class=\"share-content-desc\"><em>" + dt.Rows[0]["PhotoDes"].ToString() + "<br /></em>所属相册：<strong>" + dt.Rows[0]["Title"].ToString() + "</strong><br /></div></div>";
                             UserAction = UserAction + "<div class=\"detail\"><div class=\"share-comment\"><p>" + dt.Rows[0]["Description"].ToString() + "</p></div>";
-                            UserAction = UserAction + "<div class=\"user-comment\"><a href=\"/user/Album/PhotoView.aspx?r[0]=" + myid + "&r[1]=" + dt.Rows[0]["AlbumID"].ToString() + "\">" + dt.Rows[0]["Comments"].ToString() + " 个评论</a><span class=\"pipe\">|</span><a href=\"/user/Album/PhotoView.aspx?r[0]=1&r[1]=" + CorrespondInfoID + "\">发表评论</a></div></div></div>";
+                            UserAction = UserAction + "<div class=\"user-comment\"><a href=\"/user/Album/PhotoView.aspx?r[0]=" + dt.Rows[0]["PhotoID"] + "&r[1]=" + dt.Rows[0]["AlbumID"].ToString() + "\">" + dt.Rows[0]["Comments"].ToString() + " 个评论</a><span class=\"pipe\">|</span><a href=\"/user/Album/PhotoView.aspx?r[0]=" + dt.Rows[0]["PhotoID"] + "&r[1]=" + dt.Rows[0]["AlbumID"] + "\">发表评论</a></div></div></div>";
                         }
                     }
                     break;

@@ -698,7 +698,7 @@ namespace VelmeRia.Web.user.Space
                                     SaveAction += "<div class=\"share-content\"><a href=\"/User/Album/AlbumView.aspx?r[1]=" + drc.Rows[0]["AlbumID"] + "\" class=\"share-content-photo\"><img src=\"" + PicPath + "\" alt=\"照片\" /></a>";
                                     SaveAction += "<div class=\"share-content-desc\"><em>" + HttpUtility.HtmlEncode(drc.Rows[0]["PhotoDes"].ToString()) + "<br /></em>所属相册：<strong>" + HttpUtility.HtmlEncode(drc.Rows[0]["Title"].ToString()) + "</strong><br /></div></div>";
                                     SaveAction += "<div class=\"detail\"><div class=\"share-comment\"><p>" + HttpUtility.HtmlEncode(drc.Rows[0]["Description"].ToString()) + "</p></div>";
-                                    SaveAction += "<div class=\"user-comment\"><a href=\"/user/Album/PhotoView.aspx?r[0]=" + myid + "&r[1]=" + drc.Rows[0]["AlbumID"] + "\">" + drc.Rows[0]["Comments"] + " 个评论</a><span class=\"pipe\">|</span><a href=\"/user/Album/PhotoView.aspx?r[0]=1&r[1]=" + BlogID + "\">发表评论</a></div></div></div>";
+                                    SaveAction += "<div class=\"user-comment\"><a href=\"/user/Album/PhotoView.aspx?r[0]=" + drc.Rows[0]["PhotoID"] + "&r[1]=" + drc.Rows[0]["AlbumID"] + "\">" + drc.Rows[0]["Comments"] + " 个评论</a><span class=\"pipe\">|</span><a href=\"/user/Album/PhotoView.aspx?r[0]=" + drc.Rows[0]["PhotoID"] + "&r[1]=" + drc.Rows[0]["AlbumID"] + "\">发表评论</a></div></div></div>";
                                 }
                             }
                             break;

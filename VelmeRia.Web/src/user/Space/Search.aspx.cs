@@ -175,6 +175,15 @@ namespace VelmeRia.Web.user.Space
                                     break;
                             }
                             dt.Rows[i]["ShoolName"] = dtEducation.Rows[0]["SchoolName"].ToString() + " - " + dtEducation.Rows[0]["Name"].ToString() + strYear + "<br/>";
+                            // 学校、院系搜索的标题: 所搜的学校和院系名称
+                            foreach (DataRow er in dtEducation.Rows)
+                            {
+                                if ((strF == "SchoolID" && er["SchoolID"].ToString() == strValue) || (strF == "AcademyID" && er["SchoolID"] + "|" + er["AcademyID"] == strValue))
+                                {
+                                    strCompany = er["SchoolName"].ToString();
+                                    strAcademy = er["Name"].ToString();
+                                }
+                            }
                         }
 
                         //最近心情咯！

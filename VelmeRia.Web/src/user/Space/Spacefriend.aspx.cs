@@ -61,10 +61,10 @@ namespace VelmeRia.Web.user.Space
                                             2, int.Parse(dt.Rows[0]["UserID"].ToString()));
                     photosmall = GetSmallHeadPic(dt.Rows[0]["Photo"].ToString(),
                                                  1, int.Parse(dt.Rows[0]["UserID"].ToString()));
+                    Strhref = "/User/Album/headAlbum.aspx?r[0]=" + myid + "&r[1]=0";
                     if (dt.Rows[0]["Province"].ToString()!="")
                     {
                         Province = "(" + dt.Rows[0]["Province"].ToString() + ")";
-                        Strhref = "/User/Album/headAlbum.aspx?r[0]=" + myid + "&r[1]=0";
                     }
                 }
             }

@@ -1190,11 +1190,11 @@ namespace VelmeRia.Web.user.Space
                     //大图头像
                     Photo = GetSmallHeadPic(td.Rows[0]["Photo"].ToString(), 2, Convert.ToInt32(td.Rows[0]["UserID"]));
                     photosmall = GetSmallHeadPic(td.Rows[0]["Photo"].ToString(), 1, Convert.ToInt32(td.Rows[0]["UserID"]));
+                    Strhref = "/User/Album/headAlbum.aspx?r[0]=" + myid + "&r[1]=0";
                     //省份
                     if (td.Rows[0]["Province"].ToString() != "")
                     {
                         Province = "(" + td.Rows[0]["Province"].ToString() + ")";
-                        Strhref = "/User/Album/headAlbum.aspx?r[0]=" + myid + "&r[1]=0";
                     }
                 }
             }

@@ -1012,10 +1012,10 @@ namespace VelmeRia.Web.user.Space
                     Photo=GetSmallHeadPic(dt.Rows[0]["Photo"].ToString(), 2,myid);
                     photosmall = GetSmallHeadPic(dt.Rows[0]["Photo"].ToString(), 1,myid);
                     
+                    Strhref = "/User/Album/headAlbum.aspx?r[0]=" + myid + "&r[1]=0";
                     if (dt.Rows[0]["Province"].ToString() != "")
                     {
                         Province = "(" + dt.Rows[0]["Province"].ToString() + ")";
-                        Strhref = "/User/Album/headAlbum.aspx?r[0]=" + myid + "&r[1]=0";
                     }
                 }
             }
