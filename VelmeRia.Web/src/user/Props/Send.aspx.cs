@@ -31,7 +31,7 @@ namespace VelmeRia.Web.user.Props
                     now = default(System.DateTime);
                     now = DateTime.Now;
 
-                    out_trade_no = now.ToString("yyyyMMddHHmmssfff") + UserID;
+                    out_trade_no = now.ToString("yyyy-MM-dd HH:mm:ss fff", System.Globalization.CultureInfo.InvariantCulture) + UserID;
                     out_trade_no = out_trade_no.Replace("-", "");
                     out_trade_no = out_trade_no.Replace(":", "");
                     out_trade_no = out_trade_no.Replace(" ", "");
